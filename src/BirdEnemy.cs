@@ -145,6 +145,8 @@ public class BirdEnemy : EnemyClass
 						if(!swooping)
 						{
 							Debug.DrawRay(transform.position, forward2  * hit.distance);
+							// The player in the ray's path starts a swoop.
+							swooping = hit.transform.tag == "Player";
 						}
 					}
 					if(swooping)

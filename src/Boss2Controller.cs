@@ -300,6 +300,8 @@ public class Boss2Controller : MonoBehaviour {
 					temp = (WaveAttack)Instantiate(bigwave);
 					temp.isInitial = false;
 					temp.Setup();
+					temp.GetComponent<AudioSource>().clip = bigWaveSound;
+					temp.GetComponent<AudioSource>().Play();
 					
 					land = toadBoss.Land();
 					warning = false;
@@ -378,6 +380,8 @@ public class Boss2Controller : MonoBehaviour {
 						temp2 = (WaveAttack)GameObject.Instantiate(wave);
 						temp2.isInitial = false;
 						temp2.Setup();
+						temp2.GetComponent<AudioSource>().clip = smallWaveSound;
+						temp2.GetComponent<AudioSource>().Play();
 						mediumWaveAttack = false;
 						GetComponent<AudioSource>().clip = stompTwoSound;
 						if(!GetComponent<AudioSource>().isPlaying)
@@ -388,6 +392,8 @@ public class Boss2Controller : MonoBehaviour {
 						temp = (WaveAttack)GameObject.Instantiate(wave);
 						temp.isInitial = false;
 						temp.Setup();
+						temp.GetComponent<AudioSource>().clip = smallWaveSound;
+						temp.GetComponent<AudioSource>().Play();
 						GetComponent<AudioSource>().clip = stompOneSound;
 						if(!GetComponent<AudioSource>().isPlaying)
 							GetComponent<AudioSource>().Play();
@@ -498,8 +504,14 @@ public class Boss2Controller : MonoBehaviour {
 		doJump = true;
 	}
 	
+	/// <summary>
+	/// Called by the toad after each hit: the attack clocks start over, as at Start.
+	/// </summary>
 	public void ResetTimers()
 	{
-		
+		fullWave = 0;
+		oneWave = 0;
+		twoWave = 0;
+		theTongue = 0;
 	}
 }

@@ -96,13 +96,15 @@ public class Buttons : MonoBehaviour {
 			if(GetComponent<AudioSource>() != null) {
 				PlayAudio();
 			}
-			// On the last page the counter is set back to 0 before NextComic runs. That keeps the
-			// index inside comic.comic, and the next viewing starts from the first page.
+			// On the last page the counter is set back to 0 instead of turning the page, so the
+			// next viewing starts from the first page.
 			if(comic.count == comic.comic.Length - 1) {
 				camera.Select("PreGame");
 				comic.count = 0;
 			}
-			comic.NextComic();
+			else {
+				comic.NextComic();
+			}
 		}
 
 		else if (this.name == "SkipComic") {
@@ -548,6 +550,9 @@ public class Buttons : MonoBehaviour {
 			}
 			if(GameObject.FindGameObjectWithTag("Player") != null) {
 				GameObject.FindGameObjectWithTag("Player").GetComponent<CharacterClass>().ResumeSound();
+			}
+			if(FindObjectOfType(typeof(FoxBoss)) != null) {
+				(FindObjectOfType(typeof(FoxBoss)) as FoxBoss).ResumeMovementSound();
 			}
 
 			// A paused sound resumes only when the enemy's name matches one of these exact names.

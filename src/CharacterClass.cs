@@ -1070,7 +1070,7 @@ public class CharacterClass : MonoBehaviour
 				}
 				}
 				
-		Debug.Log("placed: " + placed + ", currentWeapon: " + currentWeapon.tag);
+		Debug.Log("placed: " + placed + ", currentWeapon: " + (currentWeapon != null ? currentWeapon.tag : "none"));
 
 			// Runs once after each parking. It restores gravity and collision when the character
 			// comes back into play.
@@ -1176,6 +1176,7 @@ public class CharacterClass : MonoBehaviour
 				Time.timeScale = 0;
 				if (SceneManager.GetActiveScene().name == "Dojo Endless") {
 					GameObject.Find("CameraControls").GetComponent<CameraControl>().Select("PostGameEndless");
+					(FindObjectOfType(typeof(PostGameEndless)) as PostGameEndless).ShowFinal();
 				} else if (SceneManager.GetActiveScene().name == "1_bamboo tutorial") {
 					GameObject.Find("CameraControls").GetComponent<CameraControl>().Select("PostGameTutorialFail");
 				} else {
@@ -2112,6 +2113,19 @@ void LandRoll() {
 			rootNode.AppendChild (attackAnimation_timeL);
 			rootNode.AppendChild (tailAnimation_speedL);
 			rootNode.AppendChild (tailAnimation_timeL);
+			foreach (XmlElement element in new XmlElement[] { staffAnimation_speedL, staffAnimation_timeL, staffAnimation2_speedL,
+				staffAnimation2_timeL, staffAnimation3_speedL, staffAnimation3_timeL, clawAnimation_speedL, clawAnimation_timeL,
+				clawAnimation2_speedL, clawAnimation2_timeL, clawAnimation3_speedL, clawAnimation3_timeL, twinAnimation_speedL,
+				twinAnimation_timeL, twinAnimation2_speedL, twinAnimation2_timeL, twinAnimation3_speedL, twinAnimation3_timeL,
+				sheathAnimation_speedL, sheathAnimation_timeL })
+				rootNode.AppendChild (element);
+			// Sheath2 to Sheath4, speed then time, under the names LoadXML reads.
+			float[] sheaths = { sheath2Animation_speed, sheath2Animation_time, sheath3Animation_speed, sheath3Animation_time, sheath4Animation_speed, sheath4Animation_time };
+			for (int i = 0; i < sheaths.Length; i++) {
+				XmlElement sheathL = xmlDoc.CreateElement ("Sheath" + (i / 2 + 2) + "Animation_" + (i % 2 == 0 ? "speed" : "time"));
+				sheathL.InnerText = sheaths[i].ToString ();
+				rootNode.AppendChild (sheathL);
+			}
 			rootNode.AppendChild (Score);
 			rootNode.AppendChild (Stamina);
 			rootNode.AppendChild (Lives);

@@ -72,6 +72,19 @@ public class EnemyClass : MonoBehaviour
 	{
 	}
 	
+	/// <summary>
+	/// Running enemies follow enemyPath each frame: the floor point and heading, then their kind's
+	/// Move. LateUpdate, because the kinds' own Update would hide one here. Paused ones hold still.
+	/// </summary>
+	private void LateUpdate()
+	{
+		if(!isPaused && tag == "EnemyMove")
+		{
+			EnemyFloorAndRotation();
+			Move();
+		}
+	}
+
 	private void Awake()
 	{
 		GameObject.Find("DatabaseAccess").GetComponent<DatabaseUsage>().enemyCount++;

@@ -14,6 +14,8 @@ public class FoxBoss : MonoBehaviour
 	private float sceneTimer;
 	public CharacterClass playerOne;
 	public float lives = 10;
+	// The running phase's lives, given when the cart is destroyed.
+	public float runLives = 10;
 	public float EnemySpeed;
     public float rateoffire = 5.0f; 
     public float droptimer;
@@ -213,22 +215,22 @@ public class FoxBoss : MonoBehaviour
 			animationControl2.GetComponent<Animation>().Play("J_FoxHit1");
 		}
 		
-		// Only an exact hit of zero switches phase, so damage that jumps past zero into negatives
-		// skips both branches.
 		lives-= damage;
-		if (lives==0 && firstBoss) {
+		if (lives<=0 && firstBoss) {
 			soundSource.clip = wagonDestroyed;	
 			if (!soundSource.isPlaying) { soundSource.Play(); }
 			Instantiate(cartExplosion, transform.position, Quaternion.identity);
-			// Phase two begins on the same object; lives is not reset here, so it has to be raised
-			// elsewhere before the running phase.
+			// Phase two begins on the same object, with its own lives.
 			firstBoss = false;
-		} else if (lives==0 && !firstBoss) {
+			lives = runLives;
+		} else if (lives<=0 && !firstBoss) {
 			soundSource.clip = foxDefeat;	
 			if (!soundSource.isPlaying) { soundSource.Play(); }
 			Destroy(this.GetComponent<Rigidbody>());
 			Destroy(this.GetComponent<Collider>());
-			
+			Die();
+			GameObject.Find("ScoreDisplay").GetComponent<ScoreDisplay>().NewKillScore(200);
+			GameObject.Find("ScoreDisplay").GetComponent<ScoreDisplay>().EndLevelFast();
 		}
 		
 		SetHealthBarRenderer();
@@ -237,6 +239,16 @@ public class FoxBoss : MonoBehaviour
 		// sound does not replace it.
 		soundSource.clip = foxHit;	
 		if (!soundSource.isPlaying) { soundSource.Play(); }
+	}
+	
+	// Update moves the fox along its path: in the cart until the cart is destroyed, then running.
+	void Update() {
+		EnemyFloorAndRotation();
+		if (firstBoss) {
+			MoveKart();
+		} else {
+			MoveEnemy();
+		}
 	}
 	
 	public void PauseMovementSound() {

@@ -310,8 +310,8 @@ public class LevelController : MonoBehaviour
 		if(levelSettings==null) levelSettings = FindObjectOfType(typeof(Settings)) as Settings;
 
 		float level = Random.value;
-		// The DojoEndless scene uses level 1 weights whatever the current level is.
-		if(levelSettings.currentLevel==1 || Application.loadedLevelName == "DojoEndless"){
+		// The Dojo Endless scene uses level 1 weights whatever the current level is.
+		if(levelSettings.currentLevel==1 || Application.loadedLevelName == "Dojo Endless"){
 			if(level <= l1StandingEnemiesLevel1) {
 				return 1;
 			}else if( level > l1StandingEnemiesLevel1 && level <= (l1StandingEnemiesLevel1 + l1StandingEnemiesLevel2)){

@@ -50,7 +50,7 @@ public class MainMenuBuyCreditsButton : MonoBehaviour
     {
         if (hover != null)
         {
-            GetComponent<Renderer>().material = pressed;
+            GetComponent<Renderer>().material = hover;
         }
     }
 	void Update()

@@ -158,6 +158,10 @@ public class MapSelect : MonoBehaviour
         {
             locked = false;
         }
+        else
+        {
+            locked = true;
+        }
     }
     public void Select()
     {

@@ -72,6 +72,12 @@ void OnMouseDown()
 			{
 				GameObject.FindGameObjectWithTag("Player").GetComponent<CharacterClass>().ResumeSound();
 			}
+			// The fox's wagon or running sound goes with the player's.
+			FoxBoss fox = FindObjectOfType(typeof(FoxBoss)) as FoxBoss;
+			if(fox != null)
+			{
+				fox.ResumeMovementSound();
+			}
 			
 			// Enemies are matched by exact object name, so an instance with any other name keeps
 			// its sound state. Each listed name must carry the matching enemy component, or the
@@ -134,6 +140,12 @@ void OnMouseDown()
 			if(GameObject.FindGameObjectWithTag("Player") != null)
 			{
 				GameObject.FindGameObjectWithTag("Player").GetComponent<CharacterClass>().PauseSound();
+			}
+			// The fox's wagon or running sound goes with the player's.
+			FoxBoss fox = FindObjectOfType(typeof(FoxBoss)) as FoxBoss;
+			if(fox != null)
+			{
+				fox.PauseMovementSound();
 			}
 			
 			foreach(GameObject item in GameObject.FindGameObjectsWithTag("EnemyMove"))

@@ -1,0 +1,300 @@
+// Stand-in for the Unity engine (UnityEngine): colliders, rigidbodies, rays and contacts. Boxes are
+// taken as their world-aligned bounds and spheres as spheres; bodies fall under gravity, rest on
+// the colliders they land on, and newly overlapping pairs get OnTriggerEnter or OnCollisionEnter.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public class Collider : Component
+	{
+		public bool enabled = true, isTrigger;
+		public Rigidbody attachedRigidbody
+		{
+			get { for (Transform t = transform; t != null; t = t.parent) { Rigidbody r = t.GetComponent<Rigidbody>(); if (r != null) return r; } return null; }
+		}
+		public virtual Bounds bounds { get { return Box(Vector3.zero, Vector3.one); } }
+		protected Bounds Box(Vector3 center, Vector3 size)
+		{
+			Vector3 s = transform.lossyScale, e = Vector3.Scale(size, new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z))) * 0.5f;
+			Quaternion q = transform.rotation;
+			Vector3 ax = q * Vector3.right, ay = q * Vector3.up, az = q * Vector3.forward, w = Vector3.zero;
+			for (int i = 0; i < 3; i++) w[i] = Mathf.Abs(ax[i]) * e.x + Mathf.Abs(ay[i]) * e.y + Mathf.Abs(az[i]) * e.z;
+			return new Bounds(transform.TransformPoint(center), w * 2);
+		}
+		internal bool Live { get { return enabled && Alive && gameObject.activeInHierarchy; } }
+		public Vector3 ClosestPointOnBounds(Vector3 p) { Bounds b = bounds; return Vector3.Min(Vector3.Max(p, b.min), b.max); }
+	}
+	public class BoxCollider : Collider
+	{
+		public Vector3 center = Vector3.zero, size = Vector3.one;
+		public override Bounds bounds { get { return Box(center, size); } }
+	}
+	public class SphereCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public float radius = 0.5f;
+		internal float WorldRadius { get { Vector3 s = transform.lossyScale; return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z))); } }
+		public override Bounds bounds { get { float r = WorldRadius * 2; return new Bounds(transform.TransformPoint(center), new Vector3(r, r, r)); } }
+	}
+	public class CapsuleCollider : Collider
+	{
+		public Vector3 center = Vector3.zero;
+		public float radius = 0.5f, height = 2;
+		public override Bounds bounds { get { return Box(center, new Vector3(radius * 2, height, radius * 2)); } }
+	}
+	public class MeshCollider : BoxCollider { }
+
+	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+	public enum RigidbodyConstraints { None = 0, FreezeRotation = 112, FreezeAll = 126 }
+
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity, angularVelocity;
+		public float mass = 1, drag, angularDrag = 0.05f;
+		public bool useGravity = true, isKinematic, freezeRotation, detectCollisions = true;
+		public RigidbodyConstraints constraints;
+		bool sleeping;
+		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
+		public void AddForce(Vector3 f, ForceMode mode)
+		{
+			sleeping = false;
+			if (mode == ForceMode.Force) velocity += f / mass * Time.fixedDeltaTime;
+			else if (mode == ForceMode.Acceleration) velocity += f * Time.fixedDeltaTime;
+			else if (mode == ForceMode.Impulse) velocity += f / mass;
+			else velocity += f;
+		}
+		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
+		public void AddRelativeForce(Vector3 f) { AddForce(transform.rotation * f, ForceMode.Force); }
+		public void AddRelativeForce(Vector3 f, ForceMode mode) { AddForce(transform.rotation * f, mode); }
+		public void MovePosition(Vector3 p) { transform.position = p; }
+		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
+		public void Sleep() { sleeping = true; velocity = Vector3.zero; }
+		public void WakeUp() { sleeping = false; }
+		public bool IsSleeping() { return sleeping; }
+		internal bool Moves { get { return !isKinematic && !sleeping; } }
+	}
+
+	public struct ContactPoint
+	{
+		public Vector3 point, normal;
+		public Collider thisCollider, otherCollider;
+	}
+
+	public class Collision
+	{
+		public Collider collider { get; internal set; }
+		public ContactPoint[] contacts { get; internal set; }
+		public Vector3 relativeVelocity { get; internal set; }
+		public GameObject gameObject { get { return collider.gameObject; } }
+		public Transform transform { get { return collider.transform; } }
+		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
+	}
+
+	public struct RaycastHit
+	{
+		public Vector3 point, normal;
+		public float distance;
+		public Collider collider;
+		public Transform transform { get { return collider != null ? collider.transform : null; } }
+		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
+	}
+
+	public struct LayerMask
+	{
+		public int value;
+		public static implicit operator int(LayerMask m) { return m.value; }
+		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
+	}
+
+	public static class Physics
+	{
+		public const int DefaultRaycastLayers = ~4;
+		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+
+		public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Raycast(origin, direction, out h, Mathf.Infinity, DefaultRaycastLayers); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit h; return Raycast(origin, direction, out h, distance, DefaultRaycastLayers); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int mask) { RaycastHit h; return Raycast(origin, direction, out h, distance, mask); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(origin, direction, out hit, Mathf.Infinity, DefaultRaycastLayers); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { return Raycast(origin, direction, out hit, distance, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray) { RaycastHit h; return Raycast(ray.origin, ray.direction, out h, Mathf.Infinity, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, float distance) { RaycastHit h; return Raycast(ray.origin, ray.direction, out h, distance, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray.origin, ray.direction, out hit, Mathf.Infinity, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray.origin, ray.direction, out hit, distance, DefaultRaycastLayers); }
+		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int mask) { return Raycast(ray.origin, ray.direction, out hit, distance, mask); }
+		/// <summary>The nearest live collider along the ray, within the distance and the layer mask.</summary>
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int mask)
+		{
+			hit = new RaycastHit { distance = Mathf.Infinity };
+			Vector3 d = direction.normalized;
+			if (d == Vector3.zero) return false;
+			foreach (Collider c in Colliders())
+			{
+				if (((1 << c.gameObject.layer) & mask) == 0) continue;
+				float t; Vector3 n;
+				if (!Intersect(c, origin, d, out t, out n) || t > distance || t >= hit.distance) continue;
+				hit = new RaycastHit { collider = c, distance = t, point = origin + d * t, normal = n };
+			}
+			return hit.collider != null;
+		}
+		public static RaycastHit[] RaycastAll(Ray ray) { return RaycastAll(ray.origin, ray.direction, Mathf.Infinity); }
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance)
+		{
+			var hits = new List<RaycastHit>();
+			Vector3 d = direction.normalized;
+			foreach (Collider c in Colliders())
+			{
+				float t; Vector3 n;
+				if (Intersect(c, origin, d, out t, out n) && t <= distance) hits.Add(new RaycastHit { collider = c, distance = t, point = origin + d * t, normal = n });
+			}
+			return hits.OrderBy(h => h.distance).ToArray();
+		}
+		public static Collider[] OverlapSphere(Vector3 p, float radius)
+		{
+			return Colliders().Where(c => (c.ClosestPointOnBounds(p) - p).magnitude <= radius).ToArray();
+		}
+		public static void IgnoreCollision(Collider a, Collider b) { IgnoreCollision(a, b, true); }
+		public static void IgnoreCollision(Collider a, Collider b, bool ignore) { if (ignore) ignored.Add(Key(a, b)); else ignored.Remove(Key(a, b)); }
+
+		internal static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
+		internal static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
+		static (Collider, Collider) Key(Collider a, Collider b) { return a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a); }
+
+		internal static List<Collider> Colliders()
+		{
+			var list = new List<Collider>();
+			foreach (GameObject go in Host.objects)
+				if (go.Alive && go.activeInHierarchy)
+					foreach (Component c in go.components) if (c is Collider col && col.Live) list.Add(col);
+			return list;
+		}
+
+		static bool Intersect(Collider c, Vector3 o, Vector3 d, out float t, out Vector3 n)
+		{
+			t = 0; n = Vector3.zero;
+			if (c is SphereCollider s)
+			{
+				Vector3 center = s.transform.TransformPoint(s.center), oc = o - center;
+				float r = s.WorldRadius, b = Vector3.Dot(oc, d), q = oc.sqrMagnitude - r * r, disc = b * b - q;
+				if (disc < 0) return false;
+				float sq = Mathf.Sqrt(disc);
+				t = -b - sq;
+				if (t < 0) t = -b + sq;
+				if (t < 0) return false;
+				if (q < 0) t = 0;
+				n = (o + d * t - center).normalized;
+				return true;
+			}
+			Bounds bb = c.bounds;
+			float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
+			int axis = 0;
+			for (int i = 0; i < 3; i++)
+			{
+				if (Mathf.Abs(d[i]) < 1e-8f) { if (o[i] < bb.min[i] || o[i] > bb.max[i]) return false; continue; }
+				float t1 = (bb.min[i] - o[i]) / d[i], t2 = (bb.max[i] - o[i]) / d[i];
+				if (t1 > t2) { float tmp = t1; t1 = t2; t2 = tmp; }
+				if (t1 > tmin) { tmin = t1; axis = i; }
+				if (t2 < tmax) tmax = t2;
+				if (tmin > tmax) return false;
+			}
+			if (tmax < 0) return false;
+			t = Mathf.Max(tmin, 0);
+			n[axis] = -Mathf.Sign(d[axis]);
+			return true;
+		}
+
+		static bool Overlap(Collider a, Collider b)
+		{
+			if (a is SphereCollider sa && b is SphereCollider sb)
+				return (sa.transform.TransformPoint(sa.center) - sb.transform.TransformPoint(sb.center)).magnitude <= sa.WorldRadius + sb.WorldRadius;
+			if (a is SphereCollider || b is SphereCollider)
+			{
+				SphereCollider s = (a as SphereCollider) ?? (SphereCollider)b;
+				Collider box = s == a ? b : a;
+				Vector3 p = s.transform.TransformPoint(s.center);
+				return (box.ClosestPointOnBounds(p) - p).magnitude <= s.WorldRadius;
+			}
+			return a.bounds.Intersects(b.bounds);
+		}
+
+		/// <summary>One fixed step: bodies move and land, then new and ended overlaps send their messages.</summary>
+		internal static void Step(float dt)
+		{
+			List<Collider> all = Colliders();
+			var bodies = new List<Rigidbody>();
+			foreach (GameObject go in Host.objects.ToArray())
+				if (go.Alive && go.activeInHierarchy) { Rigidbody r = go.GetComponent<Rigidbody>(); if (r != null) bodies.Add(r); }
+			foreach (Rigidbody rb in bodies)
+			{
+				if (!rb.Moves) continue;
+				if (rb.useGravity) rb.velocity += gravity * dt;
+				if (rb.drag > 0) rb.velocity *= Mathf.Clamp01(1 - rb.drag * dt);
+				if (rb.velocity == Vector3.zero) continue;
+				List<Collider> own = all.Where(c => !c.isTrigger && c.attachedRigidbody == rb).ToList();
+				float bottomBefore = own.Count > 0 ? own.Min(c => c.bounds.min.y) : 0;
+				rb.transform.position += rb.velocity * dt;
+				if (rb.velocity.y > 0 || own.Count == 0) continue;
+				// A falling body that ends the step inside a solid collider it was above rests on its top.
+				foreach (Collider other in all)
+				{
+					if (other.isTrigger || other.attachedRigidbody == rb || ignored.Contains(Key(own[0], other))) continue;
+					float top = other.bounds.max.y;
+					if (bottomBefore < top - 0.05f) continue;
+					if (!own.Any(c => Overlap(c, other))) continue;
+					float bottom = own.Min(c => c.bounds.min.y);
+					rb.transform.position += new Vector3(0, top - bottom, 0);
+					rb.velocity = new Vector3(rb.velocity.x, 0, rb.velocity.z);
+				}
+			}
+			all = Colliders();
+			var now = new HashSet<(Collider, Collider)>();
+			var moving = all.Where(c => c.attachedRigidbody != null).ToList();
+			foreach (Collider a in moving)
+				foreach (Collider b in all)
+				{
+					if (a == b || a.attachedRigidbody == b.attachedRigidbody) continue;
+					var key = Key(a, b);
+					if (now.Contains(key) || ignored.Contains(key)) continue;
+					if (Overlap(a, b)) now.Add(key);
+				}
+			var before = contacts;
+			contacts = now;
+			foreach (var pair in now)
+			{
+				if (before.Contains(pair)) continue;
+				Collider a = pair.Item1, b = pair.Item2;
+				if (!a.Live || !b.Live) continue;
+				if (a.isTrigger || b.isTrigger) { SendBoth(a, "OnTriggerEnter", b); SendBoth(b, "OnTriggerEnter", a); }
+				else { SendBoth(a, "OnCollisionEnter", Contact(a, b)); SendBoth(b, "OnCollisionEnter", Contact(b, a)); }
+			}
+			foreach (var pair in before)
+			{
+				if (now.Contains(pair)) continue;
+				Collider a = pair.Item1, b = pair.Item2;
+				if (!a.Alive || !b.Alive) continue;
+				if (a.isTrigger || b.isTrigger) { SendBoth(a, "OnTriggerExit", b); SendBoth(b, "OnTriggerExit", a); }
+				else { SendBoth(a, "OnCollisionExit", Contact(a, b)); SendBoth(b, "OnCollisionExit", Contact(b, a)); }
+			}
+		}
+
+		static Collision Contact(Collider self, Collider other)
+		{
+			Vector3 p = other.ClosestPointOnBounds(self.bounds.center);
+			Vector3 n = (self.bounds.center - p).normalized;
+			Rigidbody ra = self.attachedRigidbody, rb = other.attachedRigidbody;
+			Vector3 rv = (ra != null ? ra.velocity : Vector3.zero) - (rb != null ? rb.velocity : Vector3.zero);
+			return new Collision { collider = other, relativeVelocity = rv, contacts = new[] { new ContactPoint { point = p, normal = n, thisCollider = self, otherCollider = other } } };
+		}
+
+		static void SendBoth(Collider self, string message, object arg)
+		{
+			Host.Send(self.gameObject, message, arg);
+			Rigidbody r = self.attachedRigidbody;
+			if (r != null && r.gameObject != self.gameObject) Host.Send(r.gameObject, message, arg);
+		}
+
+		internal static void Reset() { contacts.Clear(); ignored.Clear(); }
+	}
+}
