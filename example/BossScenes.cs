@@ -5,13 +5,13 @@ using UnityEngine;
 
 /// <summary>
 /// Builders of the boss fights "Boss1Scene" (the fox) and "Boss2Scene" (the toad). Both are a closed
-/// path (one module) on wide ground with three shuriken pick-ups on it; the boss with its
-/// prefabs under an inactive "Prefabs"; "PlacedBomb" and "PlacedBomb2"; ScoreDisplay and the
+/// path (one module) on wide ground with three shuriken pick-ups on it; the boss with its prefabs
+/// under an inactive "Prefabs"; "PlacedBomb" and "PlacedBomb2"; ScoreDisplay and the
 /// ModuleController; the "Main Camera" with HealthDisplay, the shuriken camera script, its aim bar
 /// over the boss and the fire button (touched at about 911 118); the pause button and
-/// "PauseCamera"; and the post and fail screens, which join CameraControl's screens while the
-/// fight is loaded. The fox starts a little ahead of the player on the same loop; the toad sits in
-/// the middle of a ring, where ToadScript holds it.
+/// "PauseCamera"; the post and fail screens, which join CameraControl's screens while the fight is
+/// loaded; and the SkipBoss buttons of the menu's boss screens. The fox starts a little ahead of the
+/// player on the same loop; the toad sits in the middle of a ring, where ToadScript holds it.
 /// </summary>
 public static class BossScenes
 {
@@ -87,11 +87,10 @@ public static class BossScenes
 		prefabs = new GameObject("Prefabs").transform;
 		prefabs.gameObject.SetActive(false);
 		new GameObject("ScoreDisplay", typeof(ScoreDisplay)).GetComponent<ScoreDisplay>().postScreen = postScreen;
-		Bounds area = new Bounds(nodes[0], Vector3.zero);
-		foreach (Vector3 node in nodes) area.Encapsulate(node);
-		BoxCollider ground = Obj("Ground", null, new Vector3(area.center.x, -0.5f, area.center.z), typeof(BoxCollider)).GetComponent<BoxCollider>();
+		Vector3 middle = nodes.Aggregate(Vector3.zero, (sum, node) => sum + node) / nodes.Length;
+		BoxCollider ground = Obj("Ground", null, new Vector3(middle.x, -0.5f, middle.z), typeof(BoxCollider)).GetComponent<BoxCollider>();
 		ground.tag = "Ground";
-		ground.size = new Vector3(area.size.x + 20, 1, area.size.z + 20);
+		ground.size = new Vector3(80, 1, 80);
 		ModuleClass module = Obj("Module1", null, nodes[0], typeof(ModuleClass)).GetComponent<ModuleClass>();
 		module.tag = "Module";
 		path = nodes.Append(nodes[0]).Select((p, i) => Obj("Node" + i, module.transform, p, typeof(PathPoint)).transform).ToList();
@@ -102,6 +101,17 @@ public static class BossScenes
 			Obj("ShurikenDrop", null, iTween.PointOnPath(path, at), typeof(MeshRenderer), typeof(SphereCollider), typeof(ShurikenDrop)).GetComponent<SphereCollider>().isTrigger = true;
 		new GameObject("PlacedBomb");
 		new GameObject("PlacedBomb2");
+		// The skip button of the boss screens, in the kept menu rig; it shows only while a boss scene is loaded.
+		foreach (string pre in new[] { "Boss1PreCamera", "Boss2PreCamera" })
+		{
+			Transform screen = GameObject.Find("Menu/" + pre).transform;
+			if (screen.Find("SkipBoss") != null) continue;
+			SkipBoss skip = MenuScene.Obj("SkipBoss", screen, typeof(MeshRenderer), typeof(BoxCollider), typeof(SkipBoss)).GetComponent<SkipBoss>();
+			skip.myCamera = screen.GetComponent<Camera>();
+			skip.dojoMap = GameObject.Find("Menu/LevelSelectCamera/Dojo").GetComponent<MapSelect>();
+			skip.caveMap = GameObject.Find("Menu/LevelSelectCamera/Cave").GetComponent<MapSelect>();
+			skip.cameraControl = control;
+		}
 
 		// The game camera: lives and armour, the countdown, the pause button and the shuriken aim.
 		GameObject main = Obj("Main Camera", null, new Vector3(-4, 4, -3), typeof(Camera), typeof(AudioListener), typeof(HealthDisplay), cameraScript);

@@ -5,8 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// Builders of the level scenes "1_bamboo modules" to "5_volcano modules" and "1_bamboo tutorial".
-/// A level is a row of modules along +x, each 10 long: ground, three path nodes, enemy points beside
-/// the path (Pig, Rat, Chameleon, Bird, Pig), two obstacle places and three coins on it. The path
+/// A level is a row of modules along +x (six, the tutorial four), each 10 long: ground, three path
+/// nodes, four enemy points beside the path, an obstacle place and two coins on it. The path
 /// starts where CharacterClass holds the player during the countdown. Near the end: the kitten
 /// cage, the end trigger and the flags. Beside them: ScoreDisplay, the LevelController, the
 /// ModuleController, the "Main Camera" with HealthDisplay, the on-screen, pause and speed buttons,
@@ -15,7 +15,7 @@ using UnityEngine;
 public static class LevelScenes
 {
 	public static readonly Vector3 start = new Vector3(36.894f, 0, -675.54f);
-	static readonly string[] kinds = { "Pig", "Rat", "Chameleon", "Bird", "Pig" };
+	static readonly string[] kinds = { "Pig", "Rat", "Chameleon", "Bird" };
 	static Transform prefabs;
 	static Material[] digits;
 	static GameObject digit;
@@ -24,7 +24,7 @@ public static class LevelScenes
 	public static void Register()
 	{
 		foreach (string world in new[] { "1_bamboo", "2_dojo", "3_midnight", "4_cave", "5_volcano" })
-			Host.RegisterScene(world + " modules", () => Level(12, false));
+			Host.RegisterScene(world + " modules", () => Level(6, false));
 		Host.RegisterScene("1_bamboo tutorial", () => Level(4, true));
 	}
 
@@ -95,9 +95,9 @@ public static class LevelScenes
 		LevelController levels = new GameObject("LevelController", typeof(LevelController)).GetComponent<LevelController>();
 		for (int n = 1; n <= 5; n++)
 		{
-			// The scene's own tuning: two standing enemies a module, harder ones from level 2 on.
+			// The scene's own tuning: one standing enemy a module, harder ones from level 2 on.
 			Action<string, object> set = (field, value) => typeof(LevelController).GetField("l" + n + field).SetValue(levels, value);
-			set("StandingEnemiesPerModule", tutorial ? 1 : 2);
+			set("StandingEnemiesPerModule", 1);
 			set("ModuleCount", moduleCount);
 			if (n > 1) { set("StandingEnemiesLevel1", 0.6f); set("StandingEnemiesLevel2", 0.3f); set("StandingEnemiesLevel3", 0.1f); }
 		}
@@ -146,17 +146,18 @@ public static class LevelScenes
 			}
 			else Box("Ground", t, o + new Vector3(5, -0.5f, 0), new Vector3(10, 1, 4), "Ground", false);
 			module.pathList = Enumerable.Range(0, 3).Select(i => Obj("Node" + i, t, o + new Vector3(i * 10 / 3f, 1, 0), typeof(PathPoint)).transform).ToList();
+			// The kinds take turns, so each module's first point (its standing enemy) is another kind.
 			for (int i = 0; i < kinds.Length; i++)
-				Obj(kinds[i] + "Point", t, o + new Vector3(1 + 2 * i, kinds[i] == "Bird" ? 1.5f : 0.5f, 1.2f), typeof(EnemyPoint)).tag = kinds[i];
+			{
+				string kind = kinds[(i + m) % kinds.Length];
+				Obj(kind + "Point", t, o + new Vector3(2 + 2 * i, kind == "Bird" ? 1.5f : 0.5f, 1.2f), typeof(EnemyPoint)).tag = kind;
+			}
+			Obstacle place = Obj("ObstaclePlace", t, o + new Vector3(5, 0, 0), typeof(Obstacle)).GetComponent<Obstacle>();
+			place.previousNode = module.pathList[1].GetComponent<PathPoint>();
+			place.nextNode = module.pathList[2].GetComponent<PathPoint>();
 			for (int i = 0; i < 2; i++)
 			{
-				Obstacle place = Obj("ObstaclePlace" + i, t, o + new Vector3(4 + 3 * i, 0, 0), typeof(Obstacle)).GetComponent<Obstacle>();
-				place.previousNode = module.pathList[i + 1].GetComponent<PathPoint>();
-				place.nextNode = module.pathList[Math.Min(i + 2, 2)].GetComponent<PathPoint>();
-			}
-			for (int i = 0; i < 3; i++)
-			{
-				SphereCollider coin = Obj("Coin", t, o + new Vector3(2 + 3 * i, 0.6f, 0), typeof(MeshRenderer), typeof(SphereCollider), typeof(Coin)).GetComponent<SphereCollider>();
+				SphereCollider coin = Obj("Coin", t, o + new Vector3(3 + 4 * i, 0.6f, 0), typeof(MeshRenderer), typeof(SphereCollider), typeof(Coin)).GetComponent<SphereCollider>();
 				coin.radius = 0.3f; coin.isTrigger = true;
 				coin.GetComponent<Coin>().particle = sparkle;
 			}

@@ -48,24 +48,22 @@ public static class MenuScene
 	{
 		return Enumerable.Range(0, count).Select(i => Obj(name + i, parent, typeof(MeshRenderer))).ToArray();
 	}
-	static Animation Clips(GameObject go, params string[] names)
+	static void Clips(GameObject go, params string[] names)
 	{
 		Animation anim = go.AddComponent<Animation>();
 		foreach (string n in names) anim.AddClip(new AnimationClip { name = n, length = 1.5f }, n);
-		return anim;
 	}
 
 	/// <summary>A screen of the rig: a camera, off at first, paired with its screen name in CameraControls.</summary>
 	public static Transform AddScreen(string screen, string cameraName)
 	{
-		Camera cam = Obj<Camera>(cameraName, rig);
-		cam.enabled = false;
+		Camera cam = Overlay(cameraName);
 		control.screens = control.screens.Append(screen).ToArray();
 		control.cameras = control.cameras.Append(cam).ToArray();
 		return cam.transform;
 	}
 
-	/// <summary>A camera shown over the screens by the scripts themselves, not by CameraControl.</summary>
+	/// <summary>A camera of the rig, off at first; the scripts themselves show it over the screens.</summary>
 	static Camera Overlay(string name)
 	{
 		Camera cam = Obj<Camera>(name, rig);
@@ -88,9 +86,9 @@ public static class MenuScene
 		new GameObject("DataTransfer", typeof(DataTransfer), typeof(DontDestroy));
 		new GameObject("KilledEnemies", typeof(EnemiesKilled), typeof(DontDestroy));
 		CharacterClass player = PlayerBuilder.Build().GetComponent<CharacterClass>();
-		GameObject.DontDestroyOnLoad(player);
 		Settings settings = new GameObject("Settings", typeof(Settings)).GetComponent<Settings>();
 		settings.tag = "Settings";
+		// The editor saves an unset string field as "", which MapSelect takes as no world chosen.
 		settings.currentMap = "";
 		settings.clawWeapons = player.clawWeapons;
 		settings.swordWeapons = player.swordWeapons;
@@ -118,13 +116,14 @@ public static class MenuScene
 		Transform levelSelect = AddScreen("LevelSelect", "LevelSelectCamera"), preGame = AddScreen("PreGame", "PreGameCamera");
 		Transform comic = AddScreen("Comic", "ComicCamera"), loading = AddScreen("Loading", "LoadingCamera");
 		Transform options = AddScreen("Options", "OptionsCamera"), controlType = AddScreen("Control", "ControlTypeCamera");
-		Transform preEndless = AddScreen("PreGameEndless", "PreGameEndlessCamera"), kitty = AddScreen("MyKitty", "KittyCamera");
+		Transform preEndless = AddScreen("PreGameEndless", "PreGameEndlessCamera");
+		AddScreen("MyKitty", "KittyCamera");
 		AddScreen("BuyCoins", "BuyCoinsCamera");
 		Transform endGame = AddScreen("EndGame", "EndGameCamera");
 		Transform[] bossPre = { AddScreen("Boss1Pre", "Boss1PreCamera"), AddScreen("Boss2Pre", "Boss2PreCamera"), AddScreen("Boss3Pre", "Boss3PreCamera") };
 		Camera controlCamera = Overlay("ControlCamera"), storyCamera = Overlay("StoryCamera"), buyGameCamera = Overlay("BuyGameCamera");
 		Overlay("RateGameCamera");
-		CreditsPlane plane = Obj<CreditsPlane>("BlockingPlane", rig, typeof(BoxCollider));
+		CreditsPlane plane = Obj<CreditsPlane>("BlockingPlane", rig);
 		plane.tag = "BlockingPlane";
 		plane.transform.localPosition = new Vector3(0, -50, 0);
 		loading.gameObject.AddComponent<AudioListener>();

@@ -14,7 +14,7 @@ public static class Program
 	{
 		Scenes.Register();
 		Host.LoadScene("OpeningScene");
-		Host.Run(1);
+		Run(1);
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
@@ -43,7 +43,7 @@ public static class Program
 				else Console.WriteLine("No key " + arg);
 				break;
 			case "click": Host.ClickGUI(arg); break;
-			case "wait": Host.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); return;
+			case "wait": Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); return;
 			case "load": Application.LoadLevel(arg); break;
 			case "show":
 				GameObject go = GameObject.Find(arg) ?? FindAny(arg);
@@ -52,7 +52,32 @@ public static class Program
 				return;
 			default: Console.WriteLine("Commands: tap NAME, swipe DIR, touch X Y, key NAME, click LABEL, wait SECONDS, load SCENE, show NAME, quit"); return;
 		}
-		Host.Run(0.5f);
+		Run(0.5f);
+	}
+
+	static string screen;
+
+	/// <summary>Runs the frames, printing each screen that comes up.</summary>
+	static void Run(float seconds)
+	{
+		for (float t = 0; t < seconds; t += Time.fixedDeltaTime)
+		{
+			Watch();
+			Host.Frame();
+		}
+		Watch();
+	}
+
+	static void Watch()
+	{
+		GameObject controls = GameObject.Find("CameraControls");
+		if (controls == null) return;
+		CameraControl cameras = controls.GetComponent<CameraControl>();
+		Camera current = cameras.GetCurrentCamera();
+		int i = current == null ? -1 : Array.IndexOf(cameras.cameras, current);
+		string now = i >= 0 ? cameras.screens[i] : current != null && current == cameras.gameCamera ? "GameCamera" : null;
+		if (now != null && now != screen) Console.WriteLine("Screen " + now);
+		screen = now;
 	}
 
 	/// <summary>An object by name, active or not.</summary>

@@ -8,5 +8,10 @@ public static class Scenes
 {
 	public static void Register()
 	{
+		MenuScene.Register();
+		LevelScenes.Register();
+		BossScenes.Register();
+		EndlessScene.Register();
+		MenuScene.RegisterPreviews();
 	}
 }

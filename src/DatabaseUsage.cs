@@ -25,7 +25,7 @@ public class DatabaseUsage : MonoBehaviour {
 	public Settings levelSettings;
 	
 	/// <summary>
-	/// The most each level can score, by flat level index.
+	/// The most each level can score, by flat level index; the scene fills it.
 	/// </summary>
 	public int[] maxScores = new int[28];
 	

@@ -1,7 +1,7 @@
-// Stand-in for the social posting service (Facebook and Twitter sharing that the game's
+// Stand-in for the social posting service (the Facebook and Twitter sharing that the game's
 // DatabaseUsage calls). Nothing is sent: each post is kept in a list and printed as a line.
-using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 public static class SocialPoster
 {
@@ -11,6 +11,6 @@ public static class SocialPoster
 	public static void Post(string network, string message)
 	{
 		posts.Add(network + ": " + message);
-		Console.WriteLine("Posted to " + network + ": " + message);
+		Debug.Log("Posted to " + posts[posts.Count - 1]);
 	}
 }

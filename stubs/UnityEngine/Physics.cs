@@ -88,8 +88,9 @@ namespace UnityEngine
 		public Collider collider { get; internal set; }
 		public ContactPoint[] contacts { get; internal set; }
 		public Vector3 relativeVelocity { get; internal set; }
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
+		// As in the engine: the body's object when the collider hit belongs to a rigidbody.
+		public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
+		public Transform transform { get { return rigidbody != null ? rigidbody.transform : collider.transform; } }
 		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
@@ -182,8 +183,8 @@ namespace UnityEngine
 				float sq = Mathf.Sqrt(disc);
 				t = -b - sq;
 				if (t < 0) t = -b + sq;
-				if (t < 0) return false;
-				if (q < 0) t = 0;
+				// A ray that starts inside (or on) a collider does not hit it, as in the engine.
+				if (t < 0 || q <= 0) return false;
 				n = (o + d * t - center).normalized;
 				return true;
 			}
@@ -199,8 +200,8 @@ namespace UnityEngine
 				if (t2 < tmax) tmax = t2;
 				if (tmin > tmax) return false;
 			}
-			if (tmax < 0) return false;
-			t = Mathf.Max(tmin, 0);
+			if (tmax < 0 || tmin <= 0) return false;
+			t = tmin;
 			n[axis] = -Mathf.Sign(d[axis]);
 			return true;
 		}
