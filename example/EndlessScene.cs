@@ -1,5 +1,3 @@
-using System;
-using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -16,38 +14,29 @@ public static class EndlessScene
 		Host.RegisterScene("Dojo Endless", Build);
 	}
 
-	/// <summary>LevelScenes' own builders (Level, AddScreen, Numbers, Button), which it keeps private.</summary>
-	static object Level(string method, Type type, params object[] args)
+	static GameObject Numbers(string name, Transform parent)
 	{
-		MethodInfo m = typeof(LevelScenes).GetMethod(method, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
-		return (type == null ? m : m.MakeGenericMethod(type)).Invoke(null, args);
-	}
-
-	static EndlessPostScreenNumbers Numbers(string name, Transform parent)
-	{
-		return (EndlessPostScreenNumbers)Level("Numbers", typeof(EndlessPostScreenNumbers), name, parent);
+		return LevelScenes.Numbers<EndlessPostScreenNumbers>(name, parent).gameObject;
 	}
 
 	static void Build()
 	{
-		Level("Level", null, 12, false);
+		LevelScenes.Level(12, false);
 		foreach (string name in new[] { "KittenCage", "KittenCageTrigger", "EndTrigger", "EndFlag" })
-			UnityEngine.Object.DestroyImmediate(GameObject.Find(name));
-		Transform main = GameObject.Find("Main Camera").transform;
+			Object.DestroyImmediate(GameObject.Find(name));
 		new GameObject("SceneController", typeof(SceneController)).GetComponent<SceneController>().endlessScore =
-			(EndlessScore)Level("Numbers", typeof(EndlessScore), "EndlessScore", main);
+			LevelScenes.Numbers<EndlessScore>("EndlessScore", GameObject.Find("Main Camera").transform);
 
-		Transform post = (Transform)Level("AddScreen", null, "PostGameEndless", "PostGameEndlessCamera", 280f);
+		Transform post = LevelScenes.AddScreen("PostGameEndless", "PostGameEndlessCamera", 280);
 		PostGameEndless final = post.gameObject.AddComponent<PostGameEndless>();
-		final.scoreObject = Numbers("Score", post).gameObject;
-		final.creditsEarned = Numbers("CreditsGained", post).gameObject;
-		final.distance = Numbers("Distance", post).gameObject;
-		final.enemiesKilled = Numbers("EnemiesKilled", post).gameObject;
-		final.topScore = Numbers("TopScore", post).gameObject;
-		EndlessPostScreenNumbers credits = Numbers("Credits", post);
-		credits.postGameCamera = post.GetComponent<Camera>();
-		final.credits = credits.gameObject;
-		foreach (string name in new[] { "ReplayEndless", "BackEndless" })
-			Level("Button", null, name, post);
+		final.scoreObject = Numbers("Score", post);
+		final.creditsEarned = Numbers("CreditsGained", post);
+		final.distance = Numbers("Distance", post);
+		final.enemiesKilled = Numbers("EnemiesKilled", post);
+		final.topScore = Numbers("TopScore", post);
+		final.credits = Numbers("Credits", post);
+		final.credits.GetComponent<EndlessPostScreenNumbers>().postGameCamera = post.GetComponent<Camera>();
+		LevelScenes.Button("ReplayEndless", post);
+		LevelScenes.Button("BackEndless", post);
 	}
 }

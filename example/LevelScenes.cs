@@ -15,7 +15,7 @@ using UnityEngine;
 public static class LevelScenes
 {
 	public static readonly Vector3 start = new Vector3(36.894f, 0, -675.54f);
-	static readonly string[] kinds = { "Pig", "Rat", "Chameleon", "Bird" };
+	static readonly string[] kinds = { "Bird", "Pig", "Rat", "Chameleon" };
 	static Transform prefabs;
 	static Material[] digits;
 	static GameObject digit;
@@ -51,16 +51,16 @@ public static class LevelScenes
 		return anim;
 	}
 
-	static T Numbers<T>(string name, Transform parent) where T : Component
+	public static T Numbers<T>(string name, Transform parent, params Type[] types) where T : Component
 	{
-		T numbers = MenuScene.Obj(name, parent, typeof(T)).GetComponent<T>();
+		T numbers = MenuScene.Obj(name, parent, types.Append(typeof(T)).ToArray()).GetComponent<T>();
 		numbers.GetType().GetField("numbers").SetValue(numbers, digits);
 		numbers.GetType().GetField("numberObject").SetValue(numbers, digit);
 		return numbers;
 	}
 
 	/// <summary>A screen of the level: a camera, off at first, added to CameraControl in place of an earlier level's.</summary>
-	static Transform AddScreen(string screen, string cameraName, float height)
+	public static Transform AddScreen(string screen, string cameraName, float height)
 	{
 		Camera cam = Obj(cameraName, null, new Vector3(0, height, 0), typeof(Camera)).GetComponent<Camera>();
 		cam.enabled = false;
@@ -70,7 +70,7 @@ public static class LevelScenes
 		return cam.transform;
 	}
 
-	static Buttons Button(string name, Transform parent)
+	public static Buttons Button(string name, Transform parent)
 	{
 		Buttons b = MenuScene.Obj(name, parent, typeof(MeshRenderer), typeof(BoxCollider), typeof(AudioSource), typeof(Buttons)).GetComponent<Buttons>();
 		b.button = b.gameObject;
@@ -82,7 +82,8 @@ public static class LevelScenes
 		return b;
 	}
 
-	static void Level(int moduleCount, bool tutorial)
+	/// <summary>A level of moduleCount modules; the tutorial's has the hints, a gap to jump and its own post screens.</summary>
+	public static void Level(int moduleCount, bool tutorial)
 	{
 		control = GameObject.Find("CameraControls").GetComponent<CameraControl>();
 		prefabs = new GameObject("Prefabs").transform;
@@ -231,12 +232,12 @@ public static class LevelScenes
 		PostScreen final = post.gameObject.AddComponent<PostScreen>();
 		PostScreenNumbers credits = Numbers<PostScreenNumbers>(tutorial ? "CreditsEarnedTutorial" : "CreditsEarned", post);
 		final.creditsEarned = credits.gameObject;
-		credits.bonusScreen = Numbers<BonusScreen>("Bonus", post);
-		credits.bonusScreen.gameObject.AddComponent<MeshRenderer>().enabled = false;
+		credits.bonusScreen = Numbers<BonusScreen>("Bonus", post, typeof(MeshRenderer));
+		credits.bonusScreen.GetComponent<Renderer>().enabled = false;
 		Numbers<PostLives>("LivesBonus", post).expMultiplier = 10;
 		Numbers<EnemiesKilled>("KillPercentage", post).tag = "EnemyKillCount";
 		Numbers<CreditsAndExperience>("Credits", post).inPostGame = true;
-		Ranking rank = MenuScene.Obj("Rank", post, typeof(MeshRenderer), typeof(Ranking)).GetComponent<Ranking>();
+		Ranking rank = MenuScene.Obj("LevelRank", post, typeof(MeshRenderer), typeof(Ranking)).GetComponent<Ranking>();
 		rank.ninja = MenuScene.Mat("Ninja"); rank.expert = MenuScene.Mat("Expert"); rank.master = MenuScene.Mat("Master"); rank.dead = MenuScene.Mat("Dead");
 		rank.postGameCamera = post.GetComponent<Camera>();
 		if (tutorial) post.gameObject.AddComponent<FinishTutorial>();

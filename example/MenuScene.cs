@@ -85,8 +85,9 @@ public static class MenuScene
 		database.maxScores = Enumerable.Repeat(1000, 28).ToArray();
 		new GameObject("DataTransfer", typeof(DataTransfer), typeof(DontDestroy));
 		new GameObject("KilledEnemies", typeof(EnemiesKilled), typeof(DontDestroy));
-		CharacterClass player = PlayerBuilder.Build().GetComponent<CharacterClass>();
+		// Settings comes before the player, so its Start has put the armour on before the player counts its lives.
 		Settings settings = new GameObject("Settings", typeof(Settings)).GetComponent<Settings>();
+		CharacterClass player = PlayerBuilder.Build().GetComponent<CharacterClass>();
 		settings.tag = "Settings";
 		// The editor saves an unset string field as "", which MapSelect takes as no world chosen.
 		settings.currentMap = "";

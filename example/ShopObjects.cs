@@ -73,7 +73,7 @@ public static class ShopObjects
 		AudioClip click = AudioClip.Create("Click", 4410, 1, 44100, false);
 
 		Button("Home", shop);
-		// The player turns on the shop's pillar.
+		// The player turns on the shop's pillar; Spin waits for the tutorial shop's camera too.
 		foreach (GameObject player in new[] { GameObject.FindGameObjectWithTag("Player"), PlayerBuilder.Prefab() })
 			if (player != null && player.GetComponent<Spin>() == null) player.AddComponent<Spin>();
 		MenuScene.Obj("Volcano_Assets_045", shop, typeof(MeshRenderer));
@@ -86,6 +86,7 @@ public static class ShopObjects
 
 		// The panels that the tabs, tiles and buttons fill or move.
 		GameObject[] prices = Enumerable.Range(0, 5).Select(i => MenuScene.Obj("Price" + i, shop, typeof(MeshRenderer))).ToArray();
+		foreach (GameObject price in prices) price.GetComponent<Renderer>().enabled = false;
 		WeaponStatsBackgroundPlane stats = Obj<WeaponStatsBackgroundPlane>("WeaponStats", shop, typeof(MeshRenderer));
 		stats.level1 = Mat("Stats 1"); stats.level2 = Mat("Stats 2"); stats.level3 = Mat("Stats 3"); stats.level4 = Mat("Stats 4"); stats.emptyPlane = Mat("Stats empty");
 		DescriptionScreen picture = Obj<DescriptionScreen>("Description", shop, typeof(MeshRenderer));

@@ -551,8 +551,9 @@ public class Buttons : MonoBehaviour {
 			if(GameObject.FindGameObjectWithTag("Player") != null) {
 				GameObject.FindGameObjectWithTag("Player").GetComponent<CharacterClass>().ResumeSound();
 			}
-			if(FindObjectOfType(typeof(FoxBoss)) != null) {
-				(FindObjectOfType(typeof(FoxBoss)) as FoxBoss).ResumeMovementSound();
+			FoxBoss fox = FindObjectOfType(typeof(FoxBoss)) as FoxBoss;
+			if(fox != null) {
+				fox.ResumeMovementSound();
 			}
 
 			// A paused sound resumes only when the enemy's name matches one of these exact names.

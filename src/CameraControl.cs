@@ -41,6 +41,7 @@ public class CameraControl : MonoBehaviour {
 		foreach (SkipBoss skip in current.GetComponentsInChildren<SkipBoss>()) skip.Check();
 		foreach (PreEndless endless in current.GetComponentsInChildren<PreEndless>()) endless.ShowFinal();
 		foreach (ShowCredits credits in current.GetComponentsInChildren<ShowCredits>()) credits.ShowFinal();
+		foreach (PostFail fail in current.GetComponentsInChildren<PostFail>()) fail.PlayFailSound();
 		foreach (XPandCredits totals in current.GetComponentsInChildren<XPandCredits>()) {
 			DatabaseUsage database = GameObject.Find("DatabaseAccess").GetComponent<DatabaseUsage>();
 			totals.ShowExpAndCredits(database.experience, database.credits);

@@ -2,9 +2,10 @@ using UnityEngine;
 
 /// <summary>
 /// Runs Dojo Endless, found as "SceneController". The player's path loops (CharacterClass wraps
-/// pathPosition), so a run goes round it again and again; each whole path run raises the player's
-/// speed and the level 1 difficulty. It shows the running score and keeps the distance, score and
-/// kills the result screen reads.
+/// pathPosition), so a run goes round it again and again. Each path length run, deaths or not,
+/// raises the player's speed and the level 1 difficulty, and each time round the modules are
+/// filled again. It shows the running score and keeps the distance, score and kills the result
+/// screen reads.
 /// </summary>
 public class SceneController : MonoBehaviour
 {
@@ -39,6 +40,9 @@ public class SceneController : MonoBehaviour
 		}
 		if(player.pathPosition > lastPathPosition)
 			paths += player.pathPosition - lastPathPosition;
+		// Passing the end of the path starts a new round of the modules.
+		if(Mathf.FloorToInt(player.pathPosition) > Mathf.FloorToInt(lastPathPosition))
+			Refill();
 		lastPathPosition = player.pathPosition;
 		// The length of the line through the path points, measured once the path is set.
 		if(pathLength == 0)
@@ -49,13 +53,35 @@ public class SceneController : MonoBehaviour
 			speedUps++;
 			player.IncreaseSpeed();
 			levelController.UpgradeDificulty();
-			foreach(GameObject module in GameObject.FindGameObjectsWithTag("Module"))
-				module.GetComponent<ModuleClass>().Number_of_Standing = levelController.GetNumberOfStandingEndless();
 		}
 		if(GetScore() != shownScore)
 		{
 			shownScore = (int)GetScore();
 			endlessScore.ShowScore(shownScore);
+		}
+	}
+
+	/// <summary>
+	/// What is left of the last round's enemies and obstacles goes, and each module gets a new
+	/// ModuleClass, which fills it again on its first frame at the difficulty reached.
+	/// </summary>
+	void Refill()
+	{
+		foreach(string tag in new string[] { "EnemyStand", "EnemyMove", "Obstacle" })
+			foreach(GameObject left in GameObject.FindGameObjectsWithTag(tag))
+				Destroy(left);
+		foreach(GameObject module in GameObject.FindGameObjectsWithTag("Module"))
+		{
+			ModuleClass old = module.GetComponent<ModuleClass>();
+			ModuleClass fresh = module.AddComponent<ModuleClass>();
+			fresh.pathList = old.pathList;
+			fresh.pigs = old.pigs;
+			fresh.rats = old.rats;
+			fresh.chameleons = old.chameleons;
+			fresh.birds = old.birds;
+			fresh.obstacle = old.obstacle;
+			fresh.Number_of_Standing = levelController.GetNumberOfStandingEndless();
+			Destroy(old);
 		}
 	}
 
@@ -75,8 +101,11 @@ public class SceneController : MonoBehaviour
 		return scoreDisplay.GetScore();
 	}
 
+	/// <summary>
+	/// From the kill counter the enemies report to.
+	/// </summary>
 	public int GetKills()
 	{
-		return GameObject.Find("KilledEnemies").GetComponent<EnemiesKilled>().GetKillCount();
+		return GameObject.FindGameObjectWithTag("EnemyKillCount").GetComponent<EnemiesKilled>().GetKillCount();
 	}
 }

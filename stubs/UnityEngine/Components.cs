@@ -13,7 +13,15 @@ namespace UnityEngine
 		public float fieldOfView = 60, depth, nearClipPlane = 0.3f, farClipPlane = 1000, orthographicSize = 5;
 		public bool orthographic;
 		/// <summary>The first enabled camera tagged "MainCamera".</summary>
-		public static Camera main { get { return allCameras.FirstOrDefault(c => c.tag == "MainCamera"); } }
+		public static Camera main
+		{
+			get
+			{
+				foreach (GameObject go in Host.objects)
+					if (go.tag == "MainCamera" && go.activeInHierarchy) { Camera c = go.GetComponent<Camera>(); if (c != null && c.enabled) return c; }
+				return null;
+			}
+		}
 		public static Camera[] allCameras { get { return ((Camera[])FindObjectsOfType(typeof(Camera))).Where(c => c.enabled).ToArray(); } }
 		/// <summary>A perspective (or orthographic) ray through the screen point, the screen being Screen.width x height.</summary>
 		public Ray ScreenPointToRay(Vector3 p)

@@ -15,6 +15,8 @@ namespace UnityEngine
 		internal class Invocation { public MonoBehaviour target; public string method; public float at, rate; }
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
+		// Goes up whenever an object or component is created, destroyed, switched on or off, or moved to another parent.
+		internal static int version;
 		internal static readonly List<Object> pendingDestroy = new List<Object>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -277,6 +279,7 @@ namespace UnityEngine
 
 		internal static void Added(Component c)
 		{
+			version++;
 			if (building > 0) { waking.Add(c); return; }
 			if (c.gameObject.activeInHierarchy) Wake(c);
 		}
@@ -304,6 +307,7 @@ namespace UnityEngine
 
 		internal static void ActiveChanged(GameObject go, bool active)
 		{
+			version++;
 			foreach (Transform t in Subtree(go.transform))
 				foreach (Component c in t.gameObject.components.ToArray())
 				{
@@ -330,6 +334,7 @@ namespace UnityEngine
 
 		internal static void DestroyNow(Object obj)
 		{
+			version++;
 			pendingDestroy.Remove(obj);
 			if (obj.destroyed) return;
 			if (obj is GameObject go)

@@ -88,6 +88,7 @@ namespace UnityEngine
 			transform.gameObject = this;
 			components.Add(transform);
 			Host.objects.Add(this);
+			Host.version++;
 			foreach (Type t in types) AddComponent(t);
 		}
 
@@ -251,6 +252,7 @@ namespace UnityEngine
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
+			Host.version++;
 			Vector3 wp = position; Quaternion wr = rotation;
 			if (parentT != null) parentT.children.Remove(this);
 			parentT = p;

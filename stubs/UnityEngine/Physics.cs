@@ -163,13 +163,20 @@ namespace UnityEngine
 		internal static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
 		static (Collider, Collider) Key(Collider a, Collider b) { return a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a); }
 
+		static List<Collider> active = new List<Collider>();
+		static int activeVersion = -1;
+		/// <summary>The enabled colliders of active objects; the list of active ones is kept until an object or component comes, goes or is switched.</summary>
 		internal static List<Collider> Colliders()
 		{
-			var list = new List<Collider>();
-			foreach (GameObject go in Host.objects)
-				if (go.Alive && go.activeInHierarchy)
-					foreach (Component c in go.components) if (c is Collider col && col.Live) list.Add(col);
-			return list;
+			if (activeVersion != Host.version)
+			{
+				active = new List<Collider>();
+				foreach (GameObject go in Host.objects)
+					if (go.Alive && go.activeInHierarchy)
+						foreach (Component c in go.components) if (c is Collider col && col.Alive) active.Add(col);
+				activeVersion = Host.version;
+			}
+			return active.Where(c => c.enabled && c.Alive).ToList();
 		}
 
 		static bool Intersect(Collider c, Vector3 o, Vector3 d, out float t, out Vector3 n)
@@ -224,6 +231,7 @@ namespace UnityEngine
 		internal static void Step(float dt)
 		{
 			List<Collider> all = Colliders();
+			Rigidbody[] bodyOf = all.Select(c => c.attachedRigidbody).ToArray();
 			var bodies = new List<Rigidbody>();
 			foreach (GameObject go in Host.objects.ToArray())
 				if (go.Alive && go.activeInHierarchy) { Rigidbody r = go.GetComponent<Rigidbody>(); if (r != null) bodies.Add(r); }
@@ -233,14 +241,15 @@ namespace UnityEngine
 				if (rb.useGravity) rb.velocity += gravity * dt;
 				if (rb.drag > 0) rb.velocity *= Mathf.Clamp01(1 - rb.drag * dt);
 				if (rb.velocity == Vector3.zero) continue;
-				List<Collider> own = all.Where(c => !c.isTrigger && c.attachedRigidbody == rb).ToList();
+				List<Collider> own = all.Where((c, i) => !c.isTrigger && (object)bodyOf[i] == rb).ToList();
 				float bottomBefore = own.Count > 0 ? own.Min(c => c.bounds.min.y) : 0;
 				rb.transform.position += rb.velocity * dt;
 				if (rb.velocity.y > 0 || own.Count == 0) continue;
 				// A falling body that ends the step inside a solid collider it was above rests on its top.
-				foreach (Collider other in all)
+				for (int i = 0; i < all.Count; i++)
 				{
-					if (other.isTrigger || other.attachedRigidbody == rb || ignored.Contains(Key(own[0], other))) continue;
+					Collider other = all[i];
+					if (other.isTrigger || (object)bodyOf[i] == rb || ignored.Contains(Key(own[0], other))) continue;
 					float top = other.bounds.max.y;
 					if (bottomBefore < top - 0.05f) continue;
 					if (!own.Any(c => Overlap(c, other))) continue;
@@ -249,17 +258,21 @@ namespace UnityEngine
 					rb.velocity = new Vector3(rb.velocity.x, 0, rb.velocity.z);
 				}
 			}
-			all = Colliders();
+			all = all.Where(c => c.Live).ToList();
+			bodyOf = all.Select(c => c.attachedRigidbody).ToArray();
+			Bounds[] box = all.Select(c => c.bounds).ToArray();
 			var now = new HashSet<(Collider, Collider)>();
-			var moving = all.Where(c => c.attachedRigidbody != null).ToList();
-			foreach (Collider a in moving)
-				foreach (Collider b in all)
+			for (int i = 0; i < all.Count; i++)
+			{
+				if (bodyOf[i] is null) continue;
+				for (int j = 0; j < all.Count; j++)
 				{
-					if (a == b || a.attachedRigidbody == b.attachedRigidbody) continue;
-					var key = Key(a, b);
+					if (i == j || (object)bodyOf[i] == bodyOf[j] || !box[i].Intersects(box[j])) continue;
+					var key = Key(all[i], all[j]);
 					if (now.Contains(key) || ignored.Contains(key)) continue;
-					if (Overlap(a, b)) now.Add(key);
+					if (Overlap(all[i], all[j])) now.Add(key);
 				}
+			}
 			var before = contacts;
 			contacts = now;
 			foreach (var pair in now)
