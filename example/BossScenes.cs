@@ -16,7 +16,6 @@ using UnityEngine;
 public static class BossScenes
 {
 	static Transform prefabs;
-	static CameraControl control;
 
 	public static void Register()
 	{
@@ -24,23 +23,9 @@ public static class BossScenes
 		Host.RegisterScene("Boss2Scene", Toad);
 	}
 
-	static GameObject Obj(string name, Transform parent, Vector3 position, params Type[] types)
-	{
-		GameObject go = MenuScene.Obj(name, parent, types);
-		go.transform.position = position;
-		return go;
-	}
-
 	static T Prefab<T>(string name, params Type[] types) where T : Component
 	{
 		return MenuScene.Obj(name, prefabs, types.Append(typeof(T)).ToArray()).GetComponent<T>();
-	}
-
-	static Animation Clips(GameObject go, float length, params string[] names)
-	{
-		Animation anim = go.AddComponent<Animation>();
-		foreach (string n in names) anim.AddClip(new AnimationClip { name = n, length = length }, n);
-		return anim;
 	}
 
 	static Texture[] Textures(string name, int count)
@@ -54,28 +39,6 @@ public static class BossScenes
 		foreach (var f in script.GetType().GetFields().Where(f => f.Name.EndsWith("_speed") && f.FieldType == typeof(float))) f.SetValue(script, 1f);
 	}
 
-	/// <summary>A screen of the fight: a camera, off at first, added to CameraControl in place of an earlier scene's.</summary>
-	static Transform AddScreen(string screen, string cameraName, float height)
-	{
-		Camera cam = Obj(cameraName, null, new Vector3(0, height, 0), typeof(Camera)).GetComponent<Camera>();
-		cam.enabled = false;
-		int[] keep = Enumerable.Range(0, control.screens.Length).Where(i => control.cameras[i] != null && control.screens[i] != screen).ToArray();
-		control.screens = keep.Select(i => control.screens[i]).Append(screen).ToArray();
-		control.cameras = keep.Select(i => control.cameras[i]).Append(cam).ToArray();
-		return cam.transform;
-	}
-
-	static void Button(string name, Transform parent)
-	{
-		Buttons b = MenuScene.Obj(name, parent, typeof(MeshRenderer), typeof(BoxCollider), typeof(AudioSource), typeof(Buttons)).GetComponent<Buttons>();
-		b.button = b.gameObject;
-		b.mouseOver = b.mouseExit = MenuScene.Mat("ButtonUp");
-		b.mousePress = MenuScene.Mat("ButtonDown");
-		b.camera = control;
-		b.preScreen = UnityEngine.Object.FindObjectOfType<PreGame>();
-		b.player = PlayerBuilder.Prefab();
-	}
-
 	/// <summary>
 	/// What both fights hold, round the closed path through nodes (the first node again at the end).
 	/// Returns the camera script (CustomCamera or CustomCamera2) with its aim set, the aim bar being
@@ -83,22 +46,22 @@ public static class BossScenes
 	/// </summary>
 	static MonoBehaviour Arena(Vector3[] nodes, string postScreen, Type cameraScript, Transform boss, float barHeight, out List<Transform> path, out ModuleController modules)
 	{
-		control = GameObject.Find("CameraControls").GetComponent<CameraControl>();
+		CameraControl control = LevelScenes.control = GameObject.Find("CameraControls").GetComponent<CameraControl>();
 		prefabs = new GameObject("Prefabs").transform;
 		prefabs.gameObject.SetActive(false);
 		new GameObject("ScoreDisplay", typeof(ScoreDisplay)).GetComponent<ScoreDisplay>().postScreen = postScreen;
 		Vector3 middle = nodes.Aggregate(Vector3.zero, (sum, node) => sum + node) / nodes.Length;
-		BoxCollider ground = Obj("Ground", null, new Vector3(middle.x, -0.5f, middle.z), typeof(BoxCollider)).GetComponent<BoxCollider>();
+		BoxCollider ground = LevelScenes.Obj("Ground", null, new Vector3(middle.x, -0.5f, middle.z), typeof(BoxCollider)).GetComponent<BoxCollider>();
 		ground.tag = "Ground";
 		ground.size = new Vector3(80, 1, 80);
-		ModuleClass module = Obj("Module1", null, nodes[0], typeof(ModuleClass)).GetComponent<ModuleClass>();
+		ModuleClass module = LevelScenes.Obj("Module1", null, nodes[0], typeof(ModuleClass)).GetComponent<ModuleClass>();
 		module.tag = "Module";
-		path = nodes.Append(nodes[0]).Select((p, i) => Obj("Node" + i, module.transform, p, typeof(PathPoint)).transform).ToList();
+		path = nodes.Append(nodes[0]).Select((p, i) => LevelScenes.Obj("Node" + i, module.transform, p, typeof(PathPoint)).transform).ToList();
 		module.pathList = path;
 		modules = new GameObject("ModuleController", typeof(ModuleController)).GetComponent<ModuleController>();
 		modules.modules = new[] { module };
 		foreach (float at in new[] { 0.3f, 0.55f, 0.8f })
-			Obj("ShurikenDrop", null, iTween.PointOnPath(path, at), typeof(MeshRenderer), typeof(SphereCollider), typeof(ShurikenDrop)).GetComponent<SphereCollider>().isTrigger = true;
+			LevelScenes.Obj("ShurikenDrop", null, iTween.PointOnPath(path, at), typeof(MeshRenderer), typeof(SphereCollider), typeof(ShurikenDrop)).GetComponent<SphereCollider>().isTrigger = true;
 		new GameObject("PlacedBomb");
 		new GameObject("PlacedBomb2");
 		// The skip button of the boss screens, in the kept menu rig; it shows only while a boss scene is loaded.
@@ -114,27 +77,14 @@ public static class BossScenes
 		}
 
 		// The game camera: lives and armour, the countdown, the pause button and the shuriken aim.
-		GameObject main = Obj("Main Camera", null, new Vector3(-4, 4, -3), typeof(Camera), typeof(AudioListener), typeof(HealthDisplay), cameraScript);
-		main.tag = "MainCamera";
-		HealthDisplay health = main.GetComponent<HealthDisplay>();
-		Func<string, GameObject> icon = name =>
-		{
-			HUDscript hud = Prefab<HUDscript>(name, typeof(MeshRenderer));
-			hud.iconStages = Enumerable.Range(0, 3).Select(i => MenuScene.Mat(name + " " + i)).ToArray();
-			return hud.gameObject;
-		};
-		health.healthObject = icon("Heart");
-		health.armorObject = icon("Shield");
-		health.countdown = Prefab<Countdown>("CountdownNumber", typeof(MeshRenderer)).gameObject;
-		health.numbers = new[] { MenuScene.Mat("Count 3"), MenuScene.Mat("Count 2"), MenuScene.Mat("Count 1") };
-		health.guiCamera = main.transform;
+		GameObject main = LevelScenes.GameCamera(new Vector3(-4, 4, -3), prefabs, cameraScript);
 		PauseButton pause = MenuScene.Obj("PauseButton", main.transform, typeof(MeshRenderer), typeof(BoxCollider), typeof(PauseButton)).GetComponent<PauseButton>();
 		pause.transform.localPosition = new Vector3(-1.2f, 0.8f, 2);
 		pause.transform.localScale = new Vector3(0.3f, 0.3f, 0.1f);
 		pause.myCamera = main.GetComponent<Camera>(); pause.pressed = MenuScene.Mat("PauseDown"); pause.released = MenuScene.Mat("PauseUp");
-		Camera pauseCamera = Obj("PauseCamera", null, new Vector3(0, 220, 0), typeof(Camera)).GetComponent<Camera>();
+		Camera pauseCamera = LevelScenes.Obj("PauseCamera", null, new Vector3(0, 220, 0), typeof(Camera)).GetComponent<Camera>();
 		pauseCamera.enabled = false;
-		foreach (string name in new[] { "Resume", "Replay", "Home" }) Button(name, pauseCamera.transform);
+		foreach (string name in new[] { "Resume", "Replay", "Home" }) LevelScenes.Button(name, pauseCamera.transform);
 
 		MonoBehaviour aim = main.GetComponent(cameraScript) as MonoBehaviour;
 		Action<string, object> set = (field, value) => cameraScript.GetField(field).SetValue(aim, value);
@@ -144,7 +94,7 @@ public static class BossScenes
 		star.GetComponent<Rigidbody>().useGravity = false;
 		set("shuriken", star.gameObject);
 		for (int i = 1; i <= 5; i++) set("shuriken" + i, MenuScene.Obj("ShurikenIcon" + i, main.transform, typeof(MeshRenderer)));
-		GameObject bar = Obj("TargettingBar", boss, boss.position + new Vector3(0, barHeight, 0));
+		GameObject bar = LevelScenes.Obj("TargettingBar", boss, boss.position + new Vector3(0, barHeight, 0));
 		GameObject redBar = MenuScene.Obj("ActualBar", bar.transform, typeof(MeshRenderer));
 		GameObject point = MenuScene.Obj("TargettingPoint", bar.transform, typeof(MeshRenderer));
 		set("targettingPoint", point);
@@ -157,7 +107,7 @@ public static class BossScenes
 		set("guiCamera", main.GetComponent<Camera>());
 
 		// The post screen and the fail screen.
-		Transform post = AddScreen(postScreen, "PostGameCamera", 240);
+		Transform post = LevelScenes.AddScreen(postScreen, "PostGameCamera", 240);
 		Material[] digits = Enumerable.Range(0, 10).Select(i => MenuScene.Mat("Digit " + i)).ToArray();
 		GameObject digit = MenuScene.Obj("Digit", prefabs, typeof(MeshRenderer));
 		PostScreenNumbers credits = MenuScene.Obj("CreditsEarned", post, typeof(PostScreenNumbers)).GetComponent<PostScreenNumbers>();
@@ -166,10 +116,10 @@ public static class BossScenes
 		credits.bonusScreen.numbers = digits; credits.bonusScreen.numberObject = digit;
 		credits.bonusScreen.GetComponent<Renderer>().enabled = false;
 		post.gameObject.AddComponent<PostScreen>().creditsEarned = credits.gameObject;
-		foreach (string name in new[] { "Next", "Replay", "Home" }) Button(name, post);
-		Transform fail = AddScreen("PostGameFail", "PostGameFailCamera", 260);
+		foreach (string name in new[] { "Next", "Replay", "Home" }) LevelScenes.Button(name, post);
+		Transform fail = LevelScenes.AddScreen("PostGameFail", "PostGameFailCamera", 260);
 		fail.gameObject.AddComponent<PostFail>().failSound = AudioClip.Create("Fail", 22050, 1, 44100, false);
-		foreach (string name in new[] { "Replay", "Home" }) Button(name, fail);
+		foreach (string name in new[] { "Replay", "Home" }) LevelScenes.Button(name, fail);
 		return aim;
 	}
 
@@ -196,9 +146,9 @@ public static class BossScenes
 		fox.enemyMin = 0.075f; fox.enemyMax = 0.092f;
 		fox.rateoffire = 4; fox.rateofdrop = 6; fox.attackAfter = 5; fox.attack2After = 8;
 		fox.animationControl = MenuScene.Obj("FoxCart", fox.transform, typeof(MeshRenderer));
-		Clips(fox.animationControl, 1, "J_FoxRide1", "J_AttackBump1", "J_AttackDig1", "J_FoxHit1");
+		LevelScenes.Clips(fox.animationControl, 1, "J_FoxRide1", "J_AttackBump1", "J_AttackDig1", "J_FoxHit1");
 		fox.animationControl2 = MenuScene.Obj("FoxRunner", fox.transform, typeof(MeshRenderer));
-		Clips(fox.animationControl2, 1, "J_FoxRun1", "J_AttackDig1", "J_FoxRunAttack1", "J_FoxHit1", "J_FoxRunHit2");
+		LevelScenes.Clips(fox.animationControl2, 1, "J_FoxRun1", "J_AttackDig1", "J_FoxRunAttack1", "J_FoxHit1", "J_FoxRunHit2");
 		ClipSpeeds(fox);
 		fox.healthBar = MenuScene.Obj("FoxHealth", fox.transform, typeof(MeshRenderer));
 		fox.healthBarStates = Textures("Fox health", 10);
@@ -222,7 +172,7 @@ public static class BossScenes
 	static void Toad()
 	{
 		Vector3 centre = new Vector3(13.09535f, 0, -16.66348f);
-		ToadScript toad = Obj("ToadAnimations3", null, centre, typeof(BoxCollider), typeof(Rigidbody), typeof(AudioSource), typeof(ToadScript)).GetComponent<ToadScript>();
+		ToadScript toad = LevelScenes.Obj("ToadAnimations3", null, centre, typeof(BoxCollider), typeof(Rigidbody), typeof(AudioSource), typeof(ToadScript)).GetComponent<ToadScript>();
 		toad.tag = "BossEnemy";
 		List<Transform> path;
 		ModuleController modules;
@@ -233,7 +183,7 @@ public static class BossScenes
 		toad.GetComponent<BoxCollider>().size = new Vector3(4, 4, 4);
 		toad.GetComponent<Rigidbody>().mass = 5;
 		toad.GetComponent<Rigidbody>().freezeRotation = true;
-		Animation clips = Clips(toad.gameObject, 1, "Idle", "tounge", "BF_warning", "BF_Jump", "BF_FallLoop", "BF_Land", "stomp1", "Hit1", "HIt2");
+		Animation clips = LevelScenes.Clips(toad.gameObject, 1, "Idle", "tounge", "BF_warning", "BF_Jump", "BF_FallLoop", "BF_Land", "stomp1", "Hit1", "HIt2");
 		clips.AddClip(new AnimationClip { name = "stomp2", length = 5 }, "stomp2");
 		ClipSpeeds(toad);
 		toad.rotationSpeed = 1; toad.speedUp = 3; toad.lives = 15;
@@ -243,9 +193,9 @@ public static class BossScenes
 		toad.angryMaterial = MenuScene.Mat("Angry toad");
 		toad.bar = GameObject.Find("ActualBar");
 		toad.target = GameObject.Find("TargettingPoint");
-		toad.leaf = Obj("Leaf", null, centre, typeof(MeshRenderer)).transform;
-		toad.mouth = Obj("Mouth", null, centre + new Vector3(0, 2.5f, 1.5f)).transform;
-		BoxCollider tongue = Obj("Tounge", null, centre + new Vector3(0, 2.5f, 1.5f), typeof(MeshRenderer), typeof(BoxCollider)).GetComponent<BoxCollider>();
+		toad.leaf = LevelScenes.Obj("Leaf", null, centre, typeof(MeshRenderer)).transform;
+		toad.mouth = LevelScenes.Obj("Mouth", null, centre + new Vector3(0, 2.5f, 1.5f)).transform;
+		BoxCollider tongue = LevelScenes.Obj("Tounge", null, centre + new Vector3(0, 2.5f, 1.5f), typeof(MeshRenderer), typeof(BoxCollider)).GetComponent<BoxCollider>();
 		tongue.isTrigger = true;
 		toad.tongue = tongue.transform;
 		foreach (string name in new[] { "tongueHitParticle", "shellHitParticle", "shutikenHitParticle", "bubbleParticle", "switchParticle" })
@@ -262,7 +212,7 @@ public static class BossScenes
 		boss.standingEnemy = new GameObject[0];
 		boss.standingEnemyPoint = new GameObject[0];
 		boss.shellParticleEffect = Prefab<ParticleSystem>("ShellMark").gameObject;
-		Transform[] spots = new[] { 3, 11, 19 }.Select(i => Obj("ShellSpot", null, path[i].position + Vector3.up).transform).ToArray();
+		Transform[] spots = new[] { 3, 11, 19 }.Select(i => LevelScenes.Obj("ShellSpot", null, path[i].position + Vector3.up).transform).ToArray();
 		boss.shellSpot1 = spots[0]; boss.shellSpot2 = spots[1]; boss.shellSpot3 = spots[2];
 		Shells shell = Prefab<Shells>("Shell", typeof(MeshRenderer), typeof(SphereCollider), typeof(Rigidbody));
 		shell.tag = "Shell";

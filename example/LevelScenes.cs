@@ -19,7 +19,7 @@ public static class LevelScenes
 	static Transform prefabs;
 	static Material[] digits;
 	static GameObject digit;
-	static CameraControl control;
+	public static CameraControl control;
 
 	public static void Register()
 	{
@@ -28,7 +28,7 @@ public static class LevelScenes
 		Host.RegisterScene("1_bamboo tutorial", () => Level(4, true));
 	}
 
-	static GameObject Obj(string name, Transform parent, Vector3 position, params Type[] types)
+	public static GameObject Obj(string name, Transform parent, Vector3 position, params Type[] types)
 	{
 		GameObject go = MenuScene.Obj(name, parent, types);
 		go.transform.position = position;
@@ -44,7 +44,7 @@ public static class LevelScenes
 		return box;
 	}
 
-	static Animation Clips(GameObject go, float length, params string[] names)
+	public static Animation Clips(GameObject go, float length, params string[] names)
 	{
 		Animation anim = go.AddComponent<Animation>();
 		foreach (string n in names) anim.AddClip(new AnimationClip { name = n, length = length }, n);
@@ -80,6 +80,27 @@ public static class LevelScenes
 		b.preScreen = UnityEngine.Object.FindObjectOfType<PreGame>();
 		b.player = PlayerBuilder.Prefab();
 		return b;
+	}
+
+	/// <summary>The "Main Camera" with HealthDisplay: its heart and shield icons and countdown (templates under prefabs) and the count materials.</summary>
+	public static GameObject GameCamera(Vector3 position, Transform prefabs, params Type[] types)
+	{
+		GameObject main = Obj("Main Camera", null, position, types.Concat(new[] { typeof(Camera), typeof(AudioListener), typeof(HealthDisplay) }).ToArray());
+		main.tag = "MainCamera";
+		HealthDisplay health = main.GetComponent<HealthDisplay>();
+		Func<string, GameObject> icon = name =>
+		{
+			HUDscript hud = MenuScene.Obj(name, prefabs, typeof(MeshRenderer), typeof(HUDscript)).GetComponent<HUDscript>();
+			hud.iconStages = Enumerable.Range(0, 3).Select(i => MenuScene.Mat(name + " " + i)).ToArray();
+			return hud.gameObject;
+		};
+		health.healthObject = icon("Heart");
+		health.armorObject = icon("Shield");
+		health.countdown = MenuScene.Obj("CountdownNumber", prefabs, typeof(MeshRenderer), typeof(Countdown));
+		health.numbers = new[] { MenuScene.Mat("Count 3"), MenuScene.Mat("Count 2"), MenuScene.Mat("Count 1") };
+		health.guiCamera = main.transform;
+		health.grayOverlay = MenuScene.Obj("GrayOverlay", main.transform, typeof(MeshRenderer));
+		return main;
 	}
 
 	/// <summary>A level of moduleCount modules; the tutorial's has the hints, a gap to jump and its own post screens.</summary>
@@ -197,21 +218,7 @@ public static class LevelScenes
 		}
 
 		// The game camera: lives and armour, the countdown, the on-screen, pause and speed buttons.
-		GameObject main = Obj("Main Camera", null, start + new Vector3(-6, 3, -6), typeof(Camera), typeof(AudioListener), typeof(HealthDisplay));
-		main.tag = "MainCamera";
-		HealthDisplay health = main.GetComponent<HealthDisplay>();
-		Func<string, GameObject> icon = name =>
-		{
-			HUDscript hud = MenuScene.Obj(name, prefabs, typeof(MeshRenderer), typeof(HUDscript)).GetComponent<HUDscript>();
-			hud.iconStages = Enumerable.Range(0, 3).Select(i => MenuScene.Mat(name + " " + i)).ToArray();
-			return hud.gameObject;
-		};
-		health.healthObject = icon("Heart");
-		health.armorObject = icon("Shield");
-		health.countdown = MenuScene.Obj("CountdownNumber", prefabs, typeof(MeshRenderer), typeof(Countdown));
-		health.numbers = new[] { MenuScene.Mat("Count 3"), MenuScene.Mat("Count 2"), MenuScene.Mat("Count 1") };
-		health.guiCamera = main.transform;
-		health.grayOverlay = MenuScene.Obj("GrayOverlay", main.transform, typeof(MeshRenderer));
+		GameObject main = GameCamera(start + new Vector3(-6, 3, -6), prefabs);
 		Camera buttonCamera = MenuScene.Obj("ButtonCamera", main.transform, typeof(Camera)).GetComponent<Camera>();
 		foreach (OnScreenButton.ButtonType type in Enum.GetValues(typeof(OnScreenButton.ButtonType)))
 		{
