@@ -10,8 +10,7 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60, depth, nearClipPlane = 0.3f, farClipPlane = 1000, orthographicSize = 5;
-		public bool orthographic;
+		public float fieldOfView = 60;
 		/// <summary>The first enabled camera tagged "MainCamera".</summary>
 		public static Camera main
 		{
@@ -22,30 +21,17 @@ namespace UnityEngine
 				return null;
 			}
 		}
-		public static Camera[] allCameras { get { return ((Camera[])FindObjectsOfType(typeof(Camera))).Where(c => c.enabled).ToArray(); } }
-		/// <summary>A perspective (or orthographic) ray through the screen point, the screen being Screen.width x height.</summary>
+		/// <summary>A perspective ray through the screen point, the screen being Screen.width x height.</summary>
 		public Ray ScreenPointToRay(Vector3 p)
 		{
 			float nx = p.x / Screen.width * 2 - 1, ny = p.y / Screen.height * 2 - 1, aspect = (float)Screen.width / Screen.height;
-			if (orthographic)
-				return new Ray(transform.position + transform.right * (nx * orthographicSize * aspect) + transform.up * (ny * orthographicSize), transform.forward);
 			float h = Mathf.Sin(fieldOfView * 0.5f * Mathf.Deg2Rad) / Mathf.Cos(fieldOfView * 0.5f * Mathf.Deg2Rad);
 			return new Ray(transform.position, transform.TransformDirection(new Vector3(nx * h * aspect, ny * h, 1)));
-		}
-		public Vector3 WorldToScreenPoint(Vector3 w)
-		{
-			Vector3 l = transform.InverseTransformDirection(w - transform.position);
-			float aspect = (float)Screen.width / Screen.height;
-			float h = orthographic ? orthographicSize : l.z * Mathf.Sin(fieldOfView * 0.5f * Mathf.Deg2Rad) / Mathf.Cos(fieldOfView * 0.5f * Mathf.Deg2Rad);
-			if (Mathf.Abs(h) < 1e-6f) h = 1e-6f;
-			return new Vector3((l.x / (h * aspect) + 1) * 0.5f * Screen.width, (l.y / h + 1) * 0.5f * Screen.height, l.z);
 		}
 	}
 
 	public class AudioListener : Behaviour
 	{
-		public static float volume = 1;
-		public static bool pause;
 	}
 
 	public sealed class AudioClip : Object
@@ -66,12 +52,8 @@ namespace UnityEngine
 		bool playing, paused;
 		public bool isPlaying { get { return playing && !paused; } }
 		public void Play() { playing = true; paused = false; time = 0; }
-		public void Play(ulong delay) { Play(); }
 		public void Pause() { paused = true; }
-		public void UnPause() { paused = false; }
 		public void Stop() { playing = false; paused = false; time = 0; }
-		public void PlayOneShot(AudioClip c) { }
-		public void PlayOneShot(AudioClip c, float volumeScale) { }
 		internal void Advance(float dt)
 		{
 			if (!isPlaying) return;
@@ -86,33 +68,17 @@ namespace UnityEngine
 		public static Shader Find(string name) { return new Shader { name = name }; }
 	}
 
-	public class Texture : Object
-	{
-		public int width, height;
-	}
-	public class Texture2D : Texture
-	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; name = ""; }
-	}
+	public class Texture : Object { }
 
 	public class Material : Object
 	{
 		public Shader shader;
 		public Color color = Color.white;
 		public Texture mainTexture;
-		public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
+		public Vector2 mainTextureOffset;
 		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
-		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public Material(Shader shader) { this.shader = shader; name = ""; }
-		public Material(Material source)
-		{
-			name = source.name; shader = source.shader; color = source.color; mainTexture = source.mainTexture;
-			mainTextureOffset = source.mainTextureOffset; mainTextureScale = source.mainTextureScale;
-		}
 		public void SetTextureOffset(string property, Vector2 offset) { if (property == "_MainTex") mainTextureOffset = offset; else offsets[property] = offset; }
-		public Vector2 GetTextureOffset(string property) { return property == "_MainTex" ? mainTextureOffset : offsets.TryGetValue(property, out Vector2 v) ? v : Vector2.zero; }
-		public void SetColor(string property, Color c) { if (property == "_Color") color = c; else colors[property] = c; }
-		public Color GetColor(string property) { return property == "_Color" ? color : colors.TryGetValue(property, out Color c) ? c : Color.white; }
 	}
 
 	public class Renderer : Component
@@ -120,13 +86,9 @@ namespace UnityEngine
 		public bool enabled = true;
 		Material[] mats = new Material[1];
 		public Material material { get { return mats.Length > 0 ? mats[0] : null; } set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get { return mats; } set { mats = value; } }
-		public Material[] sharedMaterials { get { return mats; } set { mats = value; } }
-		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 	}
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { }
 	public class TrailRenderer : Renderer
 	{
 		public float time = 5;
@@ -134,7 +96,6 @@ namespace UnityEngine
 
 	public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
 	public enum AnimationBlendMode { Blend = 0, Additive = 1 }
 
 	public sealed class AnimationClip : Object
@@ -154,7 +115,6 @@ namespace UnityEngine
 		public WrapMode wrapMode;
 		public AnimationBlendMode blendMode;
 		public float length { get { return clip.length; } }
-		public float normalizedTime { get { return time / length; } set { time = value * length; } }
 	}
 
 	/// <summary>Clips by name with a length; a playing state moves on with the game time and a Once clip stops at its end.</summary>
@@ -162,7 +122,6 @@ namespace UnityEngine
 	{
 		public AnimationClip clip;
 		public WrapMode wrapMode;
-		public bool playAutomatically = true;
 		readonly List<AnimationState> states = new List<AnimationState>();
 
 		public AnimationState this[string name] { get { return State(name); } }
@@ -183,7 +142,6 @@ namespace UnityEngine
 			states.Add(new AnimationState { name = name, clip = c, wrapMode = c.wrapMode });
 			if (clip == null) clip = c;
 		}
-		public int GetClipCount() { return states.Count; }
 		public IEnumerator GetEnumerator() { return states.ToList().GetEnumerator(); }
 		public bool isPlaying { get { return states.Any(s => s.enabled); } }
 		public bool IsPlaying(string name) { return states.Any(s => s.name == name && s.enabled); }
@@ -200,12 +158,9 @@ namespace UnityEngine
 		public void CrossFade(string name) { Play(name); }
 		public void CrossFade(string name, float fadeLength) { Play(name); }
 		public void CrossFade(string name, float fadeLength, PlayMode mode) { Play(name, mode); }
-		public AnimationState PlayQueued(string name) { Play(name); return State(name); }
 		public void Blend(string name) { State(name).enabled = true; }
 		public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0; } }
 		public void Stop(string name) { AnimationState s = State(name); s.enabled = false; s.time = 0; }
-		public void Rewind(string name) { State(name).time = 0; }
-		public void Sample() { }
 		internal void Advance(float dt)
 		{
 			foreach (AnimationState s in states)
@@ -218,26 +173,19 @@ namespace UnityEngine
 				else if (s.time > s.length && mode == WrapMode.ClampForever) s.time = s.length;
 			}
 		}
-		internal void Awoken() { if (playAutomatically && clip != null) Play(clip.name); }
+		internal void Awoken() { if (clip != null) Play(clip.name); }
 	}
 
 	public class ParticleSystem : Component
 	{
-		public struct Particle { public Vector3 position, velocity; public float lifetime, size; public Color color; }
-		public bool enableEmission = true, loop = true, playOnAwake = true;
-		public float emissionRate = 10, duration = 5, startLifetime = 5;
+		public struct Particle { public Vector3 position; public float size; public Color color; }
+		public bool enableEmission = true;
 		bool playing = true;
 		Particle[] particles = new Particle[0];
-		public bool isPlaying { get { return playing; } }
-		public int particleCount { get { return particles.Length; } }
 		public void Play() { playing = true; }
 		public void Stop() { playing = false; }
 		public void Pause() { playing = false; }
-		public void Clear() { particles = new Particle[0]; }
-		public void Emit(int count) { }
 		public bool IsAlive() { return playing || particles.Length > 0; }
-		public bool IsAlive(bool withChildren) { return IsAlive(); }
-		public int GetParticles(Particle[] into) { int n = Math.Min(into.Length, particles.Length); Array.Copy(particles, into, n); return n; }
 		public void SetParticles(Particle[] ps, int count) { particles = ps.Take(count).ToArray(); }
 	}
 
@@ -246,22 +194,10 @@ namespace UnityEngine
 		public string text = "";
 		public Material material;
 	}
-	public class TextMesh : Component
-	{
-		public string text = "";
-		public Color color = Color.white;
-	}
 
 	public class TextAsset : Object
 	{
 		public string text { get; private set; }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
 		public TextAsset(string text) { this.text = text; name = ""; }
-	}
-
-	public class Light : Behaviour
-	{
-		public float intensity = 1, range = 10;
-		public Color color = Color.white;
 	}
 }

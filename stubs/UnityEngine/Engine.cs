@@ -25,10 +25,8 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
-		public int tapCount;
 	}
 
 	public enum KeyCode
@@ -42,41 +40,25 @@ namespace UnityEngine
 	{
 		internal static Touch[] touches = new Touch[0];
 		internal static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-		internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
-		internal static bool mouseDown, mouseHeld, mouseUp;
+		internal static bool mouseDown, mouseUp;
 		public static int touchCount { get { return touches.Length; } }
 		public static Touch GetTouch(int i) { return touches[i]; }
 		public static Vector3 mousePosition { get; internal set; }
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
-		public static bool GetKey(KeyCode k) { return held.Contains(k) || down.Contains(k); }
-		public static bool GetKeyUp(KeyCode k) { return false; }
-		public static bool GetMouseButtonDown(int b) { return b == 0 && mouseDown; }
-		public static bool GetMouseButton(int b) { return b == 0 && mouseHeld; }
-		public static bool GetMouseButtonUp(int b) { return b == 0 && mouseUp; }
-		public static bool anyKeyDown { get { return down.Count > 0 || mouseDown; } }
 	}
 
 	public static class Screen
 	{
 		public static int width = 1024, height = 768;
-		public static bool fullScreen = true;
 	}
-
-	public enum RuntimePlatform { IPhonePlayer, Android, WindowsPlayer, OSXPlayer, LinuxPlayer }
 
 	public static class Application
 	{
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static string dataPath { get { return Directory.GetCurrentDirectory(); } }
-		public static string persistentDataPath { get { return Directory.GetCurrentDirectory(); } }
 		public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
-		public static int loadedLevel { get { return SceneManagement.SceneManager.GetActiveScene().buildIndex; } }
 		public static bool isLoadingLevel { get { return Host.pendingScene != null; } }
 		[Obsolete] public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
-		[Obsolete] public static void LoadLevel(int index) { SceneManagement.SceneManager.LoadScene(index); }
 		public static void OpenURL(string url) { Host.Print("OpenURL " + url); }
-		public static void Quit() { Host.Print("Quit"); }
-		public static int targetFrameRate = 60;
 	}
 
 	/// <summary>Kept in a file: PLAYERPREFS_PATH, or playerprefs.txt in the working folder. Each change is written at once.</summary>
@@ -105,21 +87,11 @@ namespace UnityEngine
 		public static void Save() { var lines = Values.Select(kv => Uri.EscapeDataString(kv.Key) + "\t" + Uri.EscapeDataString(kv.Value)).ToList(); File.WriteAllLines(path, lines); }
 		static void Set(string key, string value) { Values[key] = value; Save(); }
 		public static void SetInt(string key, int value) { Set(key, value.ToString()); }
-		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int fallback) { string v; int i; return Values.TryGetValue(key, out v) && int.TryParse(v, out i) ? i : fallback; }
-		public static float GetFloat(string key) { return GetFloat(key, 0); }
-		public static float GetFloat(string key, float fallback)
-		{
-			string v; float f;
-			return Values.TryGetValue(key, out v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out f) ? f : fallback;
-		}
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string fallback) { string v; return Values.TryGetValue(key, out v) ? v : fallback; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 	}
 
 	public static class Resources
@@ -137,23 +109,15 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Host.Print(message == null ? "Null" : message.ToString()); }
-		public static void Log(object message, Object context) { Log(message); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
 
 	public static class Gizmos
 	{
 		public static Color color;
 		public static void DrawWireSphere(Vector3 center, float radius) { }
-		public static void DrawSphere(Vector3 center, float radius) { }
-		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawWireCube(Vector3 center, Vector3 size) { }
 	}
 
 	/// <summary>Nothing is drawn: a button returns true in the frame the host clicks its label.</summary>
@@ -166,8 +130,6 @@ namespace UnityEngine
 			Host.guiClick = null;
 			return true;
 		}
-		public static void Label(Rect r, string text) { }
-		public static void Box(Rect r, string text) { }
 	}
 }
 
@@ -184,6 +146,5 @@ namespace UnityEngine.SceneManagement
 		public static Scene GetActiveScene() { return new Scene { name = Host.sceneName, buildIndex = Host.sceneOrder.IndexOf(Host.sceneName) }; }
 		/// <summary>Loads at the end of the frame.</summary>
 		public static void LoadScene(string name) { Host.pendingScene = name; }
-		public static void LoadScene(int index) { Host.pendingScene = Host.sceneOrder[index]; }
 	}
 }

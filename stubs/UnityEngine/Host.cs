@@ -47,7 +47,7 @@ namespace UnityEngine
 			objects.Clear(); pendingDestroy.Clear(); invokes.Clear(); coroutines.Clear(); waking.Clear(); reported.Clear();
 			building = 0; sceneName = ""; pendingScene = null; guiClick = null; pressed = null;
 			Time.time = 0; Time.deltaTime = 0; Time.realtimeSinceStartup = 0; Time.levelLoadTime = 0; Time.frameCount = 0; Time.timeScale = 1;
-			Input.touches = new Touch[0]; Input.down.Clear(); Input.held.Clear();
+			Input.touches = new Touch[0]; Input.down.Clear();
 			Random.rng = new System.Random(0);
 			PlayerPrefs.Reload();
 			Physics.Reset();
@@ -120,9 +120,9 @@ namespace UnityEngine
 			Collider col = go.GetComponent<Collider>();
 			if (col == null || !col.enabled) { Print(go.name + " has no collider to tap"); return false; }
 			pressed = go;
-			Input.mouseDown = Input.mouseHeld = true;
+			Input.mouseDown = true;
 			Frame();
-			Input.mouseDown = false; Input.mouseHeld = false; Input.mouseUp = true;
+			Input.mouseDown = false; Input.mouseUp = true;
 			Frame();
 			Input.mouseUp = false;
 			return true;
@@ -153,7 +153,7 @@ namespace UnityEngine
 		{
 			for (int i = 0; i < points.Length; i++)
 			{
-				Input.touches = new[] { new Touch { position = points[i], phase = phases[i], deltaPosition = i > 0 ? points[i] - points[i - 1] : Vector2.zero, tapCount = 1 } };
+				Input.touches = new[] { new Touch { position = points[i], phase = phases[i], deltaPosition = i > 0 ? points[i] - points[i - 1] : Vector2.zero } };
 				Input.mousePosition = points[i];
 				Frame();
 			}
@@ -420,7 +420,7 @@ namespace UnityEngine
 			var copy = new GameObject(source.name);
 			map[source] = copy;
 			map[source.transform] = copy.transform;
-			copy.tag = source.tag; copy.layer = source.layer;
+			copy.tag = source.tag;
 			copy.transform.localPosition = source.transform.localPosition;
 			copy.transform.localRotation = source.transform.localRotation;
 			copy.transform.localScale = source.transform.localScale;
@@ -436,15 +436,14 @@ namespace UnityEngine
 			return copy;
 		}
 
-		/// <summary>The serialized fields (public or [SerializeField]) of scripts, and all the state of the engine's own components.</summary>
+		/// <summary>The serialized (public) fields of scripts, and all the state of the engine's own components.</summary>
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
 			bool engine = from.GetType().Assembly == typeof(Host).Assembly;
 			for (Type t = from.GetType(); t != null && t != typeof(Component) && t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (!engine && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-					if (!engine && f.GetCustomAttribute<NonSerializedAttribute>() != null) continue;
+					if (!engine && !f.IsPublic) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 		}

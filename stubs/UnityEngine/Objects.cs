@@ -29,7 +29,6 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object && this == (Object)o; }
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
-		public int GetInstanceID() { return GetHashCode(); }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
 		/// <summary>Takes effect at the end of the frame, or after the delay in game time.</summary>
@@ -77,7 +76,6 @@ namespace UnityEngine
 		internal bool kept;
 		bool activeSelfFlag = true;
 		public string tag = "Untagged";
-		public int layer;
 		public Transform transform { get; private set; }
 
 		public GameObject() : this("New Game Object") { }
@@ -104,7 +102,6 @@ namespace UnityEngine
 			bool now = activeInHierarchy;
 			if (was != now) Host.ActiveChanged(this, now);
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public Component AddComponent(Type type)
 		{
@@ -118,9 +115,7 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return components.FirstOrDefault(c => c.Alive && type.IsInstanceOfType(c)); }
 		public T GetComponent<T>() { return (T)(object)components.FirstOrDefault(c => c.Alive && c is T); }
 		public Component GetComponent(string type) { return components.FirstOrDefault(c => c.Alive && c.GetType().Name == type); }
-		public Component[] GetComponents(Type type) { return components.Where(c => c.Alive && type.IsInstanceOfType(c)).ToArray(); }
 		public T[] GetComponents<T>() { return components.Where(c => c.Alive && c is T).Cast<T>().ToArray(); }
-		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
 		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive)
 		{
@@ -131,8 +126,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
 
 		public void SendMessage(string method) { Host.Send(this, method); }
-		public void SendMessage(string method, object value) { Host.Send(this, method, value); }
-		public void SendMessage(string method, object value, SendMessageOptions options) { Host.Send(this, method, value); }
 
 		/// <summary>Active objects only; "A/B" looks B up among A's children.</summary>
 		public static GameObject Find(string name)
@@ -151,11 +144,8 @@ namespace UnityEngine
 			return Host.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
 		public static GameObject FindGameObjectWithTag(string tag) { return Host.objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return Host.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 	}
-
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public class Component : Object
 	{
@@ -168,15 +158,8 @@ namespace UnityEngine
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-		public Component[] GetComponents(Type type) { return gameObject.GetComponents(type); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 		public Component[] GetComponentsInChildren(Type type) { return gameObject.GetComponentsInChildren(type); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return gameObject.GetComponentsInChildren(type, includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public bool CompareTag(string t) { return gameObject.tag == t; }
-		public void SendMessage(string method) { Host.Send(gameObject, method); }
-		public void SendMessage(string method, object value) { Host.Send(gameObject, method, value); }
 	}
 
 	public class Behaviour : Component
@@ -201,9 +184,6 @@ namespace UnityEngine
 
 		public void Invoke(string method, float delay) { Host.invokes.Add(new Host.Invocation { target = this, method = method, at = Time.time + delay, rate = -1 }); }
 		public void InvokeRepeating(string method, float delay, float rate) { Host.invokes.Add(new Host.Invocation { target = this, method = method, at = Time.time + delay, rate = rate }); }
-		public void CancelInvoke() { Host.invokes.RemoveAll(i => i.target == (object)this); }
-		public void CancelInvoke(string method) { Host.invokes.RemoveAll(i => i.target == (object)this && i.method == method); }
-		public bool IsInvoking(string method) { return Host.invokes.Any(i => i.target == (object)this && i.method == method); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
@@ -214,11 +194,6 @@ namespace UnityEngine
 			return co;
 		}
 		public Coroutine StartCoroutine(string method) { return StartCoroutine((IEnumerator)Host.Call(this, method)); }
-		public void StopCoroutine(Coroutine co) { if (co != null) co.done = true; }
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in Host.coroutines) if (c.stack.Contains(routine)) c.done = true; }
-		public void StopCoroutine(string method) { }
-		public void StopAllCoroutines() { foreach (Coroutine c in Host.coroutines) if (c.owner == (object)this) c.done = true; }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }
@@ -236,8 +211,6 @@ namespace UnityEngine
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public enum Space { World, Self }
 
@@ -261,10 +234,8 @@ namespace UnityEngine
 		}
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 		internal IEnumerable<Transform> Hierarchy() { yield return this; foreach (Transform c in children.ToList()) foreach (Transform t in c.Hierarchy()) yield return t; }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 		/// <summary>A child by name, or a path "a/b" down the children.</summary>
 		public Transform Find(string n)
 		{
@@ -276,13 +247,11 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string n) { return Find(n); }
 
 		public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
 		public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
 		public Vector3 localScale { get { return scale; } set { scale = value; } }
 		public Vector3 lossyScale { get { return parentT == null ? scale : Vector3.Scale(parentT.lossyScale, scale); } }
-		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
 		public Vector3 position
 		{
 			get { return parentT == null ? localPos : parentT.TransformPoint(localPos); }
@@ -296,7 +265,7 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
+		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
@@ -307,7 +276,6 @@ namespace UnityEngine
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 TransformDirection(float x, float y, float z) { return rotation * new Vector3(x, y, z); }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Translate(Vector3 v) { Translate(v, Space.Self); }
 		public void Translate(Vector3 v, Space space) { position += space == Space.Self ? rotation * v : v; }
@@ -329,26 +297,10 @@ namespace UnityEngine
 			if (space == Space.Self) localRot = localRot * Quaternion.AngleAxis(angle, axis);
 			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
 		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
 		[Obsolete] public void RotateAroundLocal(Vector3 axis, float radians) { Rotate(axis, radians * Mathf.Rad2Deg, Space.Self); }
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 		public void LookAt(Transform target, Vector3 up) { LookAt(target.position, up); }
 		public void LookAt(Vector3 target) { LookAt(target, Vector3.up); }
 		public void LookAt(Vector3 target, Vector3 up) { if ((target - position).sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(target - position, up); }
-		public void DetachChildren() { foreach (Transform c in children.ToList()) c.parent = null; }
 	}
-
-	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string t) { } }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } }
 }

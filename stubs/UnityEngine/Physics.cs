@@ -38,39 +38,24 @@ namespace UnityEngine
 		internal float WorldRadius { get { Vector3 s = transform.lossyScale; return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z))); } }
 		public override Bounds bounds { get { float r = WorldRadius * 2; return new Bounds(transform.TransformPoint(center), new Vector3(r, r, r)); } }
 	}
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center = Vector3.zero;
-		public float radius = 0.5f, height = 2;
-		public override Bounds bounds { get { return Box(center, new Vector3(radius * 2, height, radius * 2)); } }
-	}
-	public class MeshCollider : BoxCollider { }
 
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-	public enum RigidbodyConstraints { None = 0, FreezeRotation = 112, FreezeAll = 126 }
+	public enum ForceMode { Force = 0, Impulse = 1 }
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
-		public float mass = 1, drag, angularDrag = 0.05f;
-		public bool useGravity = true, isKinematic, freezeRotation, detectCollisions = true;
-		public RigidbodyConstraints constraints;
+		public Vector3 velocity;
+		public float mass = 1, drag;
+		public bool useGravity = true, isKinematic, freezeRotation;
 		bool sleeping;
 		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
 		public void AddForce(Vector3 f, ForceMode mode)
 		{
 			sleeping = false;
-			if (mode == ForceMode.Force) velocity += f / mass * Time.fixedDeltaTime;
-			else if (mode == ForceMode.Acceleration) velocity += f * Time.fixedDeltaTime;
-			else if (mode == ForceMode.Impulse) velocity += f / mass;
-			else velocity += f;
+			velocity += mode == ForceMode.Force ? f / mass * Time.fixedDeltaTime : f / mass;
 		}
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 		public void AddRelativeForce(Vector3 f) { AddForce(transform.rotation * f, ForceMode.Force); }
 		public void AddRelativeForce(Vector3 f, ForceMode mode) { AddForce(transform.rotation * f, mode); }
-		public void MovePosition(Vector3 p) { transform.position = p; }
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 		public void Sleep() { sleeping = true; velocity = Vector3.zero; }
 		public void WakeUp() { sleeping = false; }
 		public bool IsSleeping() { return sleeping; }
@@ -87,7 +72,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public ContactPoint[] contacts { get; internal set; }
-		public Vector3 relativeVelocity { get; internal set; }
 		// As in the engine: the body's object when the collider hit belongs to a rigidbody.
 		public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
 		public Transform transform { get { return rigidbody != null ? rigidbody.transform : collider.transform; } }
@@ -103,63 +87,28 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 	}
 
-	public struct LayerMask
-	{
-		public int value;
-		public static implicit operator int(LayerMask m) { return m.value; }
-		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
-	}
-
 	public static class Physics
 	{
-		public const int DefaultRaycastLayers = ~4;
 		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
-		public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Raycast(origin, direction, out h, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit h; return Raycast(origin, direction, out h, distance, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int mask) { RaycastHit h; return Raycast(origin, direction, out h, distance, mask); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(origin, direction, out hit, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { return Raycast(origin, direction, out hit, distance, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray) { RaycastHit h; return Raycast(ray.origin, ray.direction, out h, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, float distance) { RaycastHit h; return Raycast(ray.origin, ray.direction, out h, distance, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray.origin, ray.direction, out hit, Mathf.Infinity, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray.origin, ray.direction, out hit, distance, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int mask) { return Raycast(ray.origin, ray.direction, out hit, distance, mask); }
-		/// <summary>The nearest live collider along the ray, within the distance and the layer mask.</summary>
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int mask)
+		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit h; return Raycast(origin, direction, out h, distance); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(origin, direction, out hit, Mathf.Infinity); }
+		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray.origin, ray.direction, out hit, Mathf.Infinity); }
+		/// <summary>The nearest live collider along the ray, within the distance.</summary>
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance)
 		{
 			hit = new RaycastHit { distance = Mathf.Infinity };
 			Vector3 d = direction.normalized;
 			if (d == Vector3.zero) return false;
 			foreach (Collider c in Colliders())
 			{
-				if (((1 << c.gameObject.layer) & mask) == 0) continue;
 				float t; Vector3 n;
 				if (!Intersect(c, origin, d, out t, out n) || t > distance || t >= hit.distance) continue;
 				hit = new RaycastHit { collider = c, distance = t, point = origin + d * t, normal = n };
 			}
 			return hit.collider != null;
 		}
-		public static RaycastHit[] RaycastAll(Ray ray) { return RaycastAll(ray.origin, ray.direction, Mathf.Infinity); }
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance)
-		{
-			var hits = new List<RaycastHit>();
-			Vector3 d = direction.normalized;
-			foreach (Collider c in Colliders())
-			{
-				float t; Vector3 n;
-				if (Intersect(c, origin, d, out t, out n) && t <= distance) hits.Add(new RaycastHit { collider = c, distance = t, point = origin + d * t, normal = n });
-			}
-			return hits.OrderBy(h => h.distance).ToArray();
-		}
-		public static Collider[] OverlapSphere(Vector3 p, float radius)
-		{
-			return Colliders().Where(c => (c.ClosestPointOnBounds(p) - p).magnitude <= radius).ToArray();
-		}
-		public static void IgnoreCollision(Collider a, Collider b) { IgnoreCollision(a, b, true); }
-		public static void IgnoreCollision(Collider a, Collider b, bool ignore) { if (ignore) ignored.Add(Key(a, b)); else ignored.Remove(Key(a, b)); }
 
-		internal static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
 		internal static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
 		static (Collider, Collider) Key(Collider a, Collider b) { return a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a); }
 
@@ -249,7 +198,7 @@ namespace UnityEngine
 				for (int i = 0; i < all.Count; i++)
 				{
 					Collider other = all[i];
-					if (other.isTrigger || (object)bodyOf[i] == rb || ignored.Contains(Key(own[0], other))) continue;
+					if (other.isTrigger || (object)bodyOf[i] == rb) continue;
 					float top = other.bounds.max.y;
 					if (bottomBefore < top - 0.05f) continue;
 					if (!own.Any(c => Overlap(c, other))) continue;
@@ -269,7 +218,7 @@ namespace UnityEngine
 				{
 					if (i == j || (object)bodyOf[i] == bodyOf[j] || !box[i].Intersects(box[j])) continue;
 					var key = Key(all[i], all[j]);
-					if (now.Contains(key) || ignored.Contains(key)) continue;
+					if (now.Contains(key)) continue;
 					if (Overlap(all[i], all[j])) now.Add(key);
 				}
 			}
@@ -297,9 +246,7 @@ namespace UnityEngine
 		{
 			Vector3 p = other.ClosestPointOnBounds(self.bounds.center);
 			Vector3 n = (self.bounds.center - p).normalized;
-			Rigidbody ra = self.attachedRigidbody, rb = other.attachedRigidbody;
-			Vector3 rv = (ra != null ? ra.velocity : Vector3.zero) - (rb != null ? rb.velocity : Vector3.zero);
-			return new Collision { collider = other, relativeVelocity = rv, contacts = new[] { new ContactPoint { point = p, normal = n, thisCollider = self, otherCollider = other } } };
+			return new Collision { collider = other, contacts = new[] { new ContactPoint { point = p, normal = n, thisCollider = self, otherCollider = other } } };
 		}
 
 		static void SendBoth(Collider self, string message, object arg)
@@ -309,6 +256,6 @@ namespace UnityEngine
 			if (r != null && r.gameObject != self.gameObject) Host.Send(r.gameObject, message, arg);
 		}
 
-		internal static void Reset() { contacts.Clear(); ignored.Clear(); }
+		internal static void Reset() { contacts.Clear(); }
 	}
 }
