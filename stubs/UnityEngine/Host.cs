@@ -66,11 +66,7 @@ namespace UnityEngine
 
 			foreach (MonoBehaviour b in Behaviours())
 				if (b.awoken && !b.started && b.isActiveAndEnabled) { b.started = true; RunStart(b); }
-			if (Time.deltaTime > 0)
-			{
-				Each("FixedUpdate");
-				Physics.Step(Time.deltaTime);
-			}
+			if (Time.deltaTime > 0) Physics.Step(Time.deltaTime);
 			Each("Update");
 			foreach (Invocation inv in invokes.Where(i => i.at <= Time.time).ToList())
 			{
@@ -108,7 +104,7 @@ namespace UnityEngine
 			for (int i = 0; i < n; i++) Frame();
 		}
 
-		/// <summary>A finger on the object: OnMouseEnter, OnMouseOver and OnMouseDown in one frame, OnMouseUp and OnMouseExit in the next.</summary>
+		/// <summary>A finger on the object: OnMouseOver and OnMouseDown in one frame, OnMouseUp and OnMouseExit in the next.</summary>
 		public static bool Tap(string name)
 		{
 			GameObject go = GameObject.Find(name);
@@ -199,8 +195,8 @@ namespace UnityEngine
 		static void Mouse()
 		{
 			GameObject go = pressed;
-			if (Input.mouseDown) { Send(go, "OnMouseEnter"); Send(go, "OnMouseOver"); Send(go, "OnMouseDown"); }
-			else if (Input.mouseUp) { Send(go, "OnMouseUp"); Send(go, "OnMouseUpAsButton"); Send(go, "OnMouseExit"); pressed = null; }
+			if (Input.mouseDown) { Send(go, "OnMouseOver"); Send(go, "OnMouseDown"); }
+			else if (Input.mouseUp) { Send(go, "OnMouseUp"); Send(go, "OnMouseExit"); pressed = null; }
 		}
 
 		static void RunStart(MonoBehaviour b)
@@ -308,15 +304,12 @@ namespace UnityEngine
 		internal static void ActiveChanged(GameObject go, bool active)
 		{
 			version++;
+			if (!active) return;
 			foreach (Transform t in Subtree(go.transform))
 				foreach (Component c in t.gameObject.components.ToArray())
 				{
-					if (active)
-					{
-						if (c is MonoBehaviour b && b.awoken) { if (b.enabled) Call(b, "OnEnable"); }
-						else if (building == 0) Wake(c);
-					}
-					else if (c is MonoBehaviour b && b.awoken && b.enabled) Call(b, "OnDisable");
+					if (c is MonoBehaviour b && b.awoken) { if (b.enabled) Call(b, "OnEnable"); }
+					else if (building == 0) Wake(c);
 				}
 		}
 
@@ -329,7 +322,7 @@ namespace UnityEngine
 
 		internal static void EnabledChanged(Behaviour b, bool enabled)
 		{
-			if (b is MonoBehaviour m && m.awoken) Call(m, enabled ? "OnEnable" : "OnDisable");
+			if (enabled && b is MonoBehaviour m && m.awoken) Call(m, "OnEnable");
 		}
 
 		internal static void DestroyNow(Object obj)
@@ -341,7 +334,7 @@ namespace UnityEngine
 			{
 				foreach (Transform t in go.transform.Hierarchy().Reverse())
 				{
-					foreach (Component c in t.gameObject.components.ToArray()) DestroyComponent(c);
+					foreach (Component c in t.gameObject.components) c.destroyed = true;
 					t.gameObject.destroyed = true;
 					objects.Remove(t.gameObject);
 				}
@@ -349,21 +342,10 @@ namespace UnityEngine
 			}
 			else if (obj is Component c)
 			{
-				DestroyComponent(c);
+				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 			}
 			else obj.destroyed = true;
-		}
-
-		static void DestroyComponent(Component c)
-		{
-			if (c.destroyed) return;
-			if (c is MonoBehaviour b && b.awoken)
-			{
-				if (b.enabled && b.gameObject.activeInHierarchy) Call(b, "OnDisable");
-				Call(b, "OnDestroy");
-			}
-			c.destroyed = true;
 		}
 
 		static void EndFrame()

@@ -176,7 +176,7 @@ namespace UnityEngine
 			return a.bounds.Intersects(b.bounds);
 		}
 
-		/// <summary>One fixed step: bodies move and land, then new and ended overlaps send their messages.</summary>
+		/// <summary>One fixed step: bodies move and land, then new overlaps send their messages.</summary>
 		internal static void Step(float dt)
 		{
 			List<Collider> all = Colliders();
@@ -231,14 +231,6 @@ namespace UnityEngine
 				if (!a.Live || !b.Live) continue;
 				if (a.isTrigger || b.isTrigger) { SendBoth(a, "OnTriggerEnter", b); SendBoth(b, "OnTriggerEnter", a); }
 				else { SendBoth(a, "OnCollisionEnter", Contact(a, b)); SendBoth(b, "OnCollisionEnter", Contact(b, a)); }
-			}
-			foreach (var pair in before)
-			{
-				if (now.Contains(pair)) continue;
-				Collider a = pair.Item1, b = pair.Item2;
-				if (!a.Alive || !b.Alive) continue;
-				if (a.isTrigger || b.isTrigger) { SendBoth(a, "OnTriggerExit", b); SendBoth(b, "OnTriggerExit", a); }
-				else { SendBoth(a, "OnCollisionExit", Contact(a, b)); SendBoth(b, "OnCollisionExit", Contact(b, a)); }
 			}
 		}
 
