@@ -25,6 +25,14 @@ public class ModuleClass : MonoBehaviour
 		if(filled)
 			return;
 		filled = true;
+		Fill();
+	}
+
+	/// <summary>
+	/// Places the enemies and obstacles that the LevelController gives this module now.
+	/// </summary>
+	public void Fill()
+	{
 		// A scene with no LevelController (a boss scene) only takes its path from the modules.
 		LevelController levelController = FindObjectOfType(typeof(LevelController)) as LevelController;
 		if(levelController == null)

@@ -62,8 +62,8 @@ public class SceneController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// What is left of the last round's enemies and obstacles goes, and each module gets a new
-	/// ModuleClass, which fills it again on its first frame at the difficulty reached.
+	/// What is left of the last round's enemies and obstacles goes, and each module is filled
+	/// again at the difficulty reached.
 	/// </summary>
 	void Refill()
 	{
@@ -72,16 +72,9 @@ public class SceneController : MonoBehaviour
 				Destroy(left);
 		foreach(GameObject module in GameObject.FindGameObjectsWithTag("Module"))
 		{
-			ModuleClass old = module.GetComponent<ModuleClass>();
-			ModuleClass fresh = module.AddComponent<ModuleClass>();
-			fresh.pathList = old.pathList;
-			fresh.pigs = old.pigs;
-			fresh.rats = old.rats;
-			fresh.chameleons = old.chameleons;
-			fresh.birds = old.birds;
-			fresh.obstacle = old.obstacle;
-			fresh.Number_of_Standing = levelController.GetNumberOfStandingEndless();
-			Destroy(old);
+			ModuleClass moduleClass = module.GetComponent<ModuleClass>();
+			moduleClass.Number_of_Standing = levelController.GetNumberOfStandingEndless();
+			moduleClass.Fill();
 		}
 	}
 
