@@ -108,12 +108,8 @@ public static class BossScenes
 
 		// The post screen and the fail screen.
 		Transform post = LevelScenes.AddScreen(postScreen, "PostGameCamera", 240);
-		Material[] digits = Enumerable.Range(0, 10).Select(i => MenuScene.Mat("Digit " + i)).ToArray();
-		GameObject digit = MenuScene.Obj("Digit", prefabs, typeof(MeshRenderer));
-		PostScreenNumbers credits = MenuScene.Obj("CreditsEarned", post, typeof(PostScreenNumbers)).GetComponent<PostScreenNumbers>();
-		credits.numbers = digits; credits.numberObject = digit;
-		credits.bonusScreen = MenuScene.Obj("Bonus", post, typeof(MeshRenderer), typeof(BonusScreen)).GetComponent<BonusScreen>();
-		credits.bonusScreen.numbers = digits; credits.bonusScreen.numberObject = digit;
+		PostScreenNumbers credits = MenuScene.Numbers<PostScreenNumbers>("CreditsEarned", post);
+		credits.bonusScreen = MenuScene.Numbers<BonusScreen>("Bonus", post, typeof(MeshRenderer));
 		credits.bonusScreen.GetComponent<Renderer>().enabled = false;
 		post.gameObject.AddComponent<PostScreen>().creditsEarned = credits.gameObject;
 		foreach (string name in new[] { "Next", "Replay", "Home" }) LevelScenes.Button(name, post);
@@ -146,9 +142,9 @@ public static class BossScenes
 		fox.enemyMin = 0.075f; fox.enemyMax = 0.092f;
 		fox.rateoffire = 4; fox.rateofdrop = 6; fox.attackAfter = 5; fox.attack2After = 8;
 		fox.animationControl = MenuScene.Obj("FoxCart", fox.transform, typeof(MeshRenderer));
-		LevelScenes.Clips(fox.animationControl, 1, "J_FoxRide1", "J_AttackBump1", "J_AttackDig1", "J_FoxHit1");
+		MenuScene.Clips(fox.animationControl, 1, "J_FoxRide1", "J_AttackBump1", "J_AttackDig1", "J_FoxHit1");
 		fox.animationControl2 = MenuScene.Obj("FoxRunner", fox.transform, typeof(MeshRenderer));
-		LevelScenes.Clips(fox.animationControl2, 1, "J_FoxRun1", "J_AttackDig1", "J_FoxRunAttack1", "J_FoxHit1", "J_FoxRunHit2");
+		MenuScene.Clips(fox.animationControl2, 1, "J_FoxRun1", "J_AttackDig1", "J_FoxRunAttack1", "J_FoxHit1", "J_FoxRunHit2");
 		ClipSpeeds(fox);
 		fox.healthBar = MenuScene.Obj("FoxHealth", fox.transform, typeof(MeshRenderer));
 		fox.healthBarStates = Textures("Fox health", 10);
@@ -183,7 +179,7 @@ public static class BossScenes
 		toad.GetComponent<BoxCollider>().size = new Vector3(4, 4, 4);
 		toad.GetComponent<Rigidbody>().mass = 5;
 		toad.GetComponent<Rigidbody>().freezeRotation = true;
-		Animation clips = LevelScenes.Clips(toad.gameObject, 1, "Idle", "tounge", "BF_warning", "BF_Jump", "BF_FallLoop", "BF_Land", "stomp1", "Hit1", "HIt2");
+		Animation clips = MenuScene.Clips(toad.gameObject, 1, "Idle", "tounge", "BF_warning", "BF_Jump", "BF_FallLoop", "BF_Land", "stomp1", "Hit1", "HIt2");
 		clips.AddClip(new AnimationClip { name = "stomp2", length = 5 }, "stomp2");
 		ClipSpeeds(toad);
 		toad.rotationSpeed = 1; toad.speedUp = 3; toad.lives = 15;

@@ -16,7 +16,7 @@ public static class EndlessScene
 
 	static GameObject Numbers(string name, Transform parent)
 	{
-		return LevelScenes.Numbers<EndlessPostScreenNumbers>(name, parent).gameObject;
+		return MenuScene.Numbers<EndlessPostScreenNumbers>(name, parent).gameObject;
 	}
 
 	static void Build()
@@ -25,7 +25,7 @@ public static class EndlessScene
 		foreach (string name in new[] { "KittenCage", "KittenCageTrigger", "EndTrigger", "EndFlag" })
 			Object.DestroyImmediate(GameObject.Find(name));
 		new GameObject("SceneController", typeof(SceneController)).GetComponent<SceneController>().endlessScore =
-			LevelScenes.Numbers<EndlessScore>("EndlessScore", GameObject.Find("Main Camera").transform);
+			MenuScene.Numbers<EndlessScore>("EndlessScore", GameObject.Find("Main Camera").transform);
 
 		Transform post = LevelScenes.AddScreen("PostGameEndless", "PostGameEndlessCamera", 280);
 		PostGameEndless final = post.gameObject.AddComponent<PostGameEndless>();

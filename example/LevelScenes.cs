@@ -17,8 +17,6 @@ public static class LevelScenes
 	public static readonly Vector3 start = new Vector3(36.894f, 0, -675.54f);
 	static readonly string[] kinds = { "Bird", "Pig", "Rat", "Chameleon" };
 	static Transform prefabs;
-	static Material[] digits;
-	static GameObject digit;
 	public static CameraControl control;
 
 	public static void Register()
@@ -42,21 +40,6 @@ public static class LevelScenes
 		box.isTrigger = trigger;
 		if (tag != null) box.tag = tag;
 		return box;
-	}
-
-	public static Animation Clips(GameObject go, float length, params string[] names)
-	{
-		Animation anim = go.AddComponent<Animation>();
-		foreach (string n in names) anim.AddClip(new AnimationClip { name = n, length = length }, n);
-		return anim;
-	}
-
-	public static T Numbers<T>(string name, Transform parent, params Type[] types) where T : Component
-	{
-		T numbers = MenuScene.Obj(name, parent, types.Append(typeof(T)).ToArray()).GetComponent<T>();
-		numbers.GetType().GetField("numbers").SetValue(numbers, digits);
-		numbers.GetType().GetField("numberObject").SetValue(numbers, digit);
-		return numbers;
 	}
 
 	/// <summary>A screen of the level: a camera, off at first, added to CameraControl in place of an earlier level's.</summary>
@@ -109,8 +92,6 @@ public static class LevelScenes
 		control = GameObject.Find("CameraControls").GetComponent<CameraControl>();
 		prefabs = new GameObject("Prefabs").transform;
 		prefabs.gameObject.SetActive(false);
-		digits = Enumerable.Range(0, 10).Select(i => MenuScene.Mat("Digit " + i)).ToArray();
-		digit = MenuScene.Obj("Digit", prefabs, typeof(MeshRenderer));
 
 		ScoreDisplay score = new GameObject("ScoreDisplay", typeof(ScoreDisplay)).GetComponent<ScoreDisplay>();
 		score.postScreen = tutorial ? "PostGameTutorial" : "PostGame";
@@ -135,7 +116,7 @@ public static class LevelScenes
 			BoxCollider box = Box(kind + health, prefabs, Vector3.zero, new Vector3(0.8f, 1, 0.8f), null, false, typeof(MeshRenderer), typeof(Rigidbody));
 			box.center = new Vector3(0, 0.5f, 0);
 			box.GetComponent<Rigidbody>().useGravity = kind != "Bird";
-			Clips(box.gameObject, 0.6f, clips);
+			MenuScene.Clips(box.gameObject, 0.6f, clips);
 			EnemyClass e = (EnemyClass)box.gameObject.AddComponent(type);
 			e.health = health; e.atkVal = 2.5f; e.enemyMin = 0.02f; e.enemyMax = 0.04f;
 			e.enemyPath = new List<Transform>(); e.particles = effects; e.healthObject = healthMark; e.throwBackParticle = flash;
@@ -190,9 +171,9 @@ public static class LevelScenes
 
 		// The kitten cage, the end trigger and the flags.
 		GameObject cage = Obj("KittenCage", null, start + new Vector3(end - 15, 0, -1.5f), typeof(MeshRenderer), typeof(KittenCage));
-		Clips(cage, 1, "CageIdle", "CageFall");
+		MenuScene.Clips(cage, 1, "CageIdle", "CageFall");
 		GameObject kitten = Obj("Kitten", cage.transform, cage.transform.position, typeof(MeshRenderer), typeof(KittenInsideCage));
-		Clips(kitten, 1, "Freedom");
+		MenuScene.Clips(kitten, 1, "Freedom");
 		cage.GetComponent<KittenCage>().kitten = kitten;
 		KittenCageTrigger cageTrigger = Box("KittenCageTrigger", null, start + new Vector3(end - 16, 1, 0), new Vector3(1, 3, 4), null, true, typeof(KittenCageTrigger)).GetComponent<KittenCageTrigger>();
 		cageTrigger.cage = cage;
@@ -200,7 +181,7 @@ public static class LevelScenes
 		Box("EndTrigger", null, start + new Vector3(end - 8, 1, 0), new Vector3(1, 3, 4), null, true, typeof(EndTrigger), typeof(AudioSource));
 		GameObject flag = Obj("EndFlag", null, start + new Vector3(end - 5, 0, 2), typeof(MeshRenderer));
 		flag.tag = "EndFlag";
-		Clips(flag, 1, "FlagsDown");
+		MenuScene.Clips(flag, 1, "FlagsDown");
 
 		if (tutorial)
 		{
@@ -237,13 +218,13 @@ public static class LevelScenes
 		Transform post = AddScreen(tutorial ? "PostGameTutorial" : "PostGame", "PostGameCamera", 240);
 		Transform fail = AddScreen(tutorial ? "PostGameTutorialFail" : "PostGameFail", "PostGameFailCamera", 260);
 		PostScreen final = post.gameObject.AddComponent<PostScreen>();
-		PostScreenNumbers credits = Numbers<PostScreenNumbers>(tutorial ? "CreditsEarnedTutorial" : "CreditsEarned", post);
+		PostScreenNumbers credits = MenuScene.Numbers<PostScreenNumbers>(tutorial ? "CreditsEarnedTutorial" : "CreditsEarned", post);
 		final.creditsEarned = credits.gameObject;
-		credits.bonusScreen = Numbers<BonusScreen>("Bonus", post, typeof(MeshRenderer));
+		credits.bonusScreen = MenuScene.Numbers<BonusScreen>("Bonus", post, typeof(MeshRenderer));
 		credits.bonusScreen.GetComponent<Renderer>().enabled = false;
-		Numbers<PostLives>("LivesBonus", post).expMultiplier = 10;
-		Numbers<EnemiesKilled>("KillPercentage", post).tag = "EnemyKillCount";
-		Numbers<CreditsAndExperience>("Credits", post).inPostGame = true;
+		MenuScene.Numbers<PostLives>("LivesBonus", post).expMultiplier = 10;
+		MenuScene.Numbers<EnemiesKilled>("KillPercentage", post).tag = "EnemyKillCount";
+		MenuScene.Numbers<CreditsAndExperience>("Credits", post).inPostGame = true;
 		Ranking rank = MenuScene.Obj("LevelRank", post, typeof(MeshRenderer), typeof(Ranking)).GetComponent<Ranking>();
 		rank.ninja = MenuScene.Mat("Ninja"); rank.expert = MenuScene.Mat("Expert"); rank.master = MenuScene.Mat("Master"); rank.dead = MenuScene.Mat("Dead");
 		rank.postGameCamera = post.GetComponent<Camera>();

@@ -14,8 +14,9 @@ public static class MenuScene
 	/// <summary>The rig being built, for the files that add their own screens' objects to it.</summary>
 	public static Transform rig;
 	public static CameraControl control;
-	static Material[] digits;
-	static GameObject digit;
+	/// <summary>The digit materials and the hidden digit template that every number display draws with.</summary>
+	public static Material[] digits;
+	public static GameObject digit;
 
 	public static void Register()
 	{
@@ -30,7 +31,7 @@ public static class MenuScene
 
 	/// <summary>A blank placeholder material.</summary>
 	public static Material Mat(string name) { return new Material(Shader.Find("Diffuse")) { name = name }; }
-	static Material[] Mats(string name, int count) { return Enumerable.Range(0, count).Select(i => Mat(name + " " + i)).ToArray(); }
+	public static Material[] Mats(string name, int count, int first = 0) { return Enumerable.Range(first, count).Select(i => Mat(name + " " + i)).ToArray(); }
 
 	/// <summary>An object under parent with those components; a renderer gets a material of the object's name.</summary>
 	public static GameObject Obj(string name, Transform parent, params Type[] types)
@@ -40,18 +41,19 @@ public static class MenuScene
 		if (go.GetComponent<Renderer>() != null) go.GetComponent<Renderer>().material = Mat(name);
 		return go;
 	}
-	static T Obj<T>(string name, Transform parent, params Type[] types) where T : Component
+	public static T Obj<T>(string name, Transform parent, params Type[] types) where T : Component
 	{
-		return Obj(name, parent, types.Concat(new[] { typeof(T) }).ToArray()).GetComponent<T>();
+		return Obj(name, parent, types.Concat(new[] { typeof(T) }).Distinct().ToArray()).GetComponent<T>();
 	}
 	static GameObject[] Parts(string name, Transform parent, int count)
 	{
 		return Enumerable.Range(0, count).Select(i => Obj(name + i, parent, typeof(MeshRenderer))).ToArray();
 	}
-	static void Clips(GameObject go, params string[] names)
+	public static Animation Clips(GameObject go, float length, params string[] names)
 	{
 		Animation anim = go.AddComponent<Animation>();
-		foreach (string n in names) anim.AddClip(new AnimationClip { name = n, length = 1.5f }, n);
+		foreach (string n in names) anim.AddClip(new AnimationClip { name = n, length = length }, n);
+		return anim;
 	}
 
 	/// <summary>A screen of the rig: a camera, off at first, paired with its screen name in CameraControls.</summary>
@@ -71,9 +73,10 @@ public static class MenuScene
 		return cam;
 	}
 
-	static T Numbers<T>(string name, Transform parent) where T : Component
+	/// <summary>A number display (a script with numbers and numberObject) drawing with the digits.</summary>
+	public static T Numbers<T>(string name, Transform parent, params Type[] types) where T : Component
 	{
-		T numbers = Obj<T>(name, parent);
+		T numbers = Obj<T>(name, parent, types);
 		numbers.GetType().GetField("numbers").SetValue(numbers, digits);
 		numbers.GetType().GetField("numberObject").SetValue(numbers, digit);
 		return numbers;
@@ -170,14 +173,14 @@ public static class MenuScene
 			title.mainMenuMusic = i == 0 ? music : null;
 		}
 		GameObject menuKitty = Obj("MenuKitty", home, typeof(MeshRenderer), typeof(KittySkinChanger));
-		Clips(menuKitty, "J_Run2", "J_Idle1");
+		Clips(menuKitty, 1.5f, "J_Run2", "J_Idle1");
 		menuKitty.AddComponent<MenuKittyScript>();
 		Obj<KittySkinChanger>("MenuKittyEye", menuKitty.transform, typeof(MeshRenderer)).isEye = true;
 		int[] rescued = { 6, 11, 17, 22 };
 		for (int i = 0; i < rescued.Length; i++)
 		{
 			GameObject kitten = Obj("Kitten" + (i + 1), home, typeof(MeshRenderer));
-			Clips(kitten, "Balance", "Bounce", "Flip", "Freedom", "Scratch", "Spin");
+			Clips(kitten, 1.5f, "Balance", "Bounce", "Flip", "Freedom", "Scratch", "Spin");
 			MainMenuKitten k = kitten.AddComponent<MainMenuKitten>();
 			k.levelUnlock = rescued[i];
 			k.myCamera = homeCamera;
@@ -309,7 +312,7 @@ public static class MenuScene
 		armor.camPivot = Obj("CamPivot", armor.transform);
 		BossAnimTests fox = new GameObject("FoxRig", typeof(BossAnimTests)).GetComponent<BossAnimTests>();
 		fox.Fox = Obj("Fox", fox.transform, typeof(MeshRenderer));
-		Clips(fox.Fox, "J_FoxRide1", "J_AttackBump1", "J_AttackDig1", "J_FoxHit1");
+		Clips(fox.Fox, 1.5f, "J_FoxRide1", "J_AttackBump1", "J_AttackDig1", "J_FoxHit1");
 		fox.Rat1 = Obj("Rat1", fox.transform, typeof(MeshRenderer));
 		fox.Rat2 = Obj("Rat2", fox.transform, typeof(MeshRenderer));
 	}

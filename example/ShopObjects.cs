@@ -16,26 +16,20 @@ public static class ShopObjects
 {
 	static readonly Type[] tappable = { typeof(MeshRenderer), typeof(BoxCollider), typeof(AudioSource) };
 
-	static Material Mat(string name) { return MenuScene.Mat(name); }
-	static Material[] Mats(string name, int first, int count) { return Enumerable.Range(first, count).Select(i => Mat(name + " " + i)).ToArray(); }
-	static T Obj<T>(string name, Transform parent, params Type[] types) where T : Component
-	{
-		return MenuScene.Obj(name, parent, types.Concat(new[] { typeof(T) }).Distinct().ToArray()).GetComponent<T>();
-	}
 
 	/// <summary>A CreditsPlane that hides 20 below the place it shows at.</summary>
 	static CreditsPlane Plane(string name, Transform parent, params Type[] types)
 	{
-		CreditsPlane plane = Obj<CreditsPlane>(name, parent, types);
+		CreditsPlane plane = MenuScene.Obj<CreditsPlane>(name, parent, types);
 		plane.transform.localPosition = new Vector3(0, -20, 0);
 		return plane;
 	}
 
 	static Buttons Button(string name, Transform parent)
 	{
-		Buttons b = Obj<Buttons>(name, parent, tappable);
+		Buttons b = MenuScene.Obj<Buttons>(name, parent, tappable);
 		b.button = b.gameObject;
-		b.mouseOver = Mat("ButtonOver"); b.mouseExit = Mat("ButtonUp"); b.mousePress = Mat("ButtonDown");
+		b.mouseOver = MenuScene.Mat("ButtonOver"); b.mouseExit = MenuScene.Mat("ButtonUp"); b.mousePress = MenuScene.Mat("ButtonDown");
 		b.camera = MenuScene.control;
 		b.preScreen = MenuScene.rig.Find("PreGameCamera").GetComponent<PreGame>();
 		return b;
@@ -47,17 +41,17 @@ public static class ShopObjects
 		BuyCreditsButton buy = Plane(prefix + "BuyCredits", parent, typeof(MeshRenderer), typeof(BoxCollider)).gameObject.AddComponent<BuyCreditsButton>();
 		buy.camera = MenuScene.control;
 		GameObject text = MenuScene.Obj(prefix + "PackText", parent, typeof(MeshRenderer));
-		CreditSelected[] packs = Enumerable.Range(1, 4).Select(i => Obj<CreditSelected>(prefix + "Pack" + i, parent, typeof(MeshRenderer), typeof(BoxCollider))).ToArray();
+		CreditSelected[] packs = Enumerable.Range(1, 4).Select(i => MenuScene.Obj<CreditSelected>(prefix + "Pack" + i, parent, typeof(MeshRenderer), typeof(BoxCollider))).ToArray();
 		for (int i = 0; i < 4; i++)
 		{
 			packs[i].creditID = i;
 			packs[i].buyButton = buy.gameObject;
 			packs[i].camera = MenuScene.control;
-			packs[i].pressed = Mat("Pack " + (i + 1) + " down");
-			packs[i].released = Mat("Pack " + (i + 1) + " up");
+			packs[i].pressed = MenuScene.Mat("Pack " + (i + 1) + " down");
+			packs[i].released = MenuScene.Mat("Pack " + (i + 1) + " up");
 			packs[i].others = packs.Where(p => p != packs[i]).Select(p => p.gameObject).ToArray();
 			packs[i].textPlane = text;
-			packs[i].textDescription = Mat("Pack " + (i + 1) + " text");
+			packs[i].textDescription = MenuScene.Mat("Pack " + (i + 1) + " text");
 		}
 		return buy.gameObject;
 	}
@@ -68,8 +62,6 @@ public static class ShopObjects
 		CameraControl control = MenuScene.control;
 		Camera kitty = rig.Find("KittyCamera").GetComponent<Camera>();
 		Transform shop = MenuScene.Obj("Shop", kitty.transform).transform;
-		GameObject digit = rig.Find("Prefabs/Digit").gameObject;
-		Material[] digits = Mats("Digit", 0, 10);
 		AudioClip click = AudioClip.Create("Click", 4410, 1, 44100, false);
 
 		Button("Home", shop);
@@ -77,64 +69,61 @@ public static class ShopObjects
 		foreach (GameObject player in new[] { GameObject.FindGameObjectWithTag("Player"), PlayerBuilder.Prefab() })
 			if (player != null && player.GetComponent<Spin>() == null) player.AddComponent<Spin>();
 		MenuScene.Obj("Volcano_Assets_045", shop, typeof(MeshRenderer));
-		Camera tutorialKitty = Obj<Camera>("TutorialKittyCamera", rig);
+		Camera tutorialKitty = MenuScene.Obj<Camera>("TutorialKittyCamera", rig);
 		tutorialKitty.enabled = false;
 		MenuScene.Obj("Volcano_Assets_045b", tutorialKitty.transform, typeof(MeshRenderer));
-		CreditsAndExperience shown = Obj<CreditsAndExperience>("CreditsShown", shop);
-		shown.numbers = digits;
-		shown.numberObject = digit;
+		MenuScene.Numbers<CreditsAndExperience>("CreditsShown", shop);
 
 		// The panels that the tabs, tiles and buttons fill or move.
 		GameObject[] prices = Enumerable.Range(0, 5).Select(i => MenuScene.Obj("Price" + i, shop, typeof(MeshRenderer))).ToArray();
 		foreach (GameObject price in prices) price.GetComponent<Renderer>().enabled = false;
-		WeaponStatsBackgroundPlane stats = Obj<WeaponStatsBackgroundPlane>("WeaponStats", shop, typeof(MeshRenderer));
-		stats.level1 = Mat("Stats 1"); stats.level2 = Mat("Stats 2"); stats.level3 = Mat("Stats 3"); stats.level4 = Mat("Stats 4"); stats.emptyPlane = Mat("Stats empty");
-		DescriptionScreen picture = Obj<DescriptionScreen>("Description", shop, typeof(MeshRenderer));
+		WeaponStatsBackgroundPlane stats = MenuScene.Obj<WeaponStatsBackgroundPlane>("WeaponStats", shop, typeof(MeshRenderer));
+		stats.level1 = MenuScene.Mat("Stats 1"); stats.level2 = MenuScene.Mat("Stats 2"); stats.level3 = MenuScene.Mat("Stats 3"); stats.level4 = MenuScene.Mat("Stats 4"); stats.emptyPlane = MenuScene.Mat("Stats empty");
+		DescriptionScreen picture = MenuScene.Obj<DescriptionScreen>("Description", shop, typeof(MeshRenderer));
 		GameObject text = MenuScene.Obj("DescriptionText", shop, typeof(MeshRenderer));
-		SelectionControl sc = Obj<SelectionControl>("SelectionControl", shop);
+		SelectionControl sc = MenuScene.Obj<SelectionControl>("SelectionControl", shop);
 		sc.currentItemType = "";
-		sc.lit = Mat("Tile lit"); sc.unlit = Mat("Tile unlit");
-		EquipmentSelection grid = Obj<EquipmentSelection>("EquipmentSelection", shop);
-		grid.buyNow = Mat("Buy now"); grid.locked = Mat("Locked");
-		grid.claws = Mats("Claw", 1, 4); grid.swords = Mats("Sword", 1, 4); grid.staves = Mats("Staff", 1, 4); grid.twins = Mats("Twins", 1, 4);
-		grid.armor = new[] { Mat("Dark armor"), Mat("Dragon armor"), Mat("Samurai armor"), Mat("Shadow armor") };
+		sc.lit = MenuScene.Mat("Tile lit"); sc.unlit = MenuScene.Mat("Tile unlit");
+		EquipmentSelection grid = MenuScene.Obj<EquipmentSelection>("EquipmentSelection", shop);
+		grid.buyNow = MenuScene.Mat("Buy now"); grid.locked = MenuScene.Mat("Locked");
+		grid.claws = MenuScene.Mats("Claw", 4, 1); grid.swords = MenuScene.Mats("Sword", 4, 1); grid.staves = MenuScene.Mats("Staff", 4, 1); grid.twins = MenuScene.Mats("Twins", 4, 1);
+		grid.armor = new[] { MenuScene.Mat("Dark armor"), MenuScene.Mat("Dragon armor"), MenuScene.Mat("Samurai armor"), MenuScene.Mat("Shadow armor") };
 		// Skins and credit packs have planes of their own over the grid.
 		grid.skins = new Material[4];
 		grid.credits = new Material[4];
 
 		CreditsPlane repair = Plane("ArmorRepair", shop);
-		RepairArmorButton repairButton = Obj<RepairArmorButton>("RepairArmor", repair.transform, typeof(MeshRenderer), typeof(BoxCollider));
-		repairButton.normal = Mat("Repair up"); repairButton.pressed = Mat("Repair down");
+		RepairArmorButton repairButton = MenuScene.Obj<RepairArmorButton>("RepairArmor", repair.transform, typeof(MeshRenderer), typeof(BoxCollider));
+		repairButton.normal = MenuScene.Mat("Repair up"); repairButton.pressed = MenuScene.Mat("Repair down");
 		repairButton.cameraControl = control; repairButton.myCamera = kitty;
-		RepairCost cost = Obj<RepairCost>("RepairCost", repair.transform);
-		cost.numbers = digits; cost.numberObject = digit; cost.myCamera = kitty;
+		MenuScene.Numbers<RepairCost>("RepairCost", repair.transform).myCamera = kitty;
 		for (int i = 0; i < 4; i++)
 		{
-			RepairArmorHUD slot = Obj<RepairArmorHUD>("ArmorSlot" + i, repair.transform, typeof(MeshRenderer));
-			slot.ID = i; slot.full = Mat("Armor full"); slot.broken = Mat("Armor broken"); slot.myCamera = kitty;
+			RepairArmorHUD slot = MenuScene.Obj<RepairArmorHUD>("ArmorSlot" + i, repair.transform, typeof(MeshRenderer));
+			slot.ID = i; slot.full = MenuScene.Mat("Armor full"); slot.broken = MenuScene.Mat("Armor broken"); slot.myCamera = kitty;
 		}
 
 		EquipButton equip = Plane("EquipButton", shop, tappable).gameObject.AddComponent<EquipButton>();
-		equip.equipOver = Mat("Equip over"); equip.equipPressed = Mat("Equip down"); equip.equipOff = Mat("Equip up");
-		equip.unequipOver = Mat("Unequip over"); equip.unequipPressed = Mat("Unequip down"); equip.unequipOff = Mat("Unequip up");
+		equip.equipOver = MenuScene.Mat("Equip over"); equip.equipPressed = MenuScene.Mat("Equip down"); equip.equipOff = MenuScene.Mat("Equip up");
+		equip.unequipOver = MenuScene.Mat("Unequip over"); equip.unequipPressed = MenuScene.Mat("Unequip down"); equip.unequipOff = MenuScene.Mat("Unequip up");
 		equip.sound = click; equip.cameraController = control;
-		KittyEquip buy = Obj<KittyEquip>("BuyButton", shop, tappable);
+		KittyEquip buy = MenuScene.Obj<KittyEquip>("BuyButton", shop, tappable);
 		buy.SC = sc; buy.equipmentSelection = grid.gameObject; buy.actualEquip = equip.gameObject; buy.armorRpair = repair.gameObject;
-		buy.buyMouseOver = Mat("Buy over"); buy.buyMouseExit = Mat("Buy up"); buy.buyMousePress = Mat("Buy down");
+		buy.buyMouseOver = MenuScene.Mat("Buy over"); buy.buyMouseExit = MenuScene.Mat("Buy up"); buy.buyMousePress = MenuScene.Mat("Buy down");
 		buy.equipMouseOver = equip.equipOver; buy.equipMouseExit = equip.equipOff; buy.equipMousePress = equip.equipPressed;
 		buy.sound = click; buy.cameraController = control; buy.priceDisplayPlanes = prices;
 
 		// The tiles: Weapons1-4 over the grid's pictures and buy overlays, Fur0-4 on the skins plane.
-		Material[] armorText = Mats("Armor text", 1, 4), swordText = Mats("Sword text", 1, 4), twinsText = Mats("Twins text", 1, 4);
-		Material[] staffText = Mats("Staff text", 1, 4), clawText = Mats("Claw text", 1, 4), furText = Mats("Fur text", 0, 5);
+		Material[] armorText = MenuScene.Mats("Armor text", 4, 1), swordText = MenuScene.Mats("Sword text", 4, 1), twinsText = MenuScene.Mats("Twins text", 4, 1);
+		Material[] staffText = MenuScene.Mats("Staff text", 4, 1), clawText = MenuScene.Mats("Claw text", 4, 1), furText = MenuScene.Mats("Fur text", 5, 0);
 		Func<string, Transform, EQSelection> tile = (name, parent) =>
 		{
-			EQSelection t = Obj<EQSelection>(name, parent, tappable);
-			t.equips = Obj<EquipmentSelection>(name + "Picture", t.transform, typeof(MeshRenderer));
+			EQSelection t = MenuScene.Obj<EQSelection>(name, parent, tappable);
+			t.equips = MenuScene.Obj<EquipmentSelection>(name + "Picture", t.transform, typeof(MeshRenderer));
 			t.SC = sc; t.descScreen = picture; t.buyButton = buy.gameObject; t.equipButton = equip.gameObject; t.sound = click;
 			t.cameraController = control; t.armorRepair = repair; t.weaponStatsBkgPlane = stats; t.textPlane = text;
 			t.armorText = armorText; t.swordText = swordText; t.twinsText = twinsText; t.staffText = staffText; t.clawText = clawText; t.furText = furText;
-			t.priceDisplayPlanes = prices; t.priceDisplayNumbers = digits;
+			t.priceDisplayPlanes = prices; t.priceDisplayNumbers = MenuScene.digits;
 			return t;
 		};
 		EQSelection[] items = Enumerable.Range(1, 4).Select(i => tile("Weapons" + i, shop)).ToArray();
@@ -145,21 +134,21 @@ public static class ShopObjects
 		EQSelection[] furs = Enumerable.Range(0, 5).Select(i => tile("Fur" + i, skinsPlane.transform)).ToArray();
 		sc.fur0 = furs[0]; sc.fur1 = furs[1]; sc.fur2 = furs[2]; sc.fur3 = furs[3]; sc.fur4 = furs[4];
 		GameObject[] skinBuy = furs.Skip(1).Select(t => MenuScene.Obj(t.name + "Buy", t.transform, typeof(MeshRenderer))).ToArray();
-		for (int i = 0; i < 5; i++) furs[i].equips.GetComponent<Renderer>().material = Mat("Skin " + i);
+		for (int i = 0; i < 5; i++) furs[i].equips.GetComponent<Renderer>().material = MenuScene.Mat("Skin " + i);
 		buy.skinBuyPlane = skinBuy;
 
 		CreditsPlane packs = Plane("CreditPacks", shop);
 		GameObject packsBuy = Packs("Shop", packs.transform);
 		string[] names = { "Claws", "Swords", "Staves", "Twins", "Armor", "Skins", "Credits" };
-		EquipmentButtons[] tabs = names.Select(n => Obj<EquipmentButtons>(n, shop, tappable)).ToArray();
-		Material[] lit = names.Select(n => Mat(n + " lit")).ToArray(), unlit = names.Select(n => Mat(n + " unlit")).ToArray();
+		EquipmentButtons[] tabs = names.Select(n => MenuScene.Obj<EquipmentButtons>(n, shop, tappable)).ToArray();
+		Material[] lit = names.Select(n => MenuScene.Mat(n + " lit")).ToArray(), unlit = names.Select(n => MenuScene.Mat(n + " unlit")).ToArray();
 		foreach (EquipmentButtons t in tabs)
 		{
 			t.claw = tabs[0]; t.sword = tabs[1]; t.staff = tabs[2]; t.twin = tabs[3]; t.armor = tabs[4]; t.skins = tabs[5]; t.credits = tabs[6];
 			t.eqSelect = grid; t.SC = sc; t.lit = lit; t.unlit = unlit; t.buyButton = buy.gameObject; t.equipButton = equip.gameObject;
 			t.cameraController = control; t.creditsPlane = packs.gameObject; t.creditsBuyButton = packsBuy; t.armorRepair = repair;
 			t.weaponStatsBkgPlane = stats; t.pictureDescription = picture.gameObject; t.textDescription = text;
-			t.pictureEmpty = Mat("Picture empty"); t.textEmpty = Mat("Text empty");
+			t.pictureEmpty = MenuScene.Mat("Picture empty"); t.textEmpty = MenuScene.Mat("Text empty");
 			t.skinsPlane = skinsPlane.gameObject; t.skinBuyPlane = skinBuy; t.unlockTexture = new GameObject[0]; t.priceDisplayPlanes = prices;
 		}
 		equip.ArmorButton = tabs[4];
@@ -167,19 +156,17 @@ public static class ShopObjects
 
 		// The coin store: its button on Home, the packs and the balance on its screen.
 		Camera home = rig.Find("HomeCamera").GetComponent<Camera>();
-		MainMenuBuyCreditsButton coins = Obj<MainMenuBuyCreditsButton>("BuyCoins", home.transform, typeof(MeshRenderer), typeof(BoxCollider), typeof(ParticleSystem));
+		MainMenuBuyCreditsButton coins = MenuScene.Obj<MainMenuBuyCreditsButton>("BuyCoins", home.transform, typeof(MeshRenderer), typeof(BoxCollider), typeof(ParticleSystem));
 		coins.myCamera = home; coins.cameraControl = control; coins.buttonParticle = coins.GetComponent<ParticleSystem>();
-		coins.pressed = Mat("BuyCoins down"); coins.released = Mat("BuyCoins up"); coins.hover = Mat("BuyCoins over");
+		coins.pressed = MenuScene.Mat("BuyCoins down"); coins.released = MenuScene.Mat("BuyCoins up"); coins.hover = MenuScene.Mat("BuyCoins over");
 		coins.coin = MenuScene.Obj("Coin", coins.transform, typeof(MeshRenderer));
 		Transform store = rig.Find("BuyCoinsCamera");
 		Packs("", store);
-		XPandCredits balance = Obj<XPandCredits>("Balance", store);
-		balance.numbers = digits;
-		balance.numberObject = digit;
+		MenuScene.Numbers<XPandCredits>("Balance", store);
 		Button("Home", store);
 
 		Camera buyGameCamera = rig.Find("BuyGameCamera").GetComponent<Camera>();
-		BuyGameButton buyGame = Obj<BuyGameButton>("BuyGameButton", buyGameCamera.transform, typeof(MeshRenderer), typeof(BoxCollider));
-		buyGame.myCamera = buyGameCamera; buyGame.pressed = Mat("BuyGame down"); buyGame.released = Mat("BuyGame up");
+		BuyGameButton buyGame = MenuScene.Obj<BuyGameButton>("BuyGameButton", buyGameCamera.transform, typeof(MeshRenderer), typeof(BoxCollider));
+		buyGame.myCamera = buyGameCamera; buyGame.pressed = MenuScene.Mat("BuyGame down"); buyGame.released = MenuScene.Mat("BuyGame up");
 	}
 }
