@@ -6,7 +6,7 @@ using UnityEngine;
 /// <summary>
 /// Builders of the level scenes "1_bamboo modules" to "5_volcano modules" and "1_bamboo tutorial".
 /// A level is a row of modules along +x (six, the tutorial four), each 10 long: ground, three path
-/// nodes, four enemy points beside the path, an obstacle place and two coins on it. The path
+/// nodes, four enemy points on the path, an obstacle place and two coins on it. The path
 /// starts where CharacterClass holds the player during the countdown. Near the end: the kitten
 /// cage, the end trigger and the flags. Beside them: ScoreDisplay, the LevelController, the
 /// ModuleController, the "Main Camera" with HealthDisplay, the on-screen, pause and speed buttons,
@@ -116,6 +116,9 @@ public static class LevelScenes
 			BoxCollider box = Box(kind + health, prefabs, Vector3.zero, new Vector3(0.8f, 1, 0.8f), null, false, typeof(MeshRenderer), typeof(Rigidbody));
 			box.center = new Vector3(0, 0.5f, 0);
 			box.GetComponent<Rigidbody>().useGravity = kind != "Bird";
+			// A knockback sends the enemy along the path ahead of the player, where it slows down to be met again.
+			box.GetComponent<Rigidbody>().mass = 2;
+			box.GetComponent<Rigidbody>().drag = 3;
 			MenuScene.Clips(box.gameObject, 0.6f, clips);
 			EnemyClass e = (EnemyClass)box.gameObject.AddComponent(type);
 			e.health = health; e.atkVal = 2.5f; e.enemyMin = 0.02f; e.enemyMax = 0.04f;
@@ -133,7 +136,8 @@ public static class LevelScenes
 		crate.GetComponent<BoxCollider>().center = new Vector3(0, 0.5f, 0);
 		GameObject sparkle = MenuScene.Obj("CoinSparkle", prefabs, typeof(ParticleSystem), typeof(FloatingScore));
 
-		// The modules, each 10 long, path nodes every 10/3 at height 1; the tutorial's second has a gap to jump.
+		// The modules, each 10 long, path nodes every 10/3 at height 1; the tutorial's second has a gap
+		// to jump, from 14.5 to 16, which a jump within half a second of the jump hint clears.
 		var all = new List<ModuleClass>();
 		for (int m = 0; m < moduleCount; m++)
 		{
@@ -144,20 +148,25 @@ public static class LevelScenes
 			Transform t = module.transform;
 			if (tutorial && m == 1)
 			{
-				Box("Ground", t, o + new Vector3(2, -0.5f, 0), new Vector3(4, 1, 4), "Ground", false);
+				Box("Ground", t, o + new Vector3(2.25f, -0.5f, 0), new Vector3(4.5f, 1, 4), "Ground", false);
 				Box("Ground", t, o + new Vector3(8, -0.5f, 0), new Vector3(4, 1, 4), "Ground", false);
 			}
 			else Box("Ground", t, o + new Vector3(5, -0.5f, 0), new Vector3(10, 1, 4), "Ground", false);
 			module.pathList = Enumerable.Range(0, 3).Select(i => Obj("Node" + i, t, o + new Vector3(i * 10 / 3f, 1, 0), typeof(PathPoint)).transform).ToList();
 			// The kinds take turns, so each module's first point (its standing enemy) is another kind.
-			for (int i = 0; i < kinds.Length; i++)
+			// The points are on the path, where the player passes through their reach. The tutorial's
+			// gap holds no enemy or obstacle.
+			if (!tutorial || m != 1)
 			{
-				string kind = kinds[(i + m) % kinds.Length];
-				Obj(kind + "Point", t, o + new Vector3(2 + 2 * i, kind == "Bird" ? 1.5f : 0.5f, 1.2f), typeof(EnemyPoint)).tag = kind;
+				for (int i = 0; i < kinds.Length; i++)
+				{
+					string kind = kinds[(i + m) % kinds.Length];
+					Obj(kind + "Point", t, o + new Vector3(2 + 2 * i, kind == "Bird" ? 1.5f : 0.5f, 0), typeof(EnemyPoint)).tag = kind;
+				}
+				Obstacle place = Obj("ObstaclePlace", t, o + new Vector3(5, 0, 0), typeof(Obstacle)).GetComponent<Obstacle>();
+				place.previousNode = module.pathList[1].GetComponent<PathPoint>();
+				place.nextNode = module.pathList[2].GetComponent<PathPoint>();
 			}
-			Obstacle place = Obj("ObstaclePlace", t, o + new Vector3(5, 0, 0), typeof(Obstacle)).GetComponent<Obstacle>();
-			place.previousNode = module.pathList[1].GetComponent<PathPoint>();
-			place.nextNode = module.pathList[2].GetComponent<PathPoint>();
 			for (int i = 0; i < 2; i++)
 			{
 				SphereCollider coin = Obj("Coin", t, o + new Vector3(3 + 4 * i, 0.6f, 0), typeof(MeshRenderer), typeof(SphereCollider), typeof(Coin)).GetComponent<SphereCollider>();
@@ -183,21 +192,6 @@ public static class LevelScenes
 		flag.tag = "EndFlag";
 		MenuScene.Clips(flag, 1, "FlagsDown");
 
-		if (tutorial)
-		{
-			// The hints: each trigger shows its text on "TutorialText", the last hides it.
-			Obj("TutorialText", null, start, typeof(MeshRenderer)).GetComponent<Renderer>().enabled = false;
-			Obj("TutorialArrow", null, start, typeof(MeshRenderer), typeof(BouncingArrow)).GetComponent<BouncingArrow>().toAdjustRenderer = new GameObject[0];
-			string[] hints = { "Jump", "Attack", "Slide", "Spin", null };
-			for (int i = 0; i < hints.Length; i++)
-			{
-				SwitchTrigger hint = Box("Hint" + (i + 1), null, start + new Vector3(new[] { 9, 19, 24, 27, 31 }[i], 1, 0), new Vector3(0.5f, 3, 4), null, true, typeof(SwitchTrigger)).GetComponent<SwitchTrigger>();
-				hint.switchToThis = hints[i] == null ? null : MenuScene.Mat("Swipe to " + hints[i]);
-				hint.switchToThisIfButtonCtrl = hints[i] == null ? null : MenuScene.Mat("Press " + hints[i]);
-				hint.turnInvisible = hints[i] == null;
-			}
-		}
-
 		// The game camera: lives and armour, the countdown, the on-screen, pause and speed buttons.
 		GameObject main = GameCamera(start + new Vector3(-6, 3, -6), prefabs);
 		Camera buttonCamera = MenuScene.Obj("ButtonCamera", main.transform, typeof(Camera)).GetComponent<Camera>();
@@ -210,6 +204,20 @@ public static class LevelScenes
 		pause.myCamera = main.GetComponent<Camera>(); pause.pressed = MenuScene.Mat("PauseDown"); pause.released = MenuScene.Mat("PauseUp");
 		SpeedButton speed = MenuScene.Obj("SpeedButton", main.transform, typeof(MeshRenderer), typeof(BoxCollider), typeof(SpeedButton)).GetComponent<SpeedButton>();
 		speed.myCamera = main.GetComponent<Camera>(); speed.slowMat = MenuScene.Mat("Slow"); speed.fastMat = MenuScene.Mat("Fast");
+		if (tutorial)
+		{
+			// The hints: each trigger shows its text on "TutorialText", a child of the game camera; the last hides it.
+			MenuScene.Obj("TutorialText", main.transform, typeof(MeshRenderer)).GetComponent<Renderer>().enabled = false;
+			string[] hints = { "Jump", "Attack", "Slide", "Spin", null };
+			for (int i = 0; i < hints.Length; i++)
+			{
+				SwitchTrigger hint = Box("Hint" + (i + 1), null, start + new Vector3(new[] { 13.15f, 19, 24, 27, 31 }[i], 1, 0), new Vector3(0.5f, 3, 4), null, true, typeof(SwitchTrigger)).GetComponent<SwitchTrigger>();
+				hint.switchToThis = hints[i] == null ? null : MenuScene.Mat("Swipe to " + hints[i]);
+				hint.switchToThisIfButtonCtrl = hints[i] == null ? null : MenuScene.Mat("Press " + hints[i]);
+				hint.turnInvisible = hints[i] == null;
+			}
+		}
+
 		Camera pauseCamera = Obj("PauseCamera", null, new Vector3(0, 220, 0), typeof(Camera)).GetComponent<Camera>();
 		pauseCamera.enabled = false;
 		foreach (string name in new[] { "Resume", "Replay", "Home" }) Button(name, pauseCamera.transform);

@@ -249,11 +249,13 @@ public class Boss2Controller : MonoBehaviour {
 
 		// A jump is started either by StartJump or by 59 seconds of the full-wave clock. While it
 		// winds up, the stomp and tongue clocks are held at zero so those attacks do not overlap
-		// it.
+		// it; a lash cut short goes back to the rest point.
 		if(doJump || (fullWave >= 59))
 		{	
 			twoWave = 0;
 			theTongue = 0;
+			toadBoss.tongue.transform.position = toadBoss.originalTongue;
+			tongued = false;
 			fullWaveTimer += Time.deltaTime;			
 		}
 		
@@ -505,7 +507,8 @@ public class Boss2Controller : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Called by the toad after each hit: the attack clocks start over, as at Start.
+	/// Called by the toad after each hit: the attack clocks start over, as at Start, and a lash cut
+	/// short goes back to the rest point.
 	/// </summary>
 	public void ResetTimers()
 	{
@@ -513,5 +516,7 @@ public class Boss2Controller : MonoBehaviour {
 		oneWave = 0;
 		twoWave = 0;
 		theTongue = 0;
+		toadBoss.tongue.transform.position = toadBoss.originalTongue;
+		tongued = false;
 	}
 }

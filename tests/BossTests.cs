@@ -156,10 +156,13 @@ public class BossTests : GameTest
 		Play("Midnight", "Boss2Button", "Boss2PreCamera");
 		ToadScript toad = Find<ToadScript>("ToadAnimations3");
 		Vector3 tongue = toad.tongue.position;
-		Assert.True(Until(() => Time.timeSinceLevelLoad > 11, 10));
+		// Hit mid-lash: the tongue goes back at once.
+		Assert.True(Until(() => toad.tongue.position != tongue, 15));
 		GameObject star = (GameObject)UnityEngine.Object.Instantiate(Find<CustomCamera2>("Main Camera").shuriken, toad.transform.position + new Vector3(0, 1, -6), Quaternion.identity);
 		star.GetComponent<Shuriken>().SetTarget(toad.transform.position + Vector3.up);
 		Assert.True(Until(() => toad.lives == 14, 1));
+		Host.Frame();
+		Assert.Equal(tongue, toad.tongue.position);
 		Host.Run(5);
 		Assert.Equal(tongue, toad.tongue.position);
 	}

@@ -48,7 +48,7 @@ public class EndlessTests : GameTest
 	{
 		PlayEndless();
 		float speed = Player().speed;
-		int first = RunToResult(0);
+		int first = RunToResult(8);
 		SceneController scene = Find<SceneController>("SceneController");
 		DatabaseUsage database = Find<DatabaseUsage>("DatabaseAccess");
 		// Each death sent the player back to the path's start, yet the run went farther than the path
@@ -65,7 +65,7 @@ public class EndlessTests : GameTest
 		Tap("ReplayEndless");
 		Assert.Equal("Main Camera", Current());
 		Host.Run(3.5f);
-		int second = RunToResult(8);
+		int second = RunToResult(16);
 		Assert.True(second > first);
 		Assert.Equal(second, Shown("TopScore"));
 		Assert.Equal(first + second, Shown("Credits"));

@@ -43,13 +43,13 @@ public class LevelTests : GameTest
 		return done();
 	}
 
-	/// <summary>Runs on, attacking each runner that comes within reach, until done (by default: another screen shows).</summary>
+	/// <summary>Runs on, attacking each enemy that comes within reach, until done (by default: another screen shows).</summary>
 	static bool Fight(float seconds, Func<bool> done = null)
 	{
 		return Until(() =>
 		{
 			float x = Player().transform.position.x;
-			if (Enemies().Any(e => e.tag == "EnemyMove" && e.transform.position.x - x < 3 && e.transform.position.x - x > -1))
+			if (Enemies().Any(e => e.transform.position.x - x < 3 && e.transform.position.x - x > -1))
 				Host.PressKey(KeyCode.RightArrow);
 			return done != null ? done() : Screen() != "Main Camera";
 		}, seconds);
@@ -140,9 +140,12 @@ public class LevelTests : GameTest
 		float x = runner.transform.position.x;
 		Host.Run(1);
 		Assert.True(runner.transform.position.x < x);
-		// The standing pig beside the path attacks as the player passes.
-		Assert.True(Until(() => Enemies().Any(e => e.GetComponent<Animation>().IsPlaying("J_AttackThrust2")), 4));
-		Assert.True(Until(() => Player().Lives < 5, 10));
+		// The standing pig on the path attacks as the player passes, and its touch costs a life.
+		EnemyClass pig = Enemies().First(e => e.name == "StandPig");
+		Assert.True(Until(() => pig.GetComponent<Animation>().IsPlaying("J_AttackThrust2"), 4));
+		float at = 0;
+		Assert.True(Until(() => { if (Player().Lives < 5) return true; at = Player().transform.position.x; return false; }, 10));
+		Assert.InRange(pig.transform.position.x - at, 0, 1.5f);
 		EnemiesKilled kills = Find<EnemiesKilled>("KillPercentage");
 		Assert.True(Fight(10, () => kills.GetKillCount() > 1));
 		int coins = UnityEngine.Object.FindObjectsOfType<Coin>().Count(c => c.transform.position.y == -100);
@@ -215,6 +218,11 @@ public class LevelTests : GameTest
 		Assert.Equal(3, Output.Count(l => l == "Loaded scene 1_bamboo modules"));
 		Assert.Equal(0, Score());
 		Host.Run(3.5f);
+		// A standing enemy that survives a hit is knocked on along the path, met again and finished.
+		EnemyClass enemy = Enemies().Where(e => e.tag == "EnemyStand" && e.name != "StandBird" && e.health > 1).OrderBy(e => e.transform.position.x).First();
+		int health = enemy.health;
+		Assert.True(Fight(10, () => enemy.health < health));
+		Assert.True(Fight(5, () => enemy == null));
 		Tap("PauseButton");
 		Tap("Home");
 		Assert.Equal("HomeCamera", Screen());
@@ -231,17 +239,23 @@ public class LevelTests : GameTest
 			Assert.Equal("1_bamboo tutorial", SceneManager.GetActiveScene().name);
 			Assert.Equal(run == 0, database.GetSwypeControl());
 			Host.Run(3.5f);
-			Assert.True(Until(() => Find<Renderer>("TutorialText").enabled, 5));
+			Assert.True(Until(() => Find<Renderer>("TutorialText").enabled, 8));
 			Assert.Equal(run == 0 ? "Swipe to Jump" : "Press Jump", Find<Renderer>("TutorialText").material.name);
+			Assert.Equal("Main Camera", Find<Transform>("TutorialText").parent.name);
+			float hint = Player().transform.position.x;
 			if (run == 0)
 			{
 				// Not jumping the gap: the player falls and starts the path again, with no life lost.
 				Assert.True(Until(() => Player().transform.position.y < -5, 6));
 				Assert.True(Until(() => Player().pathPosition < 0.05f, 2));
 				Assert.Equal(5, Player().Lives);
+				Assert.True(Until(() => Player().transform.position.x >= hint, 8));
 			}
-			Assert.True(Until(() => Player().transform.position.x > LevelScenes.start.x + 13, 6));
+			// A jump at once, or half a second after the hint shows, clears the gap.
+			Host.Run(run * 0.5f);
 			Host.PressKey(KeyCode.UpArrow);
+			Assert.True(Until(() => Player().transform.position.x > LevelScenes.start.x + 17, 3));
+			Assert.True(Player().transform.position.y > -0.5f);
 			Fight(20);
 			Assert.Equal("PostGameCamera", Screen());
 			Assert.Equal(run == 0 ? "50" : "0", Digits("CreditsEarnedTutorial"));
@@ -295,7 +309,7 @@ public class LevelTests : GameTest
 	{
 		Play();
 		BirdEnemy bird = (BirdEnemy)Enemies().First(e => e.name == "EnemyBird");
-		Assert.True(Until(() => bird.GetComponent<Animation>().IsPlaying("Swoop"), 8));
+		Assert.True(Fight(8, () => bird.GetComponent<Animation>().IsPlaying("Swoop")));
 		Assert.True(bird.GetComponent<Rigidbody>().useGravity);
 	}
 }
