@@ -11,10 +11,11 @@ public class CameraControl : MonoBehaviour {
 	public Camera gameCamera;
 	public AudioListener audio_gameCamera;
 	public Camera current;
+	private bool filled = true;
 
 	/// <summary>
-	/// Turns on the named screen's camera and turns off every other one, then fills in the numbers
-	/// and names that screen shows. A name with no camera leaves every camera off.
+	/// Turns on the named screen's camera and turns off every other one. A name with no camera
+	/// leaves every camera off.
 	/// </summary>
 	public void Select(string screen) {
 		current = null;
@@ -32,10 +33,20 @@ public class CameraControl : MonoBehaviour {
 				current = gameCamera;
 			}
 		}
-		if (current == null) {
+		filled = false;
+	}
+
+	/// <summary>
+	/// Fills in the numbers and names that the screen shown shows, at the end of the frame it came
+	/// up in, once the button that chose it has set the world and level they read.
+	/// </summary>
+	void LateUpdate() {
+		if (filled || current == null) {
 			return;
 		}
+		filled = true;
 		foreach (PreGame pre in current.GetComponentsInChildren<PreGame>()) pre.ShowPreNumbers();
+		foreach (LevelPrize prize in current.GetComponentsInChildren<LevelPrize>()) prize.ShowPrize();
 		foreach (WorldName world in current.GetComponentsInChildren<WorldName>()) world.SetToWorld();
 		foreach (BossPre boss in current.GetComponentsInChildren<BossPre>()) boss.ShowFinal();
 		foreach (SkipBoss skip in current.GetComponentsInChildren<SkipBoss>()) skip.Check();

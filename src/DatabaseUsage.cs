@@ -48,6 +48,7 @@ public class DatabaseUsage : MonoBehaviour {
 	/// First flat index of each world by Settings.currentEnv; the tutorial's 0 counts as Bamboo.
 	/// </summary>
 	private int[] worldStart = { 0, 0, 6, 11, 17, 22 };
+	private string[] worldNames = { "Bamboo", "Bamboo", "Dojo", "Midnight", "Cave", "Volcano" };
 	
 	void Awake()
 	{
@@ -381,9 +382,13 @@ public class DatabaseUsage : MonoBehaviour {
 		}
 	}
 	
+	/// <summary>
+	/// The level's world comes from currentEnv, which every way into a level sets; currentMap is only
+	/// set once a world is tapped on the map.
+	/// </summary>
 	string LevelBeatText()
 	{
-		return "I beat " + levelSettings.currentMap + " level " + levelSettings.currentLevel + " with a score of " + lastScore + "!";
+		return "I beat " + worldNames[levelSettings.currentEnv] + " level " + levelSettings.currentLevel + " with a score of " + lastScore + "!";
 	}
 	
 	string EndlessText()

@@ -127,13 +127,14 @@ public class Settings : MonoBehaviour
 		playerName = database.GetName();
 		GetEquipment();
 		
-		// The equipment LockWeapon saved comes back, with the codes it writes.
+		// The equipment LockWeapon saved comes back, with the codes it writes, and only it shows.
 		int w = PlayerPrefs.GetInt("Last Weapon", 0), a = PlayerPrefs.GetInt("Last Armor", -1), s = PlayerPrefs.GetInt("Last Skin", 0);
 		claw1 = w == 4; claw2 = w == 5; claw3 = w == 6; claw4 = w == 7; staves1 = w == 8; staves2 = w == 9; staves3 = w == 10; staves4 = w == 11;
 		twins1 = w == 12; twins2 = w == 13; twins3 = w == 14; twins4 = w == 15; swords1 = w == 16; swords2 = w == 17; swords3 = w == 18; swords4 = w == 19;
 		samuraiArmor = a == 0; darkArmor = a == 1; dragonArmor = a == 2; shadowArmor = a == 3;
 		skin1 = s == 1; skin2 = s == 2; skin3 = s == 3; skin4 = s == 4;
 		LockWeapon();
+		ReturnToLock();
 		
 		ShowEquipment();
 		

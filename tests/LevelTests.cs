@@ -205,7 +205,7 @@ public class LevelTests : GameTest
 		Tap("Twitter");
 		Host.Touch(new Vector2(512, 384));
 		Tap("Facebook");
-		Assert.Contains(SocialPoster.posts, p => p.StartsWith("Twitter") && p.Contains(score.ToString()));
+		Assert.Contains("Twitter: I beat Bamboo level 1 with a score of " + score + "!", SocialPoster.posts);
 		Assert.Contains(SocialPoster.posts, p => p.StartsWith("Facebook"));
 		Tap("Next");
 		Assert.Equal("PreGameCamera", Screen());

@@ -163,15 +163,24 @@ public class MenuTests : GameTest
 	[Fact]
 	public void ScreensDrawTheirStoredNumbersWhenTheyComeUp()
 	{
-		PlayerPrefs.SetInt("MaxLevel", 5);
+		PlayerPrefs.SetInt("MaxLevel", 6);
+		PlayerPrefs.SetInt("IOwnGame", 1);
 		PlayerPrefs.SetInt("Score0", 120);
+		PlayerPrefs.SetInt("Score5", 960);
 		PlayerPrefs.SetInt("TopScore", 305);
 		PlayerPrefs.SetInt("Credits", 42);
 		Restart();
 		Tap("Level1");
 		Assert.Equal("021", Digits("PreGameCamera/HighScore"));
+		Assert.Equal("001", Digits("PreGameCamera/LevelPrize"));
+		// The fox's screen, chosen after a Dojo level, shows the fox's own score.
+		Tap("Dojo");
+		Tap("Level1");
+		Assert.Equal("002", Digits("PreGameCamera/LevelPrize"));
+		Tap("Bamboo");
 		Tap("BossButton");
 		Assert.Equal("Boss1PreCamera", Screen());
+		Assert.Equal("069", Digits("Boss1PreCamera/HighScore"));
 		Assert.Equal("24", Digits("Boss1PreCamera/Credits"));
 		Tap("Infinite");
 		Assert.Equal("503", Digits("PreGameEndlessCamera/TopScore"));

@@ -65,6 +65,10 @@ public class ShopTests : GameTest
 		Assert.True(On("Sword0"));
 		Assert.False(On("Sword1"));
 		Assert.True(Settings().IsEquiped("Swords", 1));
+		// After a restart only the saved sword shows.
+		Restart();
+		Assert.True(On("Sword0"));
+		Assert.False(On("Sword1") || On("Claw0") || On("Staff0") || On("Armor30"));
 	}
 
 	[Fact]
