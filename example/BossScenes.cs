@@ -44,7 +44,7 @@ public static class BossScenes
 	/// Returns the camera script (CustomCamera or CustomCamera2) with its aim set, the aim bar being
 	/// a child of the boss.
 	/// </summary>
-	static MonoBehaviour Arena(Vector3[] nodes, string postScreen, Type cameraScript, Transform boss, float barHeight, out List<Transform> path, out ModuleController modules)
+	static MonoBehaviour Arena(Vector3[] nodes, string postScreen, string postCamera, Type cameraScript, Transform boss, float barHeight, out List<Transform> path, out ModuleController modules)
 	{
 		CameraControl control = LevelScenes.control = GameObject.Find("CameraControls").GetComponent<CameraControl>();
 		prefabs = new GameObject("Prefabs").transform;
@@ -84,7 +84,7 @@ public static class BossScenes
 		pause.myCamera = main.GetComponent<Camera>(); pause.pressed = MenuScene.Mat("PauseDown"); pause.released = MenuScene.Mat("PauseUp");
 		Camera pauseCamera = LevelScenes.Obj("PauseCamera", null, new Vector3(0, 220, 0), typeof(Camera)).GetComponent<Camera>();
 		pauseCamera.enabled = false;
-		foreach (string name in new[] { "Resume", "Replay", "Home" }) LevelScenes.Button(name, pauseCamera.transform);
+		foreach (string name in new[] { "Resume", "Replay", "ForcedHome" }) LevelScenes.Button(name, pauseCamera.transform);
 
 		MonoBehaviour aim = main.GetComponent(cameraScript) as MonoBehaviour;
 		Action<string, object> set = (field, value) => cameraScript.GetField(field).SetValue(aim, value);
@@ -106,13 +106,14 @@ public static class BossScenes
 		set("fireShurikenObject", fire.transform);
 		set("guiCamera", main.GetComponent<Camera>());
 
-		// The post screen and the fail screen.
-		Transform post = LevelScenes.AddScreen(postScreen, "PostGameCamera", 240);
+		// The post screen and the fail screen. The fail screen's Home keeps the fight loaded, so the
+		// boss's screen then offers to skip it (SkipBoss).
+		Transform post = LevelScenes.AddScreen(postScreen, postCamera, 240);
 		PostScreenNumbers credits = MenuScene.Numbers<PostScreenNumbers>("CreditsEarned", post);
 		credits.bonusScreen = MenuScene.Numbers<BonusScreen>("Bonus", post, typeof(MeshRenderer));
 		credits.bonusScreen.GetComponent<Renderer>().enabled = false;
 		post.gameObject.AddComponent<PostScreen>().creditsEarned = credits.gameObject;
-		foreach (string name in new[] { "Next", "Replay", "Home" }) LevelScenes.Button(name, post);
+		foreach (string name in new[] { "Next", "Replay", "ForcedHome", "ForcedLevelSelection" }) LevelScenes.Button(name, post);
 		Transform fail = LevelScenes.AddScreen("PostGameFail", "PostGameFailCamera", 260);
 		fail.gameObject.AddComponent<PostFail>().failSound = AudioClip.Create("Fail", 22050, 1, 44100, false);
 		foreach (string name in new[] { "Replay", "Home" }) LevelScenes.Button(name, fail);
@@ -131,7 +132,7 @@ public static class BossScenes
 		ModuleController modules;
 		// A 40 by 12 loop from where the new player stands, heading +x.
 		Vector3[] corners = { new Vector3(0, 0.5f, 0), new Vector3(40, 0.5f, 0), new Vector3(40, 0.5f, 12), new Vector3(0, 0.5f, 12) };
-		Arena(corners, "PostGame", typeof(CustomCamera), fox.transform, 3, out path, out modules);
+		Arena(corners, "PostGame", "Boss 1 Postgame", typeof(CustomCamera), fox.transform, 3, out path, out modules);
 		fox.enemyPosition = 0.08f;
 		fox.transform.position = iTween.PointOnPath(path, fox.enemyPosition);
 		// The pivot stays just outside the box, so the fox's look back for the player does not start inside itself.
@@ -173,7 +174,7 @@ public static class BossScenes
 		List<Transform> path;
 		ModuleController modules;
 		Vector3[] ring = Enumerable.Range(0, 24).Select(i => centre + Quaternion.Euler(0, 15 * i, 0) * new Vector3(0, 0.5f, -12)).ToArray();
-		MonoBehaviour aim = Arena(ring, "Boss2Post", typeof(CustomCamera2), toad.transform, 6, out path, out modules);
+		MonoBehaviour aim = Arena(ring, "Boss2Post", "Boss 2 PostGame", typeof(CustomCamera2), toad.transform, 6, out path, out modules);
 		((CustomCamera2)aim).target = toad.transform;
 		toad.GetComponent<BoxCollider>().center = new Vector3(0, 2, 0);
 		toad.GetComponent<BoxCollider>().size = new Vector3(4, 4, 4);

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Builder of "Dojo Endless": LevelScenes' level without the kitten cage, the end trigger and the
 /// flags, so the player runs its path round and round (CharacterClass wraps pathPosition and snaps
 /// back to the start); "SceneController", with the running score on the game camera; and the result
-/// screen "PostGameEndless" with ReplayEndless and BackEndless, which joins CameraControl's screens
+/// screen "PostGameEndless" with ReplayEndless, BackEndless and the posts of the score, which joins CameraControl's screens
 /// while the scene is loaded.
 /// </summary>
 public static class EndlessScene
@@ -36,7 +36,6 @@ public static class EndlessScene
 		final.topScore = Numbers("TopScore", post);
 		final.credits = Numbers("Credits", post);
 		final.credits.GetComponent<EndlessPostScreenNumbers>().postGameCamera = post.GetComponent<Camera>();
-		LevelScenes.Button("ReplayEndless", post);
-		LevelScenes.Button("BackEndless", post);
+		foreach (string name in new[] { "ReplayEndless", "BackEndless", "FacebookEndless", "TwitterEndless" }) LevelScenes.Button(name, post);
 	}
 }

@@ -62,6 +62,9 @@ public static class LevelScenes
 		b.camera = control;
 		b.preScreen = UnityEngine.Object.FindObjectOfType<PreGame>();
 		b.player = PlayerBuilder.Prefab();
+		// For MyKittyPostGame(Last): the shop's back button, and the story after the last world.
+		b.targetBackButton = GameObject.Find("Menu/KittyCamera/Shop").GetComponentsInChildren<Buttons>()[0].gameObject;
+		b.story = UnityEngine.Object.FindObjectOfType<Story>();
 		return b;
 	}
 
@@ -220,26 +223,36 @@ public static class LevelScenes
 
 		Camera pauseCamera = Obj("PauseCamera", null, new Vector3(0, 220, 0), typeof(Camera)).GetComponent<Camera>();
 		pauseCamera.enabled = false;
-		foreach (string name in new[] { "Resume", "Replay", "Home" }) Button(name, pauseCamera.transform);
+		foreach (string name in new[] { "Resume", "Replay", "ForcedHome" }) Button(name, pauseCamera.transform);
 
-		// The post screens and their numbers.
-		Transform post = AddScreen(tutorial ? "PostGameTutorial" : "PostGame", "PostGameCamera", 240);
+		// The post screens, their numbers and buttons: screen, camera, buttons. A world's level 5
+		// ends on "PostGameLast", which leads on to the next world; ForcedHome and
+		// ForcedLevelSelection go back to a fresh menu.
+		string[][] posts = tutorial ? new[] { new[] { "PostGameTutorial", "PostGameCamera", "Next", "ForcedHome" } } : new[] {
+			new[] { "PostGame", "PostGameCamera", "Next", "Replay", "ForcedHome", "ForcedLevelSelection", "MyKittyPostGame", "Twitter", "Facebook" },
+			new[] { "PostGameLast", "PostGameLast", "Next", "Replay", "ForcedHome", "ForcedLevelSelection", "MyKittyPostGameLast", "Twitter", "Facebook" } };
+		for (int i = 0; i < posts.Length; i++)
+		{
+			Transform post = AddScreen(posts[i][0], posts[i][1], 240 + 80 * i);
+			PostScreen final = post.gameObject.AddComponent<PostScreen>();
+			PostScreenNumbers credits = MenuScene.Numbers<PostScreenNumbers>(tutorial ? "CreditsEarnedTutorial" : "CreditsEarned", post);
+			final.creditsEarned = credits.gameObject;
+			credits.bonusScreen = MenuScene.Numbers<BonusScreen>("Bonus", post, typeof(MeshRenderer));
+			credits.bonusScreen.GetComponent<Renderer>().enabled = false;
+			MenuScene.Numbers<PostLives>("LivesBonus", post).expMultiplier = 10;
+			MenuScene.Numbers<EnemiesKilled>("KillPercentage", post).tag = "EnemyKillCount";
+			CreditsAndExperience total = MenuScene.Numbers<CreditsAndExperience>("Credits", post);
+			total.inPostGame = true;
+			total.storeCamera = post.GetComponent<Camera>();
+			Ranking rank = MenuScene.Obj("LevelRank", post, typeof(MeshRenderer), typeof(Ranking)).GetComponent<Ranking>();
+			rank.ninja = MenuScene.Mat("Ninja"); rank.expert = MenuScene.Mat("Expert"); rank.master = MenuScene.Mat("Master"); rank.dead = MenuScene.Mat("Dead");
+			rank.postGameCamera = post.GetComponent<Camera>();
+			if (tutorial) post.gameObject.AddComponent<FinishTutorial>();
+			foreach (string name in posts[i].Skip(2)) Button(name, post);
+		}
 		Transform fail = AddScreen(tutorial ? "PostGameTutorialFail" : "PostGameFail", "PostGameFailCamera", 260);
-		PostScreen final = post.gameObject.AddComponent<PostScreen>();
-		PostScreenNumbers credits = MenuScene.Numbers<PostScreenNumbers>(tutorial ? "CreditsEarnedTutorial" : "CreditsEarned", post);
-		final.creditsEarned = credits.gameObject;
-		credits.bonusScreen = MenuScene.Numbers<BonusScreen>("Bonus", post, typeof(MeshRenderer));
-		credits.bonusScreen.GetComponent<Renderer>().enabled = false;
-		MenuScene.Numbers<PostLives>("LivesBonus", post).expMultiplier = 10;
-		MenuScene.Numbers<EnemiesKilled>("KillPercentage", post).tag = "EnemyKillCount";
-		MenuScene.Numbers<CreditsAndExperience>("Credits", post).inPostGame = true;
-		Ranking rank = MenuScene.Obj("LevelRank", post, typeof(MeshRenderer), typeof(Ranking)).GetComponent<Ranking>();
-		rank.ninja = MenuScene.Mat("Ninja"); rank.expert = MenuScene.Mat("Expert"); rank.master = MenuScene.Mat("Master"); rank.dead = MenuScene.Mat("Dead");
-		rank.postGameCamera = post.GetComponent<Camera>();
-		if (tutorial) post.gameObject.AddComponent<FinishTutorial>();
-		foreach (string name in tutorial ? new[] { "Next", "Home" } : new[] { "Next", "Replay", "Home", "Twitter", "Facebook" }) Button(name, post);
 		fail.gameObject.AddComponent<PostFail>().failSound = AudioClip.Create("Fail", 22050, 1, 44100, false);
-		foreach (string name in new[] { "Replay", "Home" }) Button(name, fail);
+		foreach (string name in new[] { "Replay", "ForcedHome" }) Button(name, fail);
 		TwitterOverlay twitter = Obj("TwitterCamera", null, new Vector3(0, 300, 0), typeof(Camera), typeof(TwitterOverlay)).GetComponent<TwitterOverlay>();
 		twitter.myCamera = twitter.GetComponent<Camera>();
 		twitter.myCamera.enabled = false;

@@ -6,7 +6,7 @@ using UnityEngine;
 /// Builders of the start's scenes and of the preview rigs. "OpeningScene" holds what stays for the
 /// whole game (DatabaseAccess, Settings, DataTransfer, KilledEnemies, the player) and PassThrough,
 /// which loads "MenuScreen". "MenuScreen" is the menu rig "Menu", kept across loads as the game
-/// keeps it: CameraControls and one camera per screen, each screen's buttons and displays under its
+/// keeps it, and built afresh in its place whenever "MenuScreen" loads again: CameraControls and one camera per screen, each screen's buttons and displays under its
 /// camera. "PreviewRigs" holds WeaponsSwitch's, ArmorButtons' and BossAnimTests' rigs.
 /// </summary>
 public static class MenuScene
@@ -106,6 +106,8 @@ public static class MenuScene
 
 	static void Menu()
 	{
+		// A menu kept from before a level goes: the menu comes back fresh, with one rig.
+		if (GameObject.Find("Menu") != null) UnityEngine.Object.DestroyImmediate(GameObject.Find("Menu"));
 		rig = new GameObject("Menu", typeof(DontDestroy)).transform;
 		rig.position = new Vector3(0, 100, 0);
 		control = Obj<CameraControl>("CameraControls", rig);

@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The level's score, found as "ScoreDisplay": coins picked up, the kill score and, once the level
-/// ends, the lives bonus. Ending the level brings up the scene's post screen, named postScreen, and
-/// fills what that screen holds: the lives bonus, the kill percentage, then the credits (which
+/// ends, the lives bonus. Ending the level brings up the scene's post screen, named postScreen (a
+/// world's level 5 ends on "PostGameLast", which leads on to the next world), and fills what that
+/// screen holds: the lives bonus, the kill percentage, then the credits (which
 /// save the level score), and in the tutorial its completion.
 /// </summary>
 public class ScoreDisplay : MonoBehaviour
@@ -47,7 +48,7 @@ public class ScoreDisplay : MonoBehaviour
 	public void EndLevelFast()
 	{
 		CameraControl cameras = GameObject.Find("CameraControls").GetComponent<CameraControl>();
-		cameras.Select(postScreen);
+		cameras.Select(GameObject.Find("Settings").GetComponent<Settings>().currentLevel == 5 ? "PostGameLast" : postScreen);
 		Camera screen = cameras.GetCurrentCamera();
 		foreach(PostLives lives in screen.GetComponentsInChildren<PostLives>())
 		{

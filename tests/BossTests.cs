@@ -188,7 +188,8 @@ public class BossTests : GameTest
 	public void SkipBossOnTheFoxScreenOpensTheDojoMap()
 	{
 		Play("Bamboo", "BossButton", "Boss1PreCamera");
-		Tap("PauseButton");
+		Player().Lives = 1;
+		Assert.True(Until(() => Screen() == "PostGameFail", 20));
 		Tap("Home");
 		Tap("PlayMenu");
 		Tap("LevelSelection");

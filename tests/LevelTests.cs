@@ -224,8 +224,29 @@ public class LevelTests : GameTest
 		Assert.True(Fight(10, () => enemy.health < health));
 		Assert.True(Fight(5, () => enemy == null));
 		Tap("PauseButton");
-		Tap("Home");
+		Tap("ForcedHome");
 		Assert.Equal("HomeCamera", Screen());
+	}
+
+	[Fact]
+	public void AWorldsLastLevelLeadsBackToAFreshMenuWithTheNextWorldOpen()
+	{
+		PlayerPrefs.SetInt("MaxLevel", 10);
+		PlayerPrefs.SetInt("IOwnGame", 1);
+		Restart();
+		Tap("LevelSelection");
+		Tap("Dojo");
+		Tap("Level5");
+		Tap("Play");
+		Host.Run(3.5f);
+		Assert.True(Fight(40));
+		Assert.Equal("PostGameLast", Screen());
+		Tap("PostGameLast/ForcedLevelSelection");
+		Assert.Equal("LevelSelectCamera", Screen());
+		Assert.Equal("Midnight", Find<Settings>("Settings").currentMap);
+		Assert.NotEqual("Midnight locked", Find<Renderer>("MidnightHighlight").material.name);
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<CameraControl>());
+		Assert.Contains(UnityEngine.Object.FindObjectsOfType<Alphabet>(), a => a.name == "Letter(Clone)");
 	}
 
 	[Fact]
@@ -261,7 +282,7 @@ public class LevelTests : GameTest
 			Assert.Equal(run == 0 ? "50" : "0", Digits("CreditsEarnedTutorial"));
 			Assert.Equal(50, database.credits);
 			Assert.True(database.IsTutorialComplete());
-			Tap("Home");
+			Tap("ForcedHome");
 		}
 	}
 
