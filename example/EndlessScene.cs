@@ -4,8 +4,8 @@ using UnityEngine;
 /// Builder of "Dojo Endless": LevelScenes' level without the kitten cage, the end trigger and the
 /// flags, so the player runs its path round and round (CharacterClass wraps pathPosition and snaps
 /// back to the start); "SceneController", with the running score on the game camera; and the result
-/// screen "PostGameEndless" with ReplayEndless, BackEndless and the posts of the score, which joins CameraControl's screens
-/// while the scene is loaded.
+/// screen "PostGameEndless" with ReplayEndless, BackEndless and the posts of the score, which joins
+/// CameraControl's screens while the scene is loaded.
 /// </summary>
 public static class EndlessScene
 {

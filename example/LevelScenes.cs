@@ -119,7 +119,7 @@ public static class LevelScenes
 			BoxCollider box = Box(kind + health, prefabs, Vector3.zero, new Vector3(0.8f, 1, 0.8f), null, false, typeof(MeshRenderer), typeof(Rigidbody));
 			box.center = new Vector3(0, 0.5f, 0);
 			box.GetComponent<Rigidbody>().useGravity = kind != "Bird";
-			// A knockback sends the enemy along the path ahead of the player, where it slows down to be met again.
+			// A knockback sends the enemy on along the path, where it slows down to be met again.
 			box.GetComponent<Rigidbody>().mass = 2;
 			box.GetComponent<Rigidbody>().drag = 3;
 			MenuScene.Clips(box.gameObject, 0.6f, clips);
@@ -209,7 +209,8 @@ public static class LevelScenes
 		speed.myCamera = main.GetComponent<Camera>(); speed.slowMat = MenuScene.Mat("Slow"); speed.fastMat = MenuScene.Mat("Fast");
 		if (tutorial)
 		{
-			// The hints: each trigger shows its text on "TutorialText", a child of the game camera; the last hides it.
+			// The hints: each trigger shows its text on "TutorialText", a child of the game camera; the
+			// last hides it.
 			MenuScene.Obj("TutorialText", main.transform, typeof(MeshRenderer)).GetComponent<Renderer>().enabled = false;
 			string[] hints = { "Jump", "Attack", "Slide", "Spin", null };
 			for (int i = 0; i < hints.Length; i++)

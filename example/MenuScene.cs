@@ -6,8 +6,9 @@ using UnityEngine;
 /// Builders of the start's scenes and of the preview rigs. "OpeningScene" holds what stays for the
 /// whole game (DatabaseAccess, Settings, DataTransfer, KilledEnemies, the player) and PassThrough,
 /// which loads "MenuScreen". "MenuScreen" is the menu rig "Menu", kept across loads as the game
-/// keeps it, and built afresh in its place whenever "MenuScreen" loads again: CameraControls and one camera per screen, each screen's buttons and displays under its
-/// camera. "PreviewRigs" holds WeaponsSwitch's, ArmorButtons' and BossAnimTests' rigs.
+/// keeps it, and built afresh in its place whenever "MenuScreen" loads again: CameraControls and
+/// one camera per screen, each screen's buttons and displays under its camera. "PreviewRigs" holds
+/// WeaponsSwitch's, ArmorButtons' and BossAnimTests' rigs.
 /// </summary>
 public static class MenuScene
 {
