@@ -108,7 +108,8 @@ public static class MenuScene
 	static void Menu()
 	{
 		// A menu kept from before a level goes: the menu comes back fresh, with one rig.
-		if (GameObject.Find("Menu") != null) UnityEngine.Object.DestroyImmediate(GameObject.Find("Menu"));
+		GameObject kept = GameObject.Find("Menu");
+		if (kept != null) UnityEngine.Object.DestroyImmediate(kept);
 		rig = new GameObject("Menu", typeof(DontDestroy)).transform;
 		rig.position = new Vector3(0, 100, 0);
 		control = Obj<CameraControl>("CameraControls", rig);
