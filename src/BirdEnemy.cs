@@ -253,6 +253,7 @@ public class BirdEnemy : EnemyClass
 			{
 				// only count it once
 				addedToKillList = true;
+				levelSettings.enemiesKilled +=1;
 				
 				GameObject[] enemyKill = GameObject.FindGameObjectsWithTag("EnemyKillCount");
 				foreach(GameObject enemy in enemyKill)
@@ -276,7 +277,6 @@ public class BirdEnemy : EnemyClass
 			}	
 			effect.Play();
 			Destroy(effect.gameObject, 0.5f);
-			levelSettings.enemiesKilled +=1;
 			// Destroy takes effect at the end of the frame, so the lines below still run.
 			Destroy(gameObject);
 			

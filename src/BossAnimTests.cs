@@ -18,7 +18,11 @@ public class BossAnimTests : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-	
+		// Once an attack or hit clip has ended, the fox rides again.
+		if (!Fox.GetComponent<Animation>().isPlaying)
+		{
+			Fox.GetComponent<Animation>().Play("J_FoxRide1");
+		}
 	}
 	
 	void RandomAnimation()

@@ -43,7 +43,7 @@ public class Buttons : MonoBehaviour {
 		if (levelSettings == null) {
 			levelSettings = (Settings)FindObjectOfType(typeof(Settings));
 		}
-		if (levelSettings != null) {
+		if (levelSettings != null && GetComponent<AudioSource>() != null) {
 			// A button's clicks are silent whenever sounds are turned off in the settings.
 			GetComponent<AudioSource>().mute = !levelSettings.soundsPlay;
 		}
@@ -55,9 +55,6 @@ public class Buttons : MonoBehaviour {
 		}
 		// A button marked as not working still shows hover highlights, but it ignores press and
 		// release.
-		if (!isWorking) {
-			return;
-		}
 		button.GetComponent<Renderer>().material = mouseExit;
 	}
 

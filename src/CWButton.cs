@@ -31,11 +31,11 @@ public class CWButton : MonoBehaviour
 		}
 	}
 	
-	void OnMouseUp()
+	void OnMouseUpAsButton()
 	{
 		GetComponent<Renderer>().material = released;
 		
-		// The beta page opens only on release, after the released look is restored.
+		// The beta page opens only on a release over the button, after the released look is restored.
 		Application.OpenURL("http://game-beta.example/beta/");
 	}
 	

@@ -268,6 +268,7 @@ public class ChameleonEnemy : EnemyClass
 			{
 				// only count it once
 				addedToKillList = true;
+				levelSettings.enemiesKilled +=1;
 				
 				GameObject[] enemyKill = GameObject.FindGameObjectsWithTag("EnemyKillCount");
 				foreach(GameObject enemy in enemyKill)
@@ -291,7 +292,6 @@ public class ChameleonEnemy : EnemyClass
 			}	
 			effect.Play();
 			Destroy(effect.gameObject, 2f);
-				levelSettings.enemiesKilled +=1;
 			// Destroy takes effect at the end of the frame, so the running effect below is still
 			// removed.
 			Destroy(gameObject);

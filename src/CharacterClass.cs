@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using UnityEngine;
@@ -1673,194 +1674,194 @@ void LandRoll() {
 		foreach (XmlNode node in nodes)
 		{
 			if (node.Name == "Speed") {
-				speed = float.Parse(node.InnerText);
+				speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 
 			if (node.Name == "HangForce") {
-				hangForce = float.Parse(node.InnerText);
+				hangForce = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "HangTime") {
-				hangTime = float.Parse(node.InnerText);
+				hangTime = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "SlideTime") {
-				slideTime = float.Parse(node.InnerText);
+				slideTime = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "TailTime") {
-				tailTime = float.Parse(node.InnerText);
+				tailTime = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "JumpForce") {
-				jumpForce = float.Parse(node.InnerText);
+				jumpForce = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "DoubleJumpForce") {
-				doubleJumpForce = float.Parse(node.InnerText);
+				doubleJumpForce = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "DiveSpeed") {
-				diveSpeed = float.Parse(node.InnerText);
+				diveSpeed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "Gravity") {
-				gravity = float.Parse(node.InnerText);
+				gravity = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "RunAnimation_speed") {
-				runAnimation_speed = float.Parse(node.InnerText);
+				runAnimation_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "RunAnimation_time") {
-				runAnimation_time = float.Parse(node.InnerText);
+				runAnimation_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "JumpAnimation_speed") {
-				jumpAnimation_speed = float.Parse(node.InnerText);
+				jumpAnimation_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "JumpAnimation_time") {
-				jumpAnimation_time = float.Parse(node.InnerText);
+				jumpAnimation_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "SlideAnimation_time") {
-				slideAnimation_time = float.Parse(node.InnerText);
+				slideAnimation_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "SlideAnimation_speed") {
-				slideAnimation_speed = float.Parse(node.InnerText);
+				slideAnimation_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "DoubleAnimation_speed") {
-				doubleAnimation_speed = float.Parse(node.InnerText);
+				doubleAnimation_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "DoubleAnimation_time") {
-				doubleAnimation_time = float.Parse(node.InnerText);
+				doubleAnimation_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "FallAnimation_speed") {
-				fallAnimation_speed = float.Parse(node.InnerText);
+				fallAnimation_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "FallAnimation_time") {
-				fallAnimation_time = float.Parse(node.InnerText);
+				fallAnimation_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "LandAnimation_speed") {
-				landAnimation_speed = float.Parse(node.InnerText);
+				landAnimation_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "LandAnimation_time") {
-				landAnimation_time = float.Parse(node.InnerText);
+				landAnimation_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "Land2Animation_speed") {
-				land2Animation_speed = float.Parse(node.InnerText);
+				land2Animation_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "Land2Animation_time") {
-				land2Animation_time = float.Parse(node.InnerText);
+				land2Animation_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "Land3Animation_speed") {
-				land3Animation_speed = float.Parse(node.InnerText);
+				land3Animation_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "Land3Animation_time") {
-				land3Animation_time = float.Parse(node.InnerText);
+				land3Animation_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "DiveAnimation_speed") {
-				diveAnimation_speed = float.Parse(node.InnerText);
+				diveAnimation_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "DiveAnimation_time") {
-				diveAnimation_time = float.Parse(node.InnerText);
+				diveAnimation_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "SwordAnimation_speed") {
-				swordAnimation_speed = float.Parse(node.InnerText);
+				swordAnimation_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "SwordAnimation_time") {
-				swordAnimation_time = float.Parse(node.InnerText);
+				swordAnimation_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "SwordAnimation2_speed") {
-				swordAnimation2_speed = float.Parse(node.InnerText);
+				swordAnimation2_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "SwordAnimation2_time") {
-				swordAnimation2_time = float.Parse(node.InnerText);
+				swordAnimation2_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "SwordAnimation3_speed") {
-				swordAnimation3_speed = float.Parse(node.InnerText);
+				swordAnimation3_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "SwordAnimation3_time") {
-				swordAnimation3_time = float.Parse(node.InnerText);
+				swordAnimation3_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "StaffAnimation_speed") {
-				staffAnimation_speed = float.Parse(node.InnerText);
+				staffAnimation_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "StaffAnimation_time") {
-				staffAnimation_time = float.Parse(node.InnerText);
+				staffAnimation_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "StaffAnimation2_speed") {
-				staffAnimation2_speed = float.Parse(node.InnerText);
+				staffAnimation2_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "StaffAnimation2_time") {
-				staffAnimation2_time = float.Parse(node.InnerText);
+				staffAnimation2_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "StaffAnimation3_speed") {
-				staffAnimation3_speed = float.Parse(node.InnerText);
+				staffAnimation3_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "StaffAnimation3_time") {
-				staffAnimation3_time = float.Parse(node.InnerText);
+				staffAnimation3_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "ClawAnimation_speed") {
-				clawAnimation_speed = float.Parse(node.InnerText);
+				clawAnimation_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "ClawAnimation_time") {
-				clawAnimation_time = float.Parse(node.InnerText);
+				clawAnimation_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "ClawAnimation2_speed") {
-				clawAnimation2_speed = float.Parse(node.InnerText);
+				clawAnimation2_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "ClawAnimation2_time") {
-				clawAnimation2_time = float.Parse(node.InnerText);
+				clawAnimation2_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "ClawAnimation3_speed") {
-				clawAnimation3_speed = float.Parse(node.InnerText);
+				clawAnimation3_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "ClawAnimation3_time") {
-				clawAnimation3_time = float.Parse(node.InnerText);
+				clawAnimation3_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "TwinAnimation_speed") {
-				twinAnimation_speed = float.Parse(node.InnerText);
+				twinAnimation_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "TwinAnimation_time") {
-				twinAnimation_time = float.Parse(node.InnerText);
+				twinAnimation_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "TwinAnimation2_speed") {
-				twinAnimation2_speed = float.Parse(node.InnerText);
+				twinAnimation2_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "TwinAnimation2_time") {
-				twinAnimation2_time = float.Parse(node.InnerText);
+				twinAnimation2_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "TwinAnimation3_speed") {
-				twinAnimation3_speed = float.Parse(node.InnerText);
+				twinAnimation3_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "TwinAnimation3_time") {
-				twinAnimation3_time = float.Parse(node.InnerText);
+				twinAnimation3_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "AttackAnimation_speed") {
-				attackAnimation_speed = float.Parse(node.InnerText);
+				attackAnimation_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "AttackAnimation_time") {
-				attackAnimation_time = float.Parse(node.InnerText);
+				attackAnimation_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "TailAnimation_speed") {
-				tailAnimation_speed = float.Parse(node.InnerText);
+				tailAnimation_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "TailAnimation_time") {
-						tailAnimation_time = float.Parse (node.InnerText);
+						tailAnimation_time = float.Parse (node.InnerText, CultureInfo.InvariantCulture);
 						}
 			if (node.Name == "SheathAnimation_speed") {
-						sheathAnimation_speed = float.Parse (node.InnerText);
+						sheathAnimation_speed = float.Parse (node.InnerText, CultureInfo.InvariantCulture);
 						}
 			if (node.Name == "SheathAnimation_time") {
-						sheathAnimation_time = float.Parse (node.InnerText);
+						sheathAnimation_time = float.Parse (node.InnerText, CultureInfo.InvariantCulture);
 						}
 			if (node.Name == "Sheath2Animation_speed") {
-				sheath2Animation_speed = float.Parse(node.InnerText);
+				sheath2Animation_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "Sheath2Animation_time") {
-				sheath2Animation_time = float.Parse(node.InnerText);
+				sheath2Animation_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "Sheath3Animation_speed") {
-				sheath3Animation_speed = float.Parse(node.InnerText);
+				sheath3Animation_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "Sheath3Animation_time") {
-				sheath3Animation_time = float.Parse(node.InnerText);
+				sheath3Animation_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "Sheath4Animation_speed") {
-				sheath4Animation_speed = float.Parse(node.InnerText);
+				sheath4Animation_speed = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "Sheath4Animation_time") {
-				sheath4Animation_time = float.Parse(node.InnerText);
+				sheath4Animation_time = float.Parse(node.InnerText, CultureInfo.InvariantCulture);
 			}
 			if (node.Name == "Score") {
 						Score = Int32.Parse (node.InnerText);
@@ -1895,181 +1896,181 @@ void LandRoll() {
 			XmlElement root = xmlDoc.CreateElement ("Character");
 			
 			XmlElement speedL = xmlDoc.CreateElement ("Speed");
-			speedL.InnerText = speed.ToString ();
+			speedL.InnerText = speed.ToString (CultureInfo.InvariantCulture);
 				
 			XmlElement hangForceL = xmlDoc.CreateElement ("HangForce");
-			hangForceL.InnerText = hangForce.ToString ();
+			hangForceL.InnerText = hangForce.ToString (CultureInfo.InvariantCulture);
 			XmlElement hangTimeL = xmlDoc.CreateElement ("HangTime");
-			hangTimeL.InnerText = hangTime.ToString ();
+			hangTimeL.InnerText = hangTime.ToString (CultureInfo.InvariantCulture);
 			
 			XmlElement slideTimeL = xmlDoc.CreateElement ("SlideTime");
-			slideTimeL.InnerText = slideTime.ToString ();
+			slideTimeL.InnerText = slideTime.ToString (CultureInfo.InvariantCulture);
 			
 			XmlElement tailTimeL = xmlDoc.CreateElement ("TailTime");
-			tailTimeL.InnerText = tailTime.ToString ();
+			tailTimeL.InnerText = tailTime.ToString (CultureInfo.InvariantCulture);
 			
 			XmlElement jumpForceL = xmlDoc.CreateElement ("JumpForce");
-			jumpForceL.InnerText = jumpForce.ToString ();
+			jumpForceL.InnerText = jumpForce.ToString (CultureInfo.InvariantCulture);
 			
 			XmlElement doubleJumpForceL = xmlDoc.CreateElement ("DoubleJumpForce");
-			doubleJumpForceL.InnerText = doubleJumpForce.ToString ();
+			doubleJumpForceL.InnerText = doubleJumpForce.ToString (CultureInfo.InvariantCulture);
 			
 			XmlElement diveSpeedL = xmlDoc.CreateElement ("DiveSpeed");
-			diveSpeedL.InnerText = diveSpeed.ToString ();
+			diveSpeedL.InnerText = diveSpeed.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement gravityL = xmlDoc.CreateElement ("Gravity");
-			gravityL.InnerText = gravity.ToString();
+			gravityL.InnerText = gravity.ToString(CultureInfo.InvariantCulture);
 
 			XmlElement runAnimation_speedL = xmlDoc.CreateElement ("RunAnimation_speed");
-			runAnimation_speedL.InnerText =  runAnimation_speed.ToString ();
+			runAnimation_speedL.InnerText =  runAnimation_speed.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement runAnimation_timeL = xmlDoc.CreateElement ("RunAnimation_time");
-			runAnimation_timeL.InnerText =  runAnimation_time.ToString ();
+			runAnimation_timeL.InnerText =  runAnimation_time.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement jumpAnimation_speedL = xmlDoc.CreateElement ("JumpAnimation_speed");
-			jumpAnimation_speedL.InnerText =  jumpAnimation_speed.ToString ();
+			jumpAnimation_speedL.InnerText =  jumpAnimation_speed.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement jumpAnimation_timeL = xmlDoc.CreateElement ("JumpAnimation_time");
-			jumpAnimation_timeL.InnerText =  jumpAnimation_time.ToString ();
+			jumpAnimation_timeL.InnerText =  jumpAnimation_time.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement slideAnimation_timeL = xmlDoc.CreateElement ("SlideAnimation_time");
-			slideAnimation_timeL.InnerText =  slideAnimation_time.ToString ();
+			slideAnimation_timeL.InnerText =  slideAnimation_time.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement slideAnimation_speedL = xmlDoc.CreateElement ("SlideAnimation_speed");
-			slideAnimation_speedL.InnerText = slideAnimation_speed.ToString();
+			slideAnimation_speedL.InnerText = slideAnimation_speed.ToString(CultureInfo.InvariantCulture);
 			
 			XmlElement doubleAnimation_speedL = xmlDoc.CreateElement ("DoubleAnimation_speed");
-			doubleAnimation_speedL.InnerText =  doubleAnimation_speed.ToString ();
+			doubleAnimation_speedL.InnerText =  doubleAnimation_speed.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement doubleAnimation_timeL = xmlDoc.CreateElement ("DoubleAnimation_time");
-			doubleAnimation_timeL.InnerText =  doubleAnimation_time.ToString ();
+			doubleAnimation_timeL.InnerText =  doubleAnimation_time.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement fallAnimation_speedL = xmlDoc.CreateElement ("FallAnimation_speed");
-			fallAnimation_speedL.InnerText =  fallAnimation_speed.ToString ();
+			fallAnimation_speedL.InnerText =  fallAnimation_speed.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement fallAnimation_timeL = xmlDoc.CreateElement ("FallAnimation_time");
-			fallAnimation_timeL.InnerText =  fallAnimation_time.ToString ();
+			fallAnimation_timeL.InnerText =  fallAnimation_time.ToString (CultureInfo.InvariantCulture);
 			
 			XmlElement landAnimation_speedL = xmlDoc.CreateElement ("LandAnimation_speed");
-			landAnimation_speedL.InnerText =  landAnimation_speed.ToString ();
+			landAnimation_speedL.InnerText =  landAnimation_speed.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement landAnimation_timeL = xmlDoc.CreateElement ("LandAnimation_time");
-			landAnimation_timeL.InnerText =  landAnimation_time.ToString ();
+			landAnimation_timeL.InnerText =  landAnimation_time.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement land2Animation_speedL = xmlDoc.CreateElement ("Land2Animation_speed");
-			land2Animation_speedL.InnerText =  land2Animation_speed.ToString ();
+			land2Animation_speedL.InnerText =  land2Animation_speed.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement land2Animation_timeL = xmlDoc.CreateElement ("Land2Animation_time");
-			land2Animation_timeL.InnerText =  land2Animation_time.ToString ();
+			land2Animation_timeL.InnerText =  land2Animation_time.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement land3Animation_speedL = xmlDoc.CreateElement ("Land3Animation_speed");
-			land3Animation_speedL.InnerText =  land3Animation_speed.ToString ();
+			land3Animation_speedL.InnerText =  land3Animation_speed.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement land3Animation_timeL = xmlDoc.CreateElement ("Land3Animation_time");
-			land3Animation_timeL.InnerText =  land3Animation_time.ToString ();
+			land3Animation_timeL.InnerText =  land3Animation_time.ToString (CultureInfo.InvariantCulture);
 						
 			XmlElement diveAnimation_speedL = xmlDoc.CreateElement ("DiveAnimation_speed");
-			diveAnimation_speedL.InnerText =  diveAnimation_speed.ToString ();
+			diveAnimation_speedL.InnerText =  diveAnimation_speed.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement diveAnimation_timeL = xmlDoc.CreateElement ("DiveAnimation_time");
-			diveAnimation_timeL.InnerText =  diveAnimation_time.ToString ();
+			diveAnimation_timeL.InnerText =  diveAnimation_time.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement swordAnimation_speedL = xmlDoc.CreateElement ("SwordAnimation_speed");
-			swordAnimation_speedL.InnerText =  swordAnimation_speed.ToString ();
+			swordAnimation_speedL.InnerText =  swordAnimation_speed.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement swordAnimation_timeL = xmlDoc.CreateElement ("SwordAnimation_time");
-			swordAnimation_timeL.InnerText =  swordAnimation_time.ToString ();
+			swordAnimation_timeL.InnerText =  swordAnimation_time.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement swordAnimation2_speedL = xmlDoc.CreateElement ("SwordAnimation2_speed");
-			swordAnimation2_speedL.InnerText =  swordAnimation2_speed.ToString ();
+			swordAnimation2_speedL.InnerText =  swordAnimation2_speed.ToString (CultureInfo.InvariantCulture);
 			
 			XmlElement swordAnimation2_timeL = xmlDoc.CreateElement ("SwordAnimation2_time");
-			swordAnimation2_timeL.InnerText =  swordAnimation2_time.ToString ();
+			swordAnimation2_timeL.InnerText =  swordAnimation2_time.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement swordAnimation3_speedL = xmlDoc.CreateElement ("SwordAnimation3_speed");
-			swordAnimation3_speedL.InnerText =  swordAnimation3_speed.ToString ();
+			swordAnimation3_speedL.InnerText =  swordAnimation3_speed.ToString (CultureInfo.InvariantCulture);
 			
 			XmlElement swordAnimation3_timeL = xmlDoc.CreateElement ("SwordAnimation3_time");
-			swordAnimation3_timeL.InnerText =  swordAnimation3_time.ToString ();
+			swordAnimation3_timeL.InnerText =  swordAnimation3_time.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement staffAnimation_speedL = xmlDoc.CreateElement ("StaffAnimation_speed");
-			staffAnimation_speedL.InnerText =  staffAnimation_speed.ToString ();
+			staffAnimation_speedL.InnerText =  staffAnimation_speed.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement staffAnimation_timeL = xmlDoc.CreateElement ("StaffAnimation_time");
-			staffAnimation_timeL.InnerText =  staffAnimation_time.ToString ();
+			staffAnimation_timeL.InnerText =  staffAnimation_time.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement staffAnimation2_speedL = xmlDoc.CreateElement ("StaffAnimation2_speed");
-			staffAnimation2_speedL.InnerText =  staffAnimation2_speed.ToString ();
+			staffAnimation2_speedL.InnerText =  staffAnimation2_speed.ToString (CultureInfo.InvariantCulture);
 			
 			XmlElement staffAnimation2_timeL = xmlDoc.CreateElement ("StaffAnimation2_time");
-			staffAnimation2_timeL.InnerText =  staffAnimation2_time.ToString ();
+			staffAnimation2_timeL.InnerText =  staffAnimation2_time.ToString (CultureInfo.InvariantCulture);
 			
 			XmlElement staffAnimation3_speedL = xmlDoc.CreateElement ("StaffAnimation3_speed");
-			staffAnimation3_speedL.InnerText =  staffAnimation3_speed.ToString ();
+			staffAnimation3_speedL.InnerText =  staffAnimation3_speed.ToString (CultureInfo.InvariantCulture);
 			
 			XmlElement staffAnimation3_timeL = xmlDoc.CreateElement ("StaffAnimation3_time");
-			staffAnimation3_timeL.InnerText =  staffAnimation3_time.ToString ();
+			staffAnimation3_timeL.InnerText =  staffAnimation3_time.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement clawAnimation_speedL = xmlDoc.CreateElement ("ClawAnimation_speed");
-			clawAnimation_speedL.InnerText =  clawAnimation_speed.ToString ();
+			clawAnimation_speedL.InnerText =  clawAnimation_speed.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement clawAnimation_timeL = xmlDoc.CreateElement ("ClawAnimation_time");
-			clawAnimation_timeL.InnerText =  clawAnimation_time.ToString ();
+			clawAnimation_timeL.InnerText =  clawAnimation_time.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement clawAnimation2_speedL = xmlDoc.CreateElement ("ClawAnimation2_speed");
-			clawAnimation2_speedL.InnerText =  clawAnimation2_speed.ToString ();
+			clawAnimation2_speedL.InnerText =  clawAnimation2_speed.ToString (CultureInfo.InvariantCulture);
 			
 			XmlElement clawAnimation2_timeL = xmlDoc.CreateElement ("ClawAnimation2_time");
-			clawAnimation2_timeL.InnerText =  clawAnimation2_time.ToString ();
+			clawAnimation2_timeL.InnerText =  clawAnimation2_time.ToString (CultureInfo.InvariantCulture);
 			
 			XmlElement clawAnimation3_speedL = xmlDoc.CreateElement ("ClawAnimation3_speed");
-			clawAnimation3_speedL.InnerText =  clawAnimation3_speed.ToString ();
+			clawAnimation3_speedL.InnerText =  clawAnimation3_speed.ToString (CultureInfo.InvariantCulture);
 			
 			XmlElement clawAnimation3_timeL = xmlDoc.CreateElement ("ClawAnimation3_time");
-			clawAnimation3_timeL.InnerText =  clawAnimation3_time.ToString ();
+			clawAnimation3_timeL.InnerText =  clawAnimation3_time.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement twinAnimation_speedL = xmlDoc.CreateElement ("TwinAnimation_speed");
-			twinAnimation_speedL.InnerText =  twinAnimation_speed.ToString ();
+			twinAnimation_speedL.InnerText =  twinAnimation_speed.ToString (CultureInfo.InvariantCulture);
 			
 			XmlElement twinAnimation_timeL = xmlDoc.CreateElement ("TwinAnimation_time");
-			twinAnimation_timeL.InnerText =  twinAnimation_time.ToString ();
+			twinAnimation_timeL.InnerText =  twinAnimation_time.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement twinAnimation2_speedL = xmlDoc.CreateElement ("TwinAnimation2_speed");
-			twinAnimation2_speedL.InnerText =  twinAnimation2_speed.ToString ();
+			twinAnimation2_speedL.InnerText =  twinAnimation2_speed.ToString (CultureInfo.InvariantCulture);
 			
 			XmlElement twinAnimation2_timeL = xmlDoc.CreateElement ("TwinAnimation2_time");
-			twinAnimation2_timeL.InnerText =  twinAnimation2_time.ToString ();
+			twinAnimation2_timeL.InnerText =  twinAnimation2_time.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement twinAnimation3_speedL = xmlDoc.CreateElement ("TwinAnimation3_speed");
-			twinAnimation3_speedL.InnerText =  twinAnimation3_speed.ToString ();
+			twinAnimation3_speedL.InnerText =  twinAnimation3_speed.ToString (CultureInfo.InvariantCulture);
 			
 			XmlElement twinAnimation3_timeL = xmlDoc.CreateElement ("TwinAnimation3_time");
-			twinAnimation3_timeL.InnerText =  twinAnimation3_time.ToString ();
+			twinAnimation3_timeL.InnerText =  twinAnimation3_time.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement attackAnimation_speedL = xmlDoc.CreateElement ("AttackAnimation_speed");
-			attackAnimation_speedL.InnerText =  attackAnimation_speed.ToString ();
+			attackAnimation_speedL.InnerText =  attackAnimation_speed.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement attackAnimation_timeL = xmlDoc.CreateElement ("AttackAnimation_time");
-			attackAnimation_timeL.InnerText =  attackAnimation_time.ToString ();
+			attackAnimation_timeL.InnerText =  attackAnimation_time.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement tailAnimation_speedL = xmlDoc.CreateElement ("TailAnimation_speed");
-			tailAnimation_speedL.InnerText =  tailAnimation_speed.ToString ();
+			tailAnimation_speedL.InnerText =  tailAnimation_speed.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement tailAnimation_timeL = xmlDoc.CreateElement ("TailAnimation_time");
-			tailAnimation_timeL.InnerText =  tailAnimation_time.ToString ();
+			tailAnimation_timeL.InnerText =  tailAnimation_time.ToString (CultureInfo.InvariantCulture);
 
 			XmlElement sheathAnimation_speedL = xmlDoc.CreateElement ("SheathAnimation_speed");
-			sheathAnimation_speedL.InnerText = sheathAnimation_speed.ToString ();
+			sheathAnimation_speedL.InnerText = sheathAnimation_speed.ToString (CultureInfo.InvariantCulture);
 			
 			XmlElement sheathAnimation_timeL = xmlDoc.CreateElement ("SheathAnimation_time");
-			sheathAnimation_timeL.InnerText = sheathAnimation_time.ToString ();
+			sheathAnimation_timeL.InnerText = sheathAnimation_time.ToString (CultureInfo.InvariantCulture);
 			
 			XmlElement Score = xmlDoc.CreateElement ("Score");
 			Score.InnerText =  this.Score.ToString ();
 			XmlElement Stamina = xmlDoc.CreateElement ("Stamina");
 			Stamina.InnerText =  this.Stamina.ToString ();
 			XmlElement Lives = xmlDoc.CreateElement ("Lives");
-			Lives.InnerText =  this.Lives.ToString ();
+			Lives.InnerText =  this.MaxLives.ToString ();
 			XmlElement Health = xmlDoc.CreateElement ("Health");
 			Health.InnerText =  this.Health.ToString ();
 			
@@ -2123,7 +2124,7 @@ void LandRoll() {
 			float[] sheaths = { sheath2Animation_speed, sheath2Animation_time, sheath3Animation_speed, sheath3Animation_time, sheath4Animation_speed, sheath4Animation_time };
 			for (int i = 0; i < sheaths.Length; i++) {
 				XmlElement sheathL = xmlDoc.CreateElement ("Sheath" + (i / 2 + 2) + "Animation_" + (i % 2 == 0 ? "speed" : "time"));
-				sheathL.InnerText = sheaths[i].ToString ();
+				sheathL.InnerText = sheaths[i].ToString (CultureInfo.InvariantCulture);
 				rootNode.AppendChild (sheathL);
 			}
 			rootNode.AppendChild (Score);

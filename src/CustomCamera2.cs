@@ -103,7 +103,7 @@ public class CustomCamera2 : MonoBehaviour {
 		Vector3 wantedPosition = source.TransformPoint(offset, height, -distance);
 		
 		//set the velocity of the move of the camera
-		transform.position = Vector3.SmoothDamp(new Vector3(transform.position.x, transform.position.y, transform.position.z), new Vector3(wantedPosition.x, wantedPosition.y + height, wantedPosition.z), ref velocity, damping);
+		transform.position = Vector3.SmoothDamp(new Vector3(transform.position.x, transform.position.y, transform.position.z), new Vector3(wantedPosition.x, wantedPosition.y, wantedPosition.z), ref velocity, damping);
 		
 		//rotate the camera to face the player
 		if(smoothRotation) {

@@ -93,8 +93,8 @@ public class EQSelection : MonoBehaviour {
 		selected = true;
 		ShowEquipment();
 		
-		// In the database items are zero-based, so item numbers from SC are reduced by one; skins
-		// are the exception.
+		// In the database items are zero-based, so item numbers from SC are reduced by one, skins'
+		// too (Fur1 is skin 0).
 		if (SC.currentItemType == "Armor" && Database.IOwn(SC.currentItemType, SC.currentItem - 1))
 		{
 			armorRepair.Show();

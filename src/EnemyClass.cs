@@ -163,9 +163,7 @@ public class EnemyClass : MonoBehaviour
 		if(Time.time - lastIdleSoundAt > idleSoundFrequency)
 		{
 			lastIdleSoundAt = Time.time;
-			// Random.Range with floats can return the maximum, so the cast index can equal Length
-			// in the rare case the upper bound is hit.
-			idleSoundPlayer.clip = enemyIdleSounds[(int) Random.Range(0.0f, (float)enemyIdleSounds.Length)];
+			idleSoundPlayer.clip = enemyIdleSounds[Random.Range(0, enemyIdleSounds.Length)];
 			idleSoundPlayer.Play();
 		}
 	}

@@ -28,8 +28,13 @@ public class EquipButton : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		// The setup is delayed three seconds; until then Database and gameSettings stay null and a
-		// mouse-up would throw.
+		// Database and gameSettings are found at once, so a mouse-up works from the start; the rest
+		// of the setup is delayed three seconds.
+		if (GameObject.Find("DatabaseAccess") != null)
+		{
+			Database = GameObject.Find("DatabaseAccess").GetComponent<DatabaseUsage>();
+			gameSettings = Database.levelSettings;
+		}
 		Invoke("LateStart", 3f);
 	}
 	

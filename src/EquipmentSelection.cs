@@ -166,8 +166,7 @@ public class EquipmentSelection : MonoBehaviour {
 					//check if they own this weapon, if not, enable to buy plane
 					if (!Database.IOwn(name, i))
 					{
-						// Armor 0 never consults index -1. Its overlay keeps whatever material it
-						// already had and is only switched on.
+						// Armor 0 never consults index -1: it can always be bought.
 						if (i != 0)
 						{
 							if (Database.IOwn(name, i - 1))
@@ -178,6 +177,10 @@ public class EquipmentSelection : MonoBehaviour {
 							{
 								buyIt[i].GetComponent<Renderer>().material = locked;
 							}
+						}
+						else
+						{
+							buyIt[i].GetComponent<Renderer>().material = buyNow;
 						}
 							
 						buyIt[i].active = true;

@@ -235,10 +235,9 @@ public class FoxBoss : MonoBehaviour
 		
 		SetHealthBarRenderer();
 		
-		// Assigned after the destroyed or defeat clip, so if that clip is already playing the hit
-		// sound does not replace it.
-		soundSource.clip = foxHit;	
-		if (!soundSource.isPlaying) { soundSource.Play(); }
+		// Assigned only when nothing plays, so a destroyed or defeat clip that is already playing
+		// is not cut by the hit sound.
+		if (!soundSource.isPlaying) { soundSource.clip = foxHit; soundSource.Play(); }
 	}
 	
 	// Update moves the fox along its path: in the cart until the cart is destroyed, then running.
@@ -344,8 +343,8 @@ public class FoxBoss : MonoBehaviour
             bombReady = false;
         }	
 		
-		// True unless both attack clips play at once, so this block runs almost every frame.
-		if (!animationControl.GetComponent<Animation>().IsPlaying("J_AttackBump1") || !animationControl.GetComponent<Animation>().IsPlaying("J_AttackDig1"))
+		// The ride resumes while neither attack clip plays.
+		if (!animationControl.GetComponent<Animation>().IsPlaying("J_AttackBump1") && !animationControl.GetComponent<Animation>().IsPlaying("J_AttackDig1"))
 		{
 
 				// Taunts at random gaps of 10 to 19 seconds, with Random.Range(int,int) excluding

@@ -65,8 +65,7 @@ public class HealthDisplay : MonoBehaviour {
 	}
 	
 	void UpdateHealthAndArmor() {
-		// A higher life count than shown rebuilds every icon, which also pauses time and restarts
-		// nothing else.
+		// A higher life count than shown rebuilds every icon.
 		if (currentPoints > showingHealth + showingArmor) { Initialize(); }
 		
 		//if we lose
@@ -161,9 +160,11 @@ public class HealthDisplay : MonoBehaviour {
 		showingHealth = maxHealth;
 		showingArmor = maxArmor;
 		
-		// Freezes the game until UpdateCountdown sets timeScale back to 1.
-		Time.timeScale = 0;
-		GameObject.FindGameObjectWithTag("Player").GetComponent<CharacterClass>().PauseSound();
+		// During the countdown, freezes the game until UpdateCountdown sets timeScale back to 1.
+		if (countingDown) {
+			Time.timeScale = 0;
+			GameObject.FindGameObjectWithTag("Player").GetComponent<CharacterClass>().PauseSound();
+		}
 	}
 	
 	void UpdateCountdown() {

@@ -276,7 +276,7 @@ public class LevelController : MonoBehaviour
 			
 			// Standing enemies and obstacles per module are raised alternately, whichever is
 			// lower, with 4 as the limit.
-			if(l1ObstaclesPerModule <4 && l1StandingEnemiesPerModule < l1ObstaclesPerModule){
+			if(l1StandingEnemiesPerModule <4 && l1StandingEnemiesPerModule < l1ObstaclesPerModule){
 				 l1StandingEnemiesPerModule+=1;
 			}else if( l1StandingEnemiesPerModule <4 && l1ObstaclesPerModule < l1StandingEnemiesPerModule){
 				l1ObstaclesPerModule+=1;

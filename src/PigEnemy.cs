@@ -310,6 +310,7 @@ public class PigEnemy : EnemyClass
 		if(!addedToKillList)
 		{
 			addedToKillList = true;
+			levelSettings.enemiesKilled++;
 			GameObject[] statCounters = GameObject.FindGameObjectsWithTag("EnemyKillCount");
 			for(int i = 0; i < statCounters.Length; i++)
 			{
@@ -336,8 +337,6 @@ public class PigEnemy : EnemyClass
 		smoke.Play();
 		Destroy(smoke.gameObject, 2.0f);
 
-		// This counter is raised on every Die call, unlike the kill list guarded above.
-		levelSettings.enemiesKilled++;
 		Destroy(this.gameObject);
 		if(running != null)
 		{

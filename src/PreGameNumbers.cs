@@ -10,7 +10,7 @@ public class PreGameNumbers : MonoBehaviour
 	
 	public CameraControl cameraControl;
 	public Camera preGameCamera; 
-	void Start()
+	void Awake()
 	{
 		myNumbers = new List<GameObject>();
 		Database = GameObject.Find("DatabaseAccess").GetComponent<DatabaseUsage>();
@@ -64,7 +64,6 @@ public class PreGameNumbers : MonoBehaviour
 	
 	void ClearList()
 	{
-		// myNumbers stays null until Start runs, so a call before then skips clearing.
 		if(myNumbers != null)
 		{
 			while(myNumbers.Count > 0)

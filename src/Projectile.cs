@@ -158,7 +158,7 @@ public class Projectile : MonoBehaviour {
         if (collision.gameObject.tag == "BossEnemy" && gameObject.tag == "PlayerProjectile")
         {
             bombhit = true;
-                bossOne.TakeHit(1);
+                (collision.gameObject == boss2 ? bossTwo : bossOne).TakeHit(1);
             GetComponent<Collider>().enabled = false;
             gameObject.tag = "Destroyed";
         }

@@ -224,6 +224,7 @@ public class RatEnemy : EnemyClass {
 		// counters only once.
 		if (!addedToKillList) {
 			addedToKillList = true;
+			levelSettings.enemiesKilled++;
 			GameObject[] killCounters = GameObject.FindGameObjectsWithTag("EnemyKillCount");
 			foreach (GameObject killCounter in killCounters) {
 				killCounter.GetComponent<EnemiesKilled>().NewKill(enemyLevel);
@@ -244,8 +245,6 @@ public class RatEnemy : EnemyClass {
 
 		deathInstance.Play();
 		Destroy(deathInstance.gameObject, 2.0f);
-		
-		levelSettings.enemiesKilled++;
 		
 		Destroy(gameObject);
 		

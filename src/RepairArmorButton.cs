@@ -18,9 +18,10 @@ public class RepairArmorButton : MonoBehaviour {
 	{
 		GetComponent<Renderer>().material = pressed;
 	}
-	void OnMouseUp()
+	void OnMouseUpAsButton()
 	{
-		// Repair runs on release, not press, so pressing and dragging off does not repair.
+		// Repair runs on a release over the button, not on press, so pressing and dragging off does
+		// not repair.
 		settings.RepairArmor ();
 		GetComponent<Renderer>().material = normal;
 	}
@@ -60,6 +61,8 @@ public class RepairArmorButton : MonoBehaviour {
 				}else{
 					OnMouseExit();
 				}
+			}else{
+				OnMouseExit();
 			}
 		}
 	}

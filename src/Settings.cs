@@ -1033,7 +1033,7 @@ public class Settings : MonoBehaviour
 	/// </summary>
 	private void GetEquipment()
 	{
-		if(clawWeapons[0] == null)
+		if(clawWeapons[0] == null && GameObject.FindGameObjectWithTag("Player") != null)
 		{
 			clawWeapons = GameObject.FindGameObjectWithTag("Player").GetComponent<CharacterClass>().clawWeapons;
 			swordWeapons = GameObject.FindGameObjectWithTag("Player").GetComponent<CharacterClass>().swordWeapons;

@@ -128,9 +128,12 @@ public class Story : MonoBehaviour
 		// count restarts at 0 and NextPic shows the first picture, so count ends at 1 and points
 		// at the next one.
 		count = 0;
-		// When the array is empty, NextPic calls Hide, and then the camera and blocking planes are
-		// switched on anyway.
+		// When the array is empty, NextPic calls Hide and count stays 0: nothing is shown.
 		NextPic();
+		if (count == 0)
+		{
+			return;
+		}
 		
 		isShowing = true;
 		myCamera.enabled = true;

@@ -74,11 +74,15 @@ public class BossTests : GameTest
 		Assert.Equal(lives - 1, Player().Lives);
 		// Then bombs are whipped back and shurikens thrown, until the fox is beaten.
 		var foxLives = new List<float> { fox.lives };
+		bool bumped = false;
 		for (int i = 0; i < 60 / Time.fixedDeltaTime && Screen() == "GameCamera"; i++)
 		{
 			Fight(Near<FoxBomb>(2.2f), aim.shurikenCount > 0);
 			if (fox.lives != foxLives.Last()) foxLives.Add(fox.lives);
+			bumped |= fox.animationControl.GetComponent<Animation>().IsPlaying("J_AttackBump1");
 		}
+		// The cart's bump before a crate drop plays out; the ride waits for it.
+		Assert.True(bumped);
 		Assert.Contains(5, Drops(foxLives));
 		Assert.Contains(1, Drops(foxLives));
 		Assert.Contains(fox.runLives, foxLives.Skip(1));

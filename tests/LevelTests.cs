@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -289,19 +290,30 @@ public class LevelTests : GameTest
 	[Fact]
 	public void TheCharacterTakesItsValuesFromTheXmlAndSaveXmlWritesEveryOneBack()
 	{
-		Play();
-		CharacterClass player = Player();
-		Assert.Equal(6, player.jumpForce);
-		Assert.Equal(0.8f, player.slideTime);
-		Assert.Equal(5, player.MaxLives);
+		// Armour on, and a device whose numbers take a decimal comma.
+		PlayerPrefs.SetInt("Last Armor", 0);
+		PlayerPrefs.SetInt("Armor2", 2);
+		Restart();
+		var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = comma;
 		string file = Path.Combine(Application.dataPath, "Character.txt");
-		File.WriteAllText(file, "<Character />");
 		try
 		{
+			Play();
+			CharacterClass player = Player();
+			Assert.Equal(6, player.jumpForce);
+			Assert.Equal(0.8f, player.slideTime);
+			Assert.Equal(5, player.MaxLives);
+			Assert.Equal(7, player.Lives);
+			File.WriteAllText(file, "<Character />");
 			player.clawAnimation2_time = 0.25f;
 			player.twinAnimation3_speed = 2;
 			player.sheathAnimation_time = 0.5f;
 			player.sheath4Animation_speed = 3;
+			player.MaxLives = 6;
 			player.SAVE_CHANGES = true;
 			Host.Run(0.1f);
 			Assert.False(player.SAVE_CHANGES);
@@ -310,8 +322,21 @@ public class LevelTests : GameTest
 			player.LoadXML();
 			Assert.Equal(new[] { 0.25f, 2, 0.5f, 3 }, new[] { player.clawAnimation2_time, player.twinAnimation3_speed, player.sheathAnimation_time, player.sheath4Animation_speed });
 			Assert.Equal(6, player.jumpForce);
+			Assert.Equal(0.8f, player.slideTime);
+			// The saved lives are the player's own, without the armour; the extra life shows and play goes on.
+			Assert.Equal(6, player.MaxLives);
+			Assert.Equal(8, player.Lives);
+			float at = player.pathPosition;
+			Host.Run(1);
+			Assert.Equal(1, Time.timeScale);
+			Assert.True(player.pathPosition > at);
+			Assert.Equal(8, Find<HealthDisplay>("Main Camera").GetComponentsInChildren<HUDscript>().Length);
 		}
-		finally { File.Delete(file); }
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+			File.Delete(file);
+		}
 	}
 
 	[Fact]

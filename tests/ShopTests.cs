@@ -195,6 +195,15 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
+	public void EquipPressedAsSoonAsTheShopOpensEquips()
+	{
+		Saved("OwnClaws0", 1);
+		foreach (string name in new[] { "MyKitty", "Menu/KittyCamera/Shop/Claws", "Weapons1", "EquipButton" }) Host.Tap(name);
+		Assert.True(Time.timeSinceLevelLoad < 3);
+		Assert.Equal(4, PlayerPrefs.GetInt("Last Weapon"));
+	}
+
+	[Fact]
 	public void CoinButtonShowsItsHoverLook()
 	{
 		GameObject coins = GameObject.Find("BuyCoins");

@@ -104,7 +104,7 @@ namespace UnityEngine
 			for (int i = 0; i < n; i++) Frame();
 		}
 
-		/// <summary>A finger on the object: OnMouseOver and OnMouseDown in one frame, OnMouseUp and OnMouseExit in the next.</summary>
+		/// <summary>A finger on the object: OnMouseOver and OnMouseDown in one frame, OnMouseUp, OnMouseUpAsButton and OnMouseExit in the next.</summary>
 		public static bool Tap(string name)
 		{
 			GameObject go = GameObject.Find(name);
@@ -196,7 +196,7 @@ namespace UnityEngine
 		{
 			GameObject go = pressed;
 			if (Input.mouseDown) { Send(go, "OnMouseOver"); Send(go, "OnMouseDown"); }
-			else if (Input.mouseUp) { Send(go, "OnMouseUp"); Send(go, "OnMouseExit"); pressed = null; }
+			else if (Input.mouseUp) { Send(go, "OnMouseUp"); Send(go, "OnMouseUpAsButton"); Send(go, "OnMouseExit"); pressed = null; }
 		}
 
 		static void RunStart(MonoBehaviour b)
