@@ -35,7 +35,8 @@ public class CWButton : MonoBehaviour
 	{
 		GetComponent<Renderer>().material = released;
 		
-		// The beta page opens only on a release over the button, after the released look is restored.
+		// The beta page opens only on a release over the button, after the released look is
+		// restored.
 		Application.OpenURL("http://game-beta.example/beta/");
 	}
 	
