@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 13 and 14 from the start: the fox and the toad, chosen on the map and played with the keys;
+/// From the start: the fox and the toad, chosen on the map and played with the keys;
 /// then the faults mended on the way.
 /// </summary>
 public class BossTests : GameTest
@@ -162,7 +162,7 @@ public class BossTests : GameTest
 		Vector3 tongue = toad.tongue.position;
 		// Hit mid-lash: the tongue goes back at once.
 		Assert.True(Until(() => toad.tongue.position != tongue, 15));
-		GameObject star = (GameObject)UnityEngine.Object.Instantiate(Find<CustomCamera2>("Main Camera").shuriken, toad.transform.position + new Vector3(0, 1, -6), Quaternion.identity);
+		GameObject star = UnityEngine.Object.Instantiate(Find<CustomCamera2>("Main Camera").shuriken, toad.transform.position + new Vector3(0, 1, -6), Quaternion.identity);
 		star.GetComponent<Shuriken>().SetTarget(toad.transform.position + Vector3.up);
 		Assert.True(Until(() => toad.lives == 14, 1));
 		Host.Frame();

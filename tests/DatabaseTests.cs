@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 20 from the start: the progress that DatabaseUsage keeps in PlayerPrefs, earned, spent and
+/// From the start: the progress that DatabaseUsage keeps in PlayerPrefs, earned, spent and
 /// refused through Settings and the shop, still there after a restart; then its rules.
 /// </summary>
 public class DatabaseTests : GameTest

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 12: endless mode, from the start's PlayMenu through "Dojo Endless" to its result screen.</summary>
+/// <summary>Endless mode, from the start's PlayMenu through "Dojo Endless" to its result screen.</summary>
 public class EndlessTests : GameTest
 {
 	static void Tap(string name) { Host.Tap(name); Host.Run(0.5f); }

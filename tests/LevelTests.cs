@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// Jobs 5 to 11 and 19 from the start: playing a level, running and fighting, enemies, pickups,
+/// From the start: playing a level, running and fighting, enemies, pickups,
 /// lives and armour, the level's end, the tutorial and the character's XML; then the faults mended
 /// on the way.
 /// </summary>

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// Jobs 1, 2, 3, 17, 18 and 21 from the start: the menu, its screens, the map, the options, the
+/// From the start: the menu, its screens, the map, the options, the
 /// player's name and the preview rigs; then the faults mended on the way.
 /// </summary>
 public class MenuTests : GameTest

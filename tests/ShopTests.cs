@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 4, 15 and 16 from the start: the paid-world gate, the shop and the coin store, through the
+/// From the start: the paid-world gate, the shop and the coin store, through the
 /// menu rig's objects; then the shop's and the gate's own branches.
 /// </summary>
 public class ShopTests : GameTest
