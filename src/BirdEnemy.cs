@@ -66,10 +66,10 @@ public class BirdEnemy : EnemyClass
 			}
 			// Sparkling Health
 			myHealthObjects = new GameObject[4];
-			myHealthObjects[0] = (GameObject)Instantiate(healthObject);
-			myHealthObjects[1] = (GameObject)Instantiate(healthObject);
-			myHealthObjects[2] = (GameObject)Instantiate(healthObject);
-			myHealthObjects[3] = (GameObject)Instantiate(healthObject);
+			myHealthObjects[0] = Instantiate(healthObject);
+			myHealthObjects[1] = Instantiate(healthObject);
+			myHealthObjects[2] = Instantiate(healthObject);
+			myHealthObjects[3] = Instantiate(healthObject);
 			
 			for(int i = 0; i < myHealthObjects.Length;i++)
 			{
@@ -120,12 +120,12 @@ public class BirdEnemy : EnemyClass
 			if(gameObject.GetComponent<Animation>()["FlyingStraight1"] != null)
 			{
 				if(!gameObject.GetComponent<Animation>().IsPlaying("FlyingStraight1"))
-					gameObject.gameObject.GetComponent<Animation>().Play("FlyingStraight1");
+					gameObject.GetComponent<Animation>().Play("FlyingStraight1");
 			}
 			else if(gameObject.GetComponent<Animation>()["FlyingStraight1_001"] != null)
 			{
 				if(!gameObject.GetComponent<Animation>().IsPlaying("FlyingStraight1_001"))
-					gameObject.gameObject.GetComponent<Animation>().Play("FlyingStraight1_001");
+					gameObject.GetComponent<Animation>().Play("FlyingStraight1_001");
 			}
 		}	
 		public override void Move()
@@ -157,7 +157,7 @@ public class BirdEnemy : EnemyClass
 						if(transform.position.y > 1)
 						{
 							gameObject.GetComponent<Rigidbody>().useGravity = true;
-							gameObject.gameObject.GetComponent<Animation>().Play("Swoop");
+							gameObject.GetComponent<Animation>().Play("Swoop");
 						}
 						else
 						{
@@ -176,7 +176,7 @@ public class BirdEnemy : EnemyClass
 					transform.position = new Vector3(enemyfloorPosition.x, transform.position.y, enemyfloorPosition.z);
 							
 					if(!gameObject.GetComponent<Animation>().IsPlaying("Swoop"))
-						gameObject.gameObject.GetComponent<Animation>().Play("FlyingStraight");
+						gameObject.GetComponent<Animation>().Play("FlyingStraight");
 	
 				if(!dead)
 				{
@@ -256,14 +256,14 @@ public class BirdEnemy : EnemyClass
 				levelSettings.enemiesKilled +=1;
 				
 				GameObject[] enemyKill = GameObject.FindGameObjectsWithTag("EnemyKillCount");
-				foreach(GameObject enemy in enemyKill)
+				foreach(GameObject killCounter in enemyKill)
 				{
-					enemy.GetComponent<EnemiesKilled>().NewKill(enemyLevel);
+					killCounter.GetComponent<EnemiesKilled>().NewKill(enemyLevel);
 				}
 			}
 
 			Vector3 pos = new Vector3(transform.position.x,transform.position.y+0.5f,transform.position.z);
-			ParticleSystem effect = (ParticleSystem) Instantiate(particles[0], pos, Quaternion.identity);
+			ParticleSystem effect = Instantiate(particles[(int)particle.death], pos, Quaternion.identity);
 
 			if(enemyDeathSound != null)
 			{

@@ -68,10 +68,10 @@ public class ChameleonEnemy : EnemyClass
 			
 			// Sparkling Health
 			myHealthObjects = new GameObject[4];
-			myHealthObjects[0] = (GameObject)Instantiate(healthObject);
-			myHealthObjects[1] = (GameObject)Instantiate(healthObject);
-			myHealthObjects[2] = (GameObject)Instantiate(healthObject);
-			myHealthObjects[3] = (GameObject)Instantiate(healthObject);
+			myHealthObjects[0] = Instantiate(healthObject);
+			myHealthObjects[1] = Instantiate(healthObject);
+			myHealthObjects[2] = Instantiate(healthObject);
+			myHealthObjects[3] = Instantiate(healthObject);
 			
 			for(int i = 0; i < myHealthObjects.Length;i++)
 			{
@@ -126,7 +126,7 @@ public class ChameleonEnemy : EnemyClass
 		{
 
 			if(!gameObject.GetComponent<Animation>().IsPlaying("J_AttackTailLonger"))
-				gameObject.gameObject.GetComponent<Animation>().Play("J_AttackTailLonger");
+				gameObject.GetComponent<Animation>().Play("J_AttackTailLonger");
 		}	
 		public override void Move()
 		{
@@ -138,19 +138,19 @@ public class ChameleonEnemy : EnemyClass
 					
 					// Ray goes forward and up at 45 degrees for 3 units, to catch an obstacle
 					// before the enemy reaches it.
-					Vector3 forward2 = transform.TransformDirection(Vector3.forward + Vector3.up);
+					Vector3 forwardUp = transform.TransformDirection(Vector3.forward + Vector3.up);
 					RaycastHit hit;
-					if(Physics.Raycast(transform.position, forward2, out hit, 3))
+					if(Physics.Raycast(transform.position, forwardUp, out hit, 3))
 					{
 						if(hit.transform.tag == "Obstacle" || hit.transform.tag == "Death")
 						{
 							// Jump effects spawn where the enemy is, with each prefab's own
 							// rotation; both are removed after 0.8 seconds.
 							Vector3 pos = new Vector3(transform.position.x,transform.position.y,transform.position.z);
-							ParticleSystem explosion = (ParticleSystem) Instantiate(particles[6],
-							                                                        pos, particles[6].transform.rotation);
-							ParticleSystem attacksnow = (ParticleSystem) Instantiate(particles[5],
-							                                                         pos, particles[5].transform.rotation);
+							ParticleSystem explosion = Instantiate(particles[(int)particle.jump1],
+							                                                        pos, particles[(int)particle.jump1].transform.rotation);
+							ParticleSystem attacksnow = Instantiate(particles[(int)particle.jump2],
+							                                                         pos, particles[(int)particle.jump2].transform.rotation);
 							explosion.Play();							
 							attacksnow.Play();		
 							Destroy(explosion.gameObject, 0.8f);
@@ -172,14 +172,14 @@ public class ChameleonEnemy : EnemyClass
 						{
 							// The running effect is placed at the prefab's own position, not the
 							// enemy's, and is kept there on later frames.
-							running = (ParticleSystem)Instantiate(particles[7], particles[7].transform.position,
-							                                      particles[7].transform.rotation);
+							running = Instantiate(particles[(int)particle.run], particles[(int)particle.run].transform.position,
+							                                      particles[(int)particle.run].transform.rotation);
 							running.Play();
 						}
 						else
 						{
-							running.gameObject.transform.position = particles[7].transform.position;
-							running.gameObject.transform.rotation = particles[7].transform.rotation;							
+							running.gameObject.transform.position = particles[(int)particle.run].transform.position;
+							running.gameObject.transform.rotation = particles[(int)particle.run].transform.rotation;							
 						}
 					}	
 					else
@@ -271,14 +271,14 @@ public class ChameleonEnemy : EnemyClass
 				levelSettings.enemiesKilled +=1;
 				
 				GameObject[] enemyKill = GameObject.FindGameObjectsWithTag("EnemyKillCount");
-				foreach(GameObject enemy in enemyKill)
+				foreach(GameObject killCounter in enemyKill)
 				{
-					enemy.GetComponent<EnemiesKilled>().NewKill(enemyLevel);
+					killCounter.GetComponent<EnemiesKilled>().NewKill(enemyLevel);
 				}
 			}
 
 			Vector3 pos = new Vector3(transform.position.x,transform.position.y+0.5f,transform.position.z);
-			ParticleSystem effect = (ParticleSystem) Instantiate(particles[0], pos, Quaternion.identity);
+			ParticleSystem effect = Instantiate(particles[(int)particle.death], pos, Quaternion.identity);
 
 			if(enemyDeathSound != null)
 			{

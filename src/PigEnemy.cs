@@ -103,10 +103,10 @@ public class PigEnemy : EnemyClass
 
 		//health
 		myHealthObjects = new GameObject[4];
-		myHealthObjects[0] = (GameObject)Instantiate(healthObject);
-		myHealthObjects[1] = (GameObject)Instantiate(healthObject);
-		myHealthObjects[2] = (GameObject)Instantiate(healthObject);
-		myHealthObjects[3] = (GameObject)Instantiate(healthObject);
+		myHealthObjects[0] = Instantiate(healthObject);
+		myHealthObjects[1] = Instantiate(healthObject);
+		myHealthObjects[2] = Instantiate(healthObject);
+		myHealthObjects[3] = Instantiate(healthObject);
 
 		for(int i = 0; i < myHealthObjects.Length; i++)
 		{
@@ -246,8 +246,8 @@ public class PigEnemy : EnemyClass
 				if(obstacleHit.transform.tag == "Obstacle" || obstacleHit.transform.tag == "Death" || obstacleHit.transform.tag == "EnemyStand" )
 				{	
 					Vector3 particlePos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-					ParticleSystem spark = (ParticleSystem)Instantiate(particles[(int)particle.jump1], particlePos, particles[(int)particle.jump1].transform.rotation);
-					ParticleSystem spark2 = (ParticleSystem)Instantiate(particles[(int)particle.jump2], particlePos, particles[(int)particle.jump2].transform.rotation);
+					ParticleSystem spark = Instantiate(particles[(int)particle.jump1], particlePos, particles[(int)particle.jump1].transform.rotation);
+					ParticleSystem spark2 = Instantiate(particles[(int)particle.jump2], particlePos, particles[(int)particle.jump2].transform.rotation);
 					spark.Play();
 					spark2.Play();
 					Destroy(spark.gameObject, 0.8f);
@@ -271,7 +271,7 @@ public class PigEnemy : EnemyClass
 				if(running == null)
 				{
 					// The smoke copy follows the template's transform rather than this enemy's.
-					running = (ParticleSystem)Instantiate(particles[(int)particle.run], particles[(int)particle.run].transform.position, particles[(int)particle.run].transform.rotation);
+					running = Instantiate(particles[(int)particle.run], particles[(int)particle.run].transform.position, particles[(int)particle.run].transform.rotation);
 					running.Play();
 				}
 				else
@@ -321,7 +321,7 @@ public class PigEnemy : EnemyClass
 		Vector3 particlePos = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
 		// The death effect is a separate object so its sound and particles outlive the enemy,
 		// removed after 2 seconds.
-		var smoke = (ParticleSystem)Instantiate(particles[(int)particle.death], particlePos, Quaternion.identity);
+		var smoke = Instantiate(particles[(int)particle.death], particlePos, Quaternion.identity);
 
 		if(enemyDeathSound != null)
 		{

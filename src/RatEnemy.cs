@@ -62,10 +62,10 @@ public class RatEnemy : EnemyClass {
 		// Four health markers are parented to the rat, two at height 0.8 and two at 1.1, each pair
 		// 0.15 either side along local z. They are placed before UpdateHealthBar runs.
 		myHealthObjects = new GameObject[4];
-		myHealthObjects[0] = Instantiate (healthObject) as GameObject;
-		myHealthObjects[1] = Instantiate (healthObject) as GameObject;
-		myHealthObjects[2] = Instantiate (healthObject) as GameObject;
-		myHealthObjects[3] = Instantiate (healthObject) as GameObject;
+		myHealthObjects[0] = Instantiate (healthObject);
+		myHealthObjects[1] = Instantiate (healthObject);
+		myHealthObjects[2] = Instantiate (healthObject);
+		myHealthObjects[3] = Instantiate (healthObject);
 		
 		for (int i = 0; i < myHealthObjects.Length; i++) {
 			myHealthObjects[i].transform.parent = transform;
@@ -138,12 +138,12 @@ public class RatEnemy : EnemyClass {
 			if(Physics.Raycast (transform.position, ray, out hit, 3)){
 				if (hit.transform.tag == "Obstacle" || hit.transform.tag == "Death"){
 					Vector3 sPosition = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-					ParticleSystem deathInstance = ((ParticleSystem)Instantiate (particles [6], sPosition, particles [6].transform.rotation));
-					ParticleSystem deathInstance2 = ((ParticleSystem)Instantiate (particles [5], sPosition, particles [5].transform.rotation));
-					deathInstance.Play();
-					deathInstance2.Play();
-					Destroy(deathInstance.gameObject, 0.8f);
-					Destroy(deathInstance2.gameObject, 0.8f);
+					ParticleSystem jumpInstance = Instantiate (particles [(int)particle.jump1], sPosition, particles [(int)particle.jump1].transform.rotation);
+					ParticleSystem jumpInstance2 = Instantiate (particles [(int)particle.jump2], sPosition, particles [(int)particle.jump2].transform.rotation);
+					jumpInstance.Play();
+					jumpInstance2.Play();
+					Destroy(jumpInstance.gameObject, 0.8f);
+					Destroy(jumpInstance2.gameObject, 0.8f);
 					gameObject.GetComponent<Animation>().Play("J_RatIdle1");
 					// The upward impulse lets the rat jump the obstacle, and the idle clip blocks
 					// the run clip until it ends.
@@ -158,11 +158,11 @@ public class RatEnemy : EnemyClass {
 				gameObject.GetComponent<Animation>().Play("J_RatRun1");
 
 				if(running == null){
-					running = ((ParticleSystem)Instantiate (particles [7],particles [7].transform.position, particles [7].transform.rotation));
+					running = Instantiate (particles [(int)particle.run],particles [(int)particle.run].transform.position, particles [(int)particle.run].transform.rotation);
 					running.Play();
 				}else{
-					running.gameObject.transform.position = particles [7].transform.position;
-					running.gameObject.transform.rotation = particles [7].transform.rotation;
+					running.gameObject.transform.position = particles [(int)particle.run].transform.position;
+					running.gameObject.transform.rotation = particles [(int)particle.run].transform.rotation;
 				}
 			
 			}else if(running != null){
@@ -231,7 +231,7 @@ public class RatEnemy : EnemyClass {
 			}
 		}
 		Vector3 sPosition = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
-		ParticleSystem deathInstance = ((ParticleSystem)Instantiate (particles [0],sPosition,Quaternion.identity));
+		ParticleSystem deathInstance = Instantiate (particles [(int)particle.death],sPosition,Quaternion.identity);
 		if (enemyDeathSound != null) {
 			deathInstance.gameObject.AddComponent<AudioSource>();
 			deathInstance.gameObject.GetComponent<AudioSource>().clip = enemyDeathSound;
