@@ -19,8 +19,8 @@ public class Boss2Controller : MonoBehaviour {
 	// Fullwave Attack
 	public WaveAttack bigwave;
 
-	private WaveAttack temp;
-	private WaveAttack temp2;
+	private WaveAttack firstWave;
+	private WaveAttack secondWave;
 	
 	// Toad Rotation
 	public float enemyRotation;
@@ -140,14 +140,12 @@ public class Boss2Controller : MonoBehaviour {
 	void Start (){
 		// Finds the player, camera and settings in the scene; each lookup must succeed before any
 		// later line runs.
-		System.Type camType = typeof (CameraControl);
-		System.Type charType = typeof (CharacterClass);
-		playerOne = FindObjectOfType (charType) as CharacterClass;
+		playerOne = FindObjectOfType (typeof (CharacterClass)) as CharacterClass;
 		playerOne.gameObject.transform.localScale = new Vector3 (1,1,1);
 		playerOne.GameAsset = test;
 		playerOne.LoadXML ();
 		playerOne.lookAheadAmount = .1f;
-		camera = FindObjectOfType (camType) as CameraControl;
+		camera = FindObjectOfType (typeof (CameraControl)) as CameraControl;
 		
 		// Path setup relies on getPath filling modules, and module 0 needs at least one path
 		// point, because the player starts on the first one.
@@ -165,8 +163,7 @@ public class Boss2Controller : MonoBehaviour {
 		twoWave = 0;
 		theTongue = 0;
 
-		System.Type settType = typeof (Settings);
-		levelSettings = FindObjectOfType (settType) as Settings;
+		levelSettings = FindObjectOfType (typeof (Settings)) as Settings;
 		levelSettings.SetSoundVolume();
 	}
 	
@@ -226,11 +223,11 @@ public class Boss2Controller : MonoBehaviour {
 		if(Time.time - lastShellSpawn > shellInterval + shellParticleDelay && spawnAt != -1) {
 			// Spawn shell between 1-3
 			if(spawnAt == 0)
-				tempShell = Instantiate (shell,shellSpot1.position,Quaternion.identity) as GameObject;
+				tempShell = Instantiate (shell,shellSpot1.position,Quaternion.identity);
 			if(spawnAt == 1)
-				tempShell = Instantiate (shell,shellSpot2.position,Quaternion.identity) as GameObject;
+				tempShell = Instantiate (shell,shellSpot2.position,Quaternion.identity);
 			if(spawnAt == 2)
-				tempShell = Instantiate (shell,shellSpot3.position,Quaternion.identity) as GameObject;
+				tempShell = Instantiate (shell,shellSpot3.position,Quaternion.identity);
 			tempShell.GetComponent<Rigidbody>().useGravity = true;
 			tempShell.GetComponent<Shells>().startingShellPosition = spawnAt;
 
@@ -297,13 +294,13 @@ public class Boss2Controller : MonoBehaviour {
 				if(!toadBoss.IsAnimationPlaying("BF_Land")&&fall==true&&land==false && bigwaveTimer > 4)
 				{ 	
 					
-					// On landing, the full wave is stored in temp, which replaces any small wave
+					// On landing, the full wave is stored in firstWave, which replaces any small wave
 					// reference still held there.
-					temp = (WaveAttack)Instantiate(bigwave);
-					temp.isInitial = false;
-					temp.Setup();
-					temp.GetComponent<AudioSource>().clip = bigWaveSound;
-					temp.GetComponent<AudioSource>().Play();
+					firstWave = Instantiate(bigwave);
+					firstWave.isInitial = false;
+					firstWave.Setup();
+					firstWave.GetComponent<AudioSource>().clip = bigWaveSound;
+					firstWave.GetComponent<AudioSource>().Play();
 					
 					land = toadBoss.Land();
 					warning = false;
@@ -317,7 +314,7 @@ public class Boss2Controller : MonoBehaviour {
 					
 					// Spawn shell between 1-3
 					int newShellPos = UnityEngine.Random.Range(0, shell.GetComponent<Shells>().shellPlaces.Length);
-					tempShell = Instantiate (shell, shell.GetComponent<Shells>().shellPlaces[newShellPos].position, shell.transform.rotation) as GameObject;
+					tempShell = Instantiate (shell, shell.GetComponent<Shells>().shellPlaces[newShellPos].position, shell.transform.rotation);
 					tempShell.GetComponent<Rigidbody>().useGravity = true;
 					tempShell.GetComponent<Shells>().startingShellPosition = newShellPos;
 
@@ -374,28 +371,28 @@ public class Boss2Controller : MonoBehaviour {
 				if(toadBoss.IsAnimationPlaying("stomp2"))
 				{
 					mediumwaveTimer += Time.deltaTime;
-					// While stomp2 plays, the first small wave appears after 2 seconds in temp and
-					// the second after 4 seconds in temp2. The null checks ensure each wave is
+					// While stomp2 plays, the first small wave appears after 2 seconds in firstWave and
+					// the second after 4 seconds in secondWave. The null checks ensure each wave is
 					// created only once per stomp.
-					if(mediumwaveTimer > 4&& temp2 == null)
+					if(mediumwaveTimer > 4&& secondWave == null)
 					{
-						temp2 = (WaveAttack)GameObject.Instantiate(wave);
-						temp2.isInitial = false;
-						temp2.Setup();
-						temp2.GetComponent<AudioSource>().clip = smallWaveSound;
-						temp2.GetComponent<AudioSource>().Play();
+						secondWave = GameObject.Instantiate(wave);
+						secondWave.isInitial = false;
+						secondWave.Setup();
+						secondWave.GetComponent<AudioSource>().clip = smallWaveSound;
+						secondWave.GetComponent<AudioSource>().Play();
 						mediumWaveAttack = false;
 						GetComponent<AudioSource>().clip = stompTwoSound;
 						if(!GetComponent<AudioSource>().isPlaying)
 							GetComponent<AudioSource>().Play();
 					}
-					else if (mediumwaveTimer > 2 && temp == null && temp2 == null ) 
+					else if (mediumwaveTimer > 2 && firstWave == null && secondWave == null ) 
 					{
-						temp = (WaveAttack)GameObject.Instantiate(wave);
-						temp.isInitial = false;
-						temp.Setup();
-						temp.GetComponent<AudioSource>().clip = smallWaveSound;
-						temp.GetComponent<AudioSource>().Play();
+						firstWave = GameObject.Instantiate(wave);
+						firstWave.isInitial = false;
+						firstWave.Setup();
+						firstWave.GetComponent<AudioSource>().clip = smallWaveSound;
+						firstWave.GetComponent<AudioSource>().Play();
 						GetComponent<AudioSource>().clip = stompOneSound;
 						if(!GetComponent<AudioSource>().isPlaying)
 							GetComponent<AudioSource>().Play();
@@ -451,37 +448,37 @@ public class Boss2Controller : MonoBehaviour {
 		{ toadBoss.EnemyRotation(); }
 			
 		//Checking for existing waves.
-		if(temp != null && temp.name.Contains("FullWave"))
+		if(firstWave != null && firstWave.name.Contains("FullWave"))
 		{
 			bigwaveAttack+= Time.deltaTime;
-			temp.FullWave ();
+			firstWave.FullWave ();
 		}
-		else if(temp != null && temp.name.Contains("Wave"))
+		else if(firstWave != null && firstWave.name.Contains("Wave"))
 		{
 			smallwaveAttack+= Time.deltaTime;
-			temp.Wave();
+			firstWave.Wave();
 		}
 			
-		if(temp2 != null)
+		if(secondWave != null)
 		{
 			mediumwaveAttack+=Time.deltaTime;				
-			temp2.Wave();
+			secondWave.Wave();
 		}
 		
 		//Time to destroy those waves.
-		if(bigwaveAttack >= 3 && temp != null && temp.name.Contains("FullWave"))
+		if(bigwaveAttack >= 3 && firstWave != null && firstWave.name.Contains("FullWave"))
 		{
-			temp.Destroy();
+			firstWave.Destroy();
 			bigwaveAttack = 0;
 		}
-		else if(smallwaveAttack >= 2 && temp != null && temp.name.Contains("Wave"))
+		else if(smallwaveAttack >= 2 && firstWave != null && firstWave.name.Contains("Wave"))
 		{
-			temp.Destroy();
+			firstWave.Destroy();
 			smallwaveAttack = 0;
 		}
-		if(temp2 != null && mediumwaveAttack >= 2)
+		if(secondWave != null && mediumwaveAttack >= 2)
 		{
-			temp2.Destroy();
+			secondWave.Destroy();
 			mediumwaveAttack = 0;
 		}
 			

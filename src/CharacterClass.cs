@@ -537,13 +537,11 @@ public class CharacterClass : MonoBehaviour
 
 		// Emission is turned off on every child particle system whose name lacks "character".
 		// Weapon effects then only show during a swing.
-		Component[] weaponParticles = GetComponentsInChildren (typeof(ParticleSystem));
-		foreach (Component p in weaponParticles) {
+		foreach (Component p in GetComponentsInChildren (typeof(ParticleSystem))) {
 			if(p.name.Contains("character") == false)
 			p.GetComponent<ParticleSystem>().enableEmission = false;
 		}
-		Type type = typeof(Settings);
-		gameSettings = FindObjectOfType(type) as Settings;
+		gameSettings = FindObjectOfType(typeof(Settings)) as Settings;
 		lastPos = transform.position;
 		swypeControl = GameObject.Find("DatabaseAccess").GetComponent<DatabaseUsage>().GetSwypeControl();
 
@@ -589,16 +587,16 @@ public class CharacterClass : MonoBehaviour
 			return;
 
 		// Sets the dimensions of a point along the path
-		Vector3 vector3 = iTween.PointOnPath (controlsPath, pathPercent);
+		Vector3 pathPoint = iTween.PointOnPath (controlsPath, pathPercent);
 		// Sets the poistion along the look ahead path
-		Vector3 vector4 = iTween.PointOnPath (controlsPath, lookAheadPosition);
+		Vector3 lookAheadPoint = iTween.PointOnPath (controlsPath, lookAheadPosition);
 		// Points the character towards the look ahead position
-		transform.LookAt (vector4);
+		transform.LookAt (lookAheadPoint);
 		// Only yaw is kept, so slopes between path nodes never tip the character forward or back.
 		transform.eulerAngles = new Vector3 (0f, transform.eulerAngles.y, 0f);
 
 		// If the character can detect the track it will move locked onto the path
-		if (Physics.Raycast (vector3, -Vector3.up, out hit, rayLength)) {
+		if (Physics.Raycast (pathPoint, -Vector3.up, out hit, rayLength)) {
 			// If the ray misses, floorPosition keeps its value from the last frame that hit.
 			floorPosition = hit.point;
 		}
@@ -1018,8 +1016,8 @@ public class CharacterClass : MonoBehaviour
                 // That is just before control returns at 3.5 s.
                 if ((Time.realtimeSinceStartup - startUpTime) > 2.7f && showSpawnParticle) {
                     showSpawnParticle = false;
-                    Vector3 vector5 = iTween.PointOnPath(controlsPath, 0f);
-                    Instantiate(spawnParticle, vector5, Quaternion.identity);
+                    Vector3 pathStart = iTween.PointOnPath(controlsPath, 0f);
+                    Instantiate(spawnParticle, pathStart, Quaternion.identity);
                 }
             }
             return;
@@ -1146,9 +1144,9 @@ public class CharacterClass : MonoBehaviour
 				                                                 transform.position.y + .5f, transform.position.z);
 				ParticleSystem deathP;
 				if (Lives >= 5) {
-					deathP = Instantiate (particles[(int)particle.armordeath], particlePosition, Quaternion.identity) as ParticleSystem;
+					deathP = Instantiate (particles[(int)particle.armordeath], particlePosition, Quaternion.identity);
 				} else {
-				deathP = Instantiate(particles[(int)particle.death], particlePosition, Quaternion.identity) as ParticleSystem;
+				deathP = Instantiate(particles[(int)particle.death], particlePosition, Quaternion.identity);
 				}
 					deathP.Play();
 					deathP.GetComponent<AudioSource>().Play();
@@ -1217,7 +1215,7 @@ public class CharacterClass : MonoBehaviour
 				// One run particle lives while grounded and follows the template's transform. It
 				// is destroyed as soon as the character leaves the ground or slides.
 				if (running == null) {
-					running = Instantiate (particles[(int)particle.run], particles[(int)particle.run].transform.position,particles[(int)particle.run].transform.rotation) as ParticleSystem;
+					running = Instantiate (particles[(int)particle.run], particles[(int)particle.run].transform.position,particles[(int)particle.run].transform.rotation);
 					running.Play();
 				}else{
 					running.gameObject.transform.position = particles[(int)particle.run].transform.position;
@@ -1235,12 +1233,12 @@ public class CharacterClass : MonoBehaviour
 				// ...Also activates the jump particles
 				Vector3 burstPosition = new Vector3(transform.position.x, 
 			                                    transform.position.y, transform.position.z);
-				ParticleSystem deathP = Instantiate(particles[(int)particle.jump1], burstPosition, particles[(int)particle.jump1].transform.rotation) as ParticleSystem;
-				ParticleSystem deathP2 = Instantiate(particles[(int)particle.jump2], burstPosition, particles[(int)particle.jump2].transform.rotation) as ParticleSystem;
-				deathP.Play();
-				deathP2.Play ();
-				Destroy (deathP.gameObject, .8f);
-				Destroy (deathP2.gameObject, .8f);
+				ParticleSystem jump1Particle = Instantiate(particles[(int)particle.jump1], burstPosition, particles[(int)particle.jump1].transform.rotation);
+				ParticleSystem jump2Particle = Instantiate(particles[(int)particle.jump2], burstPosition, particles[(int)particle.jump2].transform.rotation);
+				jump1Particle.Play();
+				jump2Particle.Play ();
+				Destroy (jump1Particle.gameObject, .8f);
+				Destroy (jump2Particle.gameObject, .8f);
 				GetComponent<Animation>().Play("J_Jump1");
 				liftoff = false;
 			}
@@ -1267,7 +1265,7 @@ public class CharacterClass : MonoBehaviour
 
 				GetComponent<Animation>().CrossFade ("J_Slide1");
 				if (slider == null) {
-					slider = Instantiate (particles[(int)particle.slide],particles[(int)particle.slide].transform.position,particles[(int)particle.slide].transform.rotation) as ParticleSystem;
+					slider = Instantiate (particles[(int)particle.slide],particles[(int)particle.slide].transform.position,particles[(int)particle.slide].transform.rotation);
 					slider.Play();
 				}else{
 					slider.gameObject.transform.position = particles[(int)particle.slide].transform.position;
@@ -1400,7 +1398,7 @@ public class CharacterClass : MonoBehaviour
 							GetComponent<Rigidbody>().AddRelativeForce (transform.up * (doubleJumpForce - velocity), ForceMode.Impulse);
 							doubleJumping = true;
 							
-							GameObject doubleJumpParticleEffect = Instantiate (doubleJumpParticle, doubleJumpParticle.transform.position, Quaternion.identity) as GameObject;
+							GameObject doubleJumpParticleEffect = Instantiate (doubleJumpParticle, doubleJumpParticle.transform.position, Quaternion.identity);
 							doubleJumpParticleEffect.GetComponent<ParticleSystem>().enableEmission = true;
 							doubleJumpParticleEffect.GetComponent<ParticleSystem>().Play ();
 							Destroy (doubleJumpParticleEffect, 1f);
@@ -1424,9 +1422,9 @@ void LandMedium() {
 						GetComponent<Animation>().Play("J_LandMed1");
 						characterSounds.Play ();
 						Vector3 burstPosition = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
-						ParticleSystem deathP = Instantiate (particles[(int)particle.medland], burstPosition, particles[(int)particle.medland].transform.rotation) as ParticleSystem;
-						deathP.Play ();
-						Destroy (deathP.gameObject, .8f);
+						ParticleSystem landParticle = Instantiate (particles[(int)particle.medland], burstPosition, particles[(int)particle.medland].transform.rotation);
+						landParticle.Play ();
+						Destroy (landParticle.gameObject, .8f);
 						// Sound clip for bouncing on platforms
 						GetComponent<AudioSource>().clip = landMediumClip;
 						GetComponent<AudioSource>().Play ();
@@ -1438,9 +1436,9 @@ void LandSoft() {
 						GetComponent<Animation>().Play("J_LandSoft1");
 						characterSounds.Play ();
 						Vector3 burstPosition = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
-						ParticleSystem deathP = Instantiate (particles[(int)particle.softland], burstPosition, particles[(int)particle.softland].transform.rotation) as ParticleSystem;
-						deathP.Play ();
-						Destroy (deathP.gameObject, .8f);
+						ParticleSystem landParticle = Instantiate (particles[(int)particle.softland], burstPosition, particles[(int)particle.softland].transform.rotation);
+						landParticle.Play ();
+						Destroy (landParticle.gameObject, .8f);
 						// Sound clip for landing flat footed
 						GetComponent<AudioSource>().clip = landSoftClip;
 						GetComponent<AudioSource>().Play ();
@@ -1452,9 +1450,9 @@ void LandRoll() {
 						characterSounds.Play ();
 						GetComponent<Animation>().Play("J_LandRoll1");
 						Vector3 burstPosition = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
-						ParticleSystem deathP = Instantiate (particles[(int)particle.hardland], burstPosition, particles[(int)particle.hardland].transform.rotation) as ParticleSystem;
-						deathP.Play ();
-						Destroy (deathP.gameObject, .8f);
+						ParticleSystem landParticle = Instantiate (particles[(int)particle.hardland], burstPosition, particles[(int)particle.hardland].transform.rotation);
+						landParticle.Play ();
+						Destroy (landParticle.gameObject, .8f);
 						// Sound clip for rolling off a platform
 						GetComponent<AudioSource>().clip = rollClip;
 						GetComponent<AudioSource>().Play ();
@@ -1478,7 +1476,7 @@ void LandRoll() {
 		}
 		GetComponent<AudioSource>().Play ();
 		collision.gameObject.GetComponent<FoxObstacle> ().Hit ();
-		GameObject deathParticleEffect = Instantiate (deathParticle, this.transform.position, Quaternion.identity) as GameObject;
+		GameObject deathParticleEffect = Instantiate (deathParticle, this.transform.position, Quaternion.identity);
 		Destroy (deathParticleEffect, 5f);
 
 	}
@@ -1532,7 +1530,7 @@ void LandRoll() {
 				GetComponent<AudioSource>().clip = dieClip;
 			}
 			GetComponent<AudioSource>().Play ();
-			GameObject deathParticleEffect = Instantiate (deathParticle, this.transform.position, Quaternion.identity) as GameObject;
+			GameObject deathParticleEffect = Instantiate (deathParticle, this.transform.position, Quaternion.identity);
 			Destroy (deathParticleEffect, 5f);
 			invincibleStart = Time.time;
 		}

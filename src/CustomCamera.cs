@@ -157,7 +157,7 @@ public class CustomCamera : MonoBehaviour {
 				TakeShuriken();
 				
 				//instantiate a shuriken and point it at the boss
-				GameObject shurikenObject = (GameObject)Instantiate(shuriken, target.TransformPoint(new Vector3(0,0,1)), Quaternion.identity);
+				GameObject shurikenObject = Instantiate(shuriken, target.TransformPoint(new Vector3(0,0,1)), Quaternion.identity);
 				// The aim offset is negated here, so the hit point on the boss mirrors the bar
 				// position.
 				shurikenObject.GetComponent<Shuriken>().SetTarget(boss.TransformPoint(-targettingPoint.transform.localPosition.x, 1, 0));
@@ -194,7 +194,7 @@ public class CustomCamera : MonoBehaviour {
 							TakeShuriken();
 							
 							//instantiate a new shuriken and point it towards the boss
-							GameObject shurikenObject = (GameObject)Instantiate(shuriken, target.TransformPoint(new Vector3(0,0,1)), Quaternion.identity);
+							GameObject shurikenObject = Instantiate(shuriken, target.TransformPoint(new Vector3(0,0,1)), Quaternion.identity);
 							// A shuriken is only thrown when the touch ends on the button, so
 							// holding a touch fires once.
 							shurikenObject.GetComponent<Shuriken>().SetTarget(boss.TransformPoint(-targettingPoint.transform.localPosition.x, 1, 0));

@@ -158,7 +158,7 @@ public class CustomCamera2 : MonoBehaviour {
 				TakeShuriken();
 				
 				//instantiate a new shuriken and provide it with the location of the boss
-				GameObject shurikenObject = (GameObject)Instantiate(shuriken, source.TransformPoint(new Vector3(0,0,1)), Quaternion.identity);
+				GameObject shurikenObject = Instantiate(shuriken, source.TransformPoint(new Vector3(0,0,1)), Quaternion.identity);
 				// Unlike the other camera, the aim offset is used unmirrored here.
 				shurikenObject.GetComponent<Shuriken>().SetTarget(boss.TransformPoint(targettingPoint.transform.localPosition.x, 1, 0));
 			}
@@ -187,7 +187,7 @@ public class CustomCamera2 : MonoBehaviour {
 							TakeShuriken();
 							// Fires only when the touch ends over the button, giving one throw per
 							// tap.
-							GameObject shurikenObject = (GameObject)Instantiate(shuriken, source.TransformPoint(new Vector3(0,0,1)), Quaternion.identity);
+							GameObject shurikenObject = Instantiate(shuriken, source.TransformPoint(new Vector3(0,0,1)), Quaternion.identity);
 							shurikenObject.GetComponent<Shuriken>().SetTarget(boss.TransformPoint(targettingPoint.transform.localPosition.x, 1, 0));
 						}
 					}

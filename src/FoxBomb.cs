@@ -42,16 +42,16 @@ public class FoxBomb : MonoBehaviour {
 			// never hurts the player.
 			if(!collision.gameObject.GetComponent<CharacterClass>().isAttacking && !collision.gameObject.GetComponent<CharacterClass>().isDefending){
 				if (!willDamageBoss) {
-					GameObject instance = (GameObject) Instantiate(fireParticle, transform.position, Quaternion.identity);
-					GameObject smoke = (GameObject) Instantiate(smokeParticle, transform.position, Quaternion.identity);
+					GameObject fire = Instantiate(fireParticle, transform.position, Quaternion.identity);
+					GameObject smoke = Instantiate(smokeParticle, transform.position, Quaternion.identity);
 					GetComponent<Renderer>().enabled = false;
 					collision.gameObject.GetComponent<CharacterClass>().TakeHit();
 					if (explosion != null && GameObject.Find("Settings").GetComponent<Settings>().soundsPlay) {
-						instance.AddComponent<AudioSource>();
-						instance.GetComponent<AudioSource>().clip = explosion;
-						instance.GetComponent<AudioSource>().Play();
+						fire.AddComponent<AudioSource>();
+						fire.GetComponent<AudioSource>().clip = explosion;
+						fire.GetComponent<AudioSource>().Play();
 					}
-					Destroy(instance, 3.0f);
+					Destroy(fire, 3.0f);
 					Destroy(smoke, 3.0f);
 					Destroy(gameObject);
 					hit = true;
@@ -66,16 +66,16 @@ public class FoxBomb : MonoBehaviour {
 		
 		if (collision.gameObject.tag == "BossEnemy") {
 			if(willDamageBoss){
-				GameObject instance = (GameObject) Instantiate(fireParticle, transform.position, Quaternion.identity);
-				GameObject smoke = (GameObject) Instantiate(smokeParticle, transform.position, Quaternion.identity);
+				GameObject fire = Instantiate(fireParticle, transform.position, Quaternion.identity);
+				GameObject smoke = Instantiate(smokeParticle, transform.position, Quaternion.identity);
 				GetComponent<Renderer>().enabled = false;
 				collision.gameObject.GetComponent<FoxBoss>().TakeHit(5);
 				if (explosion != null && GameObject.Find("Settings").GetComponent<Settings>().soundsPlay) {
-					instance.AddComponent<AudioSource>();
-					instance.GetComponent<AudioSource>().clip = explosion;
-					instance.GetComponent<AudioSource>().Play();
+					fire.AddComponent<AudioSource>();
+					fire.GetComponent<AudioSource>().clip = explosion;
+					fire.GetComponent<AudioSource>().Play();
 				}
-				Destroy(instance, 3.0f);
+				Destroy(fire, 3.0f);
 				Destroy(smoke, 3.0f);
 				Destroy(gameObject);
 				hit = true;

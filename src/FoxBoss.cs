@@ -52,7 +52,7 @@ public class FoxBoss : MonoBehaviour
 	public Projectile [] bullets;
 	
 	private float pathPercent;
-	private float tempPath;
+	private float lookTargetPercent;
 	private Vector3 coordinateOnPath;
 	private Vector3 lookTarget;
 	
@@ -117,8 +117,7 @@ public class FoxBoss : MonoBehaviour
     { 
 		// Assigned over any Inspector value, so playerOne always ends up as the first
 		// CharacterClass in the scene.
-		System.Type original = typeof(CharacterClass);
-		playerOne = (CharacterClass)GameObject.FindObjectOfType (original);
+		playerOne = (CharacterClass)GameObject.FindObjectOfType (typeof(CharacterClass));
 		bombPlace = GameObject.Find("PlacedBomb");
 		bombPlace2 = GameObject.Find("PlacedBomb2");
 
@@ -274,9 +273,9 @@ public class FoxBoss : MonoBehaviour
 		pathPercent = enemyPosition % 1.0f;
 		// Looks a little ahead so the boss faces along the path; near 0.995 the look target wraps
 		// back to the path start.
-		tempPath = (pathPercent + lookAheadAmount)%1.0f;
+		lookTargetPercent = (pathPercent + lookAheadAmount)%1.0f;
 		coordinateOnPath = iTween.PointOnPath(enemyPath, pathPercent);
-		lookTarget = iTween.PointOnPath(enemyPath, tempPath);
+		lookTarget = iTween.PointOnPath(enemyPath, lookTargetPercent);
 
 		transform.LookAt(lookTarget);
 		float y = transform.eulerAngles.y;
@@ -368,7 +367,7 @@ public class FoxBoss : MonoBehaviour
                 // Spawns slightly behind the boss on the path and 1 unit up; at pathPercent 0 the
                 // value goes below zero, but that range is skipped by the early return.
                 Vector3 oPosition = iTween.PointOnPath(enemyPath, pathPercent - 0.01f) + new Vector3(0f, 1, 0f);
-                GameObject ob = Instantiate(obstacle[f], oPosition, Quaternion.identity) as GameObject;
+                GameObject ob = Instantiate(obstacle[f], oPosition, Quaternion.identity);
 				ob.transform.LookAt(playerMesh);
                 enemyDrop = false;
 				
@@ -381,7 +380,7 @@ public class FoxBoss : MonoBehaviour
             if (enemyPath != null) 
             {
                 Vector3 bPosition = iTween.PointOnPath(enemyPath, pathPercent - 0.01f) + new Vector3(0f, 1, 0f);
-                GameObject bb = Instantiate(bomb, bPosition, Quaternion.identity) as GameObject;
+                GameObject bb = Instantiate(bomb, bPosition, Quaternion.identity);
 				bb.transform.LookAt(playerMesh);
 
                 enemyFire = false;
@@ -466,7 +465,7 @@ public class FoxBoss : MonoBehaviour
             {
                 int f = Random.Range(0, obstacle.Length);
                 Vector3 oPosition = iTween.PointOnPath(enemyPath, pathPercent - 0.01f) + new Vector3(0f, 1, 0f);
-                GameObject ob = Instantiate(obstacle[f], oPosition, Quaternion.identity) as GameObject;
+                GameObject ob = Instantiate(obstacle[f], oPosition, Quaternion.identity);
 				ob.transform.LookAt(playerMesh);
                 enemyDrop = false;
 				
@@ -479,7 +478,7 @@ public class FoxBoss : MonoBehaviour
             if (enemyPath != null) 
             {
                 Vector3 bPosition = iTween.PointOnPath(enemyPath, pathPercent - 0.01f) + new Vector3(0f, 1, 0f);
-                GameObject bb = Instantiate(bomb, bPosition, Quaternion.identity) as GameObject;
+                GameObject bb = Instantiate(bomb, bPosition, Quaternion.identity);
 				bb.transform.LookAt(playerMesh);
 
                 enemyFire = false;

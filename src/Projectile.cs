@@ -115,11 +115,11 @@ public class Projectile : MonoBehaviour {
         }
         // After a hit the effects play for 1 second, or 2 for ThrowBomb, before the bomb is
         // removed.
-        float dT = 1.0f;
+        float destroyDelay = 1.0f;
         if(name == "ThrowBomb"){
-            dT = 2;
+            destroyDelay = 2;
         }
-        if(bombtimer > dT) {
+        if(bombtimer > destroyDelay) {
             DestroyBomb();
         }
 	}

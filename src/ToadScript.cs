@@ -11,7 +11,7 @@ public class ToadScript : MonoBehaviour
 	
 	private Vector3 location;				//Temp vector to hold location
 	private Vector3 destination;			//Temp vector to hold destination
-	private Vector3 whatever;				//Temp vector named whatever
+	private Vector3 newForward;				//Temp vector to hold the new forward direction
 
 	//Objects to track tongue and mouth
 	public Transform tongue;
@@ -87,10 +87,9 @@ public class ToadScript : MonoBehaviour
 	void Start()
 	{
 		//Get the first player object
-		System.Type type = typeof(CharacterClass);
         // Takes the first CharacterClass found in the scene; every rotation and the initial LookAt
         // below need it to exist.
-        playerOne = UnityEngine.Object.FindObjectOfType(type) as CharacterClass;
+        playerOne = UnityEngine.Object.FindObjectOfType(typeof(CharacterClass)) as CharacterClass;
 		
 		// Clip names are looked up exactly as spelled, including "tounge" and "HIt2"; renaming a
 		// clip in the asset breaks these lookups.
@@ -170,11 +169,11 @@ public class ToadScript : MonoBehaviour
 		Vector3 difference = destination - this.location;
 		
 		//Temp transform to rotate the toad
-		whatever = Vector3.RotateTowards(this.transform.forward, difference, (0.0174532925f * rotationSpeed), 1);	//0.0174532925f is pi/180 for degrees -> radians
+		newForward = Vector3.RotateTowards(this.transform.forward, difference, (Mathf.Deg2Rad * rotationSpeed), 1);
 		// Dropping y keeps the toad upright so it only turns around the vertical axis, never
 		// tilting toward a higher or lower player.
-		Vector3 Temp = new Vector3(whatever.x, 0, whatever.z);		//Transformation vector
-		this.transform.rotation = Quaternion.LookRotation(Temp);	//Transform
+		Vector3 flatForward = new Vector3(newForward.x, 0, newForward.z);		//Transformation vector
+		this.transform.rotation = Quaternion.LookRotation(flatForward);	//Transform
 	}
 
 	// ***** ANIMATION *****
@@ -276,9 +275,9 @@ public class ToadScript : MonoBehaviour
 
 		// Turns away from the ahead point (negated difference), using speedUp in degrees per frame
 		// instead of rotationSpeed.
-		whatever = Vector3.RotateTowards(this.transform.forward, -difference, (0.0174532925f * speedUp), 1);
-		Vector3 Temp = new Vector3(whatever.x, 0, whatever.z);
-		this.transform.rotation = Quaternion.LookRotation(Temp);
+		newForward = Vector3.RotateTowards(this.transform.forward, -difference, (Mathf.Deg2Rad * speedUp), 1);
+		Vector3 flatForward = new Vector3(newForward.x, 0, newForward.z);
+		this.transform.rotation = Quaternion.LookRotation(flatForward);
 	}
 	
 	// ***** UPDATE *****
@@ -405,7 +404,7 @@ public class ToadScript : MonoBehaviour
 		hasSwitched = true;
 		healthBar.GetComponent<Renderer>().material.mainTexture = healthBarStates[(int)lives - 1];
 		healthBar.GetComponent<Renderer>().enabled = true;
-		GameObject particles = Instantiate(switchParticle, transform.position, Quaternion.identity) as GameObject;
+		GameObject particles = Instantiate(switchParticle, transform.position, Quaternion.identity);
 		particles.transform.parent = toad.transform;
 		particles.transform.Translate(Vector3.up * 3.5f, Space.Self);
 		// The particle is parented to the toad mesh so it follows it, and is removed after 10
