@@ -20,11 +20,11 @@ public class BonusScreen : MonoBehaviour
 		// Runs once for 0, so a level with no credits shows a 0.
 		do
 		{
-			GameObject tempObj = Instantiate(numberObject) as GameObject;
-			tempObj.transform.parent = transform;
-			tempObj.transform.localPosition = -new Vector3(0.055f, 0, 0) * myNumbers.Count;
-			tempObj.GetComponent<Renderer>().material = numbers[credits % 10];
-			myNumbers.Add(tempObj);
+			GameObject digitTile = Instantiate(numberObject);
+			digitTile.transform.parent = transform;
+			digitTile.transform.localPosition = -new Vector3(0.055f, 0, 0) * myNumbers.Count;
+			digitTile.GetComponent<Renderer>().material = numbers[credits % 10];
+			myNumbers.Add(digitTile);
 			credits /= 10;
 		} while(credits != 0);
 	}

@@ -117,7 +117,7 @@ public class CreditsAndExperience : MonoBehaviour {
 		
 		for (int i = 0; i < creditNumbers.Count; i++)
 		{
-			GameObject newNumber = Instantiate(numberObject) as GameObject;
+			GameObject newNumber = Instantiate(numberObject);
 			newNumber.transform.parent = transform;
 			
 			if (inPreGame)

@@ -96,14 +96,14 @@ public class EndlessPostScreenNumbers : MonoBehaviour
 		
 		for(int i = 0; i < digits.Count;i++)
 		{
-			GameObject tempObj = Instantiate(numberObject) as GameObject;
-			tempObj.transform.parent = transform;
+			GameObject digitTile = Instantiate(numberObject);
+			digitTile.transform.parent = transform;
 			// Tile i sits i*scale to the left, so the number is right-aligned at the origin.
-			tempObj.transform.localPosition = new Vector3(0.00f,0.00f,0.00f) -new Vector3(1.0f,0.00f,0.00f)*scale*i;
-			tempObj.transform.localScale = new Vector3(1.3f*scale,1.2f*scale,0.5f);
+			digitTile.transform.localPosition = new Vector3(0.00f,0.00f,0.00f) -new Vector3(1.0f,0.00f,0.00f)*scale*i;
+			digitTile.transform.localScale = new Vector3(1.3f*scale,1.2f*scale,0.5f);
 			
-			tempObj.GetComponent<Renderer>().material = numbers[digits[i]];
-			myNumbers.Add(tempObj);
+			digitTile.GetComponent<Renderer>().material = numbers[digits[i]];
+			myNumbers.Add(digitTile);
 		}
 	}
 	

@@ -34,7 +34,7 @@ public class EndlessScore : MonoBehaviour {
 
 		for (int i=0; i<digits.Count; i++)
 		{
-			GameObject newObj = Instantiate (numberObject) as GameObject;
+			GameObject newObj = Instantiate (numberObject);
 			newObj.transform.parent = this.transform;
 			// Each digit sits one unit left of the previous, ones digit at origin.
 			newObj.transform.localPosition = -new Vector3(1f, 0, 0) * (float)i;

@@ -37,7 +37,7 @@ public class EnemiesKilled : MonoBehaviour
 	public void ShowKillCount()
 	{
 		ClearList();
-		List<int> temp = new List<int>();
+		List<int> digits = new List<int>();
 		int tempKills = killCount;
 		// Shown as a whole percentage of the maximum: 7 of 20 gives 35. This division still runs
 		// in boss scenes.
@@ -51,24 +51,24 @@ public class EnemiesKilled : MonoBehaviour
 		
 		while(tempKills != 0)
 		{
-			temp.Add(tempKills%10);
+			digits.Add(tempKills%10);
 			tempKills = Mathf.FloorToInt(tempKills/10);
 		}
 		
-		if(temp.Count == 0)
+		if(digits.Count == 0)
 		{
-			temp.Add(0);
+			digits.Add(0);
 		}
 		
-		for(int i = 0; i < temp.Count;i++)
+		for(int i = 0; i < digits.Count;i++)
 		{
-			GameObject tempObj = Instantiate(numberObject) as GameObject;
-			tempObj.transform.parent = transform;
-			tempObj.transform.localPosition = -new Vector3(0.05f,0.00f,0.00f)*i;
-			tempObj.transform.localScale = new Vector3(0.07f,0.12f,0.05f);
+			GameObject digitTile = Instantiate(numberObject);
+			digitTile.transform.parent = transform;
+			digitTile.transform.localPosition = -new Vector3(0.05f,0.00f,0.00f)*i;
+			digitTile.transform.localScale = new Vector3(0.07f,0.12f,0.05f);
 			
-			tempObj.GetComponent<Renderer>().material = numbers[temp[i]];
-			myNumbers.Add(tempObj);
+			digitTile.GetComponent<Renderer>().material = numbers[digits[i]];
+			myNumbers.Add(digitTile);
 		}
 		
 		// Showing consumes the tally; GetKillCount and GetKillExp return 0 afterwards.

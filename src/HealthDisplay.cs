@@ -121,7 +121,7 @@ public class HealthDisplay : MonoBehaviour {
 		
 		//instantiate and position the health images
 		for (int i=0; i < maxHealth; ++i) {
-			GameObject newObj = Instantiate(healthObject) as GameObject;
+			GameObject newObj = Instantiate(healthObject);
 			//make it a child of this guy
 			newObj.transform.parent = this.transform;  
 			
@@ -140,7 +140,7 @@ public class HealthDisplay : MonoBehaviour {
 		
 		//instantiate and position the armor images
 		for (int i=maxHealth; i < maxArmor+maxHealth; ++i) {
-			GameObject newObj = Instantiate(armorObject) as GameObject;
+			GameObject newObj = Instantiate(armorObject);
 			//make it a child of this guy
 			newObj.transform.parent = this.transform;
 			
@@ -174,7 +174,7 @@ public class HealthDisplay : MonoBehaviour {
 			// Shows numbers[0..2] once each during seconds 0-1, 1-2 and 2-3, each a bit farther
 			// from the camera; numbers needs three entries.
 			if (Time.realtimeSinceStartup - startTime < 1 && currentCount == 0) {
-				GameObject go = Instantiate(countdown) as GameObject;
+				GameObject go = Instantiate(countdown);
 				go.transform.parent = guiCamera;
 				go.transform.localPosition = new Vector3(0,0,0.4f);
 				go.transform.localRotation = Quaternion.Euler(0, 180, 0);
@@ -185,7 +185,7 @@ public class HealthDisplay : MonoBehaviour {
 				currentCount = 1;
 			} else if (Time.realtimeSinceStartup - startTime > 1 &&
 						Time.realtimeSinceStartup - startTime < 2 && currentCount == 1) {
-				GameObject go = Instantiate(countdown) as GameObject;
+				GameObject go = Instantiate(countdown);
 				go.transform.parent = guiCamera;
 				go.transform.localPosition = new Vector3(0,0,0.5f);
 				go.transform.localRotation = Quaternion.Euler(0, 180, 0);
@@ -196,7 +196,7 @@ public class HealthDisplay : MonoBehaviour {
 				currentCount = 2;
 			} else if (Time.realtimeSinceStartup - startTime > 2 &&
 						Time.realtimeSinceStartup - startTime < 3 && currentCount == 2) {
-				GameObject go = Instantiate(countdown) as GameObject;
+				GameObject go = Instantiate(countdown);
 				go.transform.parent = guiCamera;
 				go.transform.localPosition = new Vector3(0,0,0.6f);
 				go.transform.localRotation = Quaternion.Euler(0, 180, 0);

@@ -41,7 +41,7 @@ public class LevelPrize : MonoBehaviour {
 	         levelExp /= 10;
 	    }
 		for(int i = 0; i < digits.Count;i++){
-			GameObject actualNumberObject = Instantiate(numberObject) as GameObject;
+			GameObject actualNumberObject = Instantiate(numberObject);
 			actualNumberObject.transform.parent = transform;
 			actualNumberObject.transform.localPosition = new Vector3(.03f,0,0) * i;
 		    actualNumberObject.transform.localScale = new Vector3(.05f,.05f,.05f);

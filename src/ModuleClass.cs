@@ -51,7 +51,7 @@ public class ModuleClass : MonoBehaviour
 			string kind = points[i].tag;
 			GameObject[] prefabs = kind == "Pig" ? pigs : kind == "Rat" ? rats : kind == "Chameleon" ? chameleons : birds;
 			GameObject enemy = Instantiate(prefabs[levelController.GetActualNextEnemyDificulty() - 1],
-				points[i].transform.position, points[i].transform.rotation) as GameObject;
+				points[i].transform.position, points[i].transform.rotation);
 			// PauseButton and the "Resume" button find enemies by these names.
 			enemy.name = (i < standing ? "Stand" : "Enemy") + kind;
 			enemy.tag = i < standing ? "EnemyStand" : "EnemyMove";

@@ -71,41 +71,41 @@ public class PostLives : MonoBehaviour
 		
 		for(int i = 0; i < livesValue.Count; i++)
 		{
-			GameObject tempObj = Instantiate(numberObject) as GameObject;
-			tempObj.transform.parent = transform;
+			GameObject digitTile = Instantiate(numberObject);
+			digitTile.transform.parent = transform;
 			// The anchors are 0.165 apart, three steps of 0.055, so the multiplier fits three
 			// digits before reaching the lives column. The product anchor at 0 is five steps from
 			// the multiplier's anchor, so the product fits five digits.
-			tempObj.transform.localPosition = new Vector3(-0.44f,0.00f,0.00f) -new Vector3(0.055f,0.00f,0.00f)*i;
-			tempObj.transform.localScale = new Vector3(0.07f,0.12f,0.05f);
+			digitTile.transform.localPosition = new Vector3(-0.44f,0.00f,0.00f) -new Vector3(0.055f,0.00f,0.00f)*i;
+			digitTile.transform.localScale = new Vector3(0.07f,0.12f,0.05f);
 			
-			tempObj.GetComponent<Renderer>().material = numbers[livesValue[i]];
-			myNumbers.Add(tempObj);
+			digitTile.GetComponent<Renderer>().material = numbers[livesValue[i]];
+			myNumbers.Add(digitTile);
 		}
 		
 		for(int i = 0; i < expMultValue.Count; i++)
 		{
-			GameObject tempObj = Instantiate(numberObject) as GameObject;
-			tempObj.transform.parent = transform;
-			tempObj.transform.localPosition = new Vector3(-0.275f,0.00f,0.00f) -new Vector3(0.055f,0.00f,0.00f)*i;
-			tempObj.transform.localScale = new Vector3(0.07f,0.12f,0.05f);
+			GameObject digitTile = Instantiate(numberObject);
+			digitTile.transform.parent = transform;
+			digitTile.transform.localPosition = new Vector3(-0.275f,0.00f,0.00f) -new Vector3(0.055f,0.00f,0.00f)*i;
+			digitTile.transform.localScale = new Vector3(0.07f,0.12f,0.05f);
 			
-			tempObj.GetComponent<Renderer>().material = numbers[expMultValue[i]];
+			digitTile.GetComponent<Renderer>().material = numbers[expMultValue[i]];
 			
-			myNumbers.Add(tempObj);
+			myNumbers.Add(digitTile);
 		}
 		
 		for(int i = 0; i < expMoneyValue.Count; i++)
 		{
-			GameObject tempObj = Instantiate(numberObject) as GameObject;
-			tempObj.transform.parent = transform;
+			GameObject digitTile = Instantiate(numberObject);
+			digitTile.transform.parent = transform;
 			
-			tempObj.transform.localPosition = -new Vector3(0.055f,0.00f,0.00f)*i;
-			tempObj.transform.localScale = new Vector3(0.07f,0.12f,0.05f);
+			digitTile.transform.localPosition = -new Vector3(0.055f,0.00f,0.00f)*i;
+			digitTile.transform.localScale = new Vector3(0.07f,0.12f,0.05f);
 			
-			tempObj.GetComponent<Renderer>().material = numbers[expMoneyValue[i]];
+			digitTile.GetComponent<Renderer>().material = numbers[expMoneyValue[i]];
 			
-			myNumbers.Add(tempObj);
+			myNumbers.Add(digitTile);
 		}
 	}
 	

@@ -59,16 +59,16 @@ public class PostScreenNumbers : MonoBehaviour
 		
 		for(int i = 0; i < digits.Count;i++)
 		{
-			GameObject tempObj = Instantiate(numberObject) as GameObject;
-			tempObj.transform.parent = transform;
+			GameObject digitTile = Instantiate(numberObject);
+			digitTile.transform.parent = transform;
 			// Scale shrinks both the spacing and the tile size.
-			tempObj.transform.localPosition = -new Vector3(0.055f*scale,0.00f,0.00f)*i;
-			tempObj.transform.localScale = new Vector3(0.07f*scale,0.12f*scale,0.05f);
+			digitTile.transform.localPosition = -new Vector3(0.055f*scale,0.00f,0.00f)*i;
+			digitTile.transform.localScale = new Vector3(0.07f*scale,0.12f*scale,0.05f);
 			
 			
-			tempObj.GetComponent<Renderer>().material = numbers[digits[i]];
+			digitTile.GetComponent<Renderer>().material = numbers[digits[i]];
 			
-			myNumbers.Add(tempObj);
+			myNumbers.Add(digitTile);
 		}
 	}
 	

@@ -49,16 +49,16 @@ public class PreGameNumbers : MonoBehaviour
 		for(int i = 0; i < digits.Count;i++)
 		{
 			
-			GameObject tempObj = Instantiate(numberObject) as GameObject;
-			tempObj.transform.parent = transform;
+			GameObject digitTile = Instantiate(numberObject);
+			digitTile.transform.parent = transform;
 			// These tiles are half the usual size, stepping 0.025 to the left.
-			tempObj.transform.localPosition = -new Vector3(0.025f,0.00f,0.00f)*i;
-			tempObj.transform.localScale = new Vector3(0.035f,0.06f,0.05f);
+			digitTile.transform.localPosition = -new Vector3(0.025f,0.00f,0.00f)*i;
+			digitTile.transform.localScale = new Vector3(0.035f,0.06f,0.05f);
 			
 			
-			tempObj.GetComponent<Renderer>().material = numbers[digits[i]];
+			digitTile.GetComponent<Renderer>().material = numbers[digits[i]];
 			
-			myNumbers.Add(tempObj);
+			myNumbers.Add(digitTile);
 		}
 	}
 	

@@ -39,7 +39,7 @@ public class RepairCost : MonoBehaviour {
 			numberList.Add(0);
 		}
 		for (int i=0; i<numberList.Count; i++) {
-			GameObject tempObject = (GameObject)Instantiate(numberObject);
+			GameObject tempObject = Instantiate(numberObject);
 			tempObject.transform.parent = this.transform;
 			// Each digit is placed 0.75 units further along, so index 0, the ones digit, sits at
 			// the origin.

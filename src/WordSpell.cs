@@ -26,7 +26,7 @@ public class WordSpell : MonoBehaviour {
 	    		// Letters are 1/1.6 = 0.625 units apart; the fifth letter (i = 4) sits 2.5 units
 	    		// right of the template.
 	    		Vector3 pos = new Vector3 (alphabet.transform.position.x + (i/scale), alphabet.transform.position.y, alphabet.transform.position.z);
-	            temp = (Alphabet) Instantiate(alphabet,pos,alphabet.transform.localRotation);
+	            temp = Instantiate(alphabet,pos,alphabet.transform.localRotation);
 				
 				
 				// Tiles outside world x 34 to 44 are hidden so long names do not spill past the
@@ -51,7 +51,7 @@ public class WordSpell : MonoBehaviour {
 		{
 			for (int i = 0; i < 15; i++) {
 				Vector3 pos = new Vector3 (alphabet.transform.position.x + (i/scale), alphabet.transform.position.y + .4f, alphabet.transform.position.z);
-	            temp = (Alphabet) Instantiate(alphabet,pos,alphabet.transform.localRotation);
+	            temp = Instantiate(alphabet,pos,alphabet.transform.localRotation);
 				
 				
 				if(temp.transform.position.x > 44 || temp.transform.position.x < 34){
@@ -73,7 +73,7 @@ public class WordSpell : MonoBehaviour {
 	    		// The second row starts again at the left edge, moved down 0.4 while the first row
 	    		// moves up 0.4.
 	    		Vector3 pos = new Vector3 (alphabet.transform.position.x + ((i - 15)/scale), alphabet.transform.position.y - 0.4f, alphabet.transform.position.z);
-	            temp = (Alphabet) Instantiate(alphabet,pos,alphabet.transform.localRotation);
+	            temp = Instantiate(alphabet,pos,alphabet.transform.localRotation);
 	            
 	            if(temp.transform.position.x > 44 || temp.transform.position.x < 34){
 					if(temp.GetComponent<Renderer>()!= null){

@@ -45,26 +45,26 @@ public class XPandCredits : MonoBehaviour
 		
 		for(int i = 0; i < digitExp.Count;i++)
 		{
-			GameObject tempObj = Instantiate(numberObject) as GameObject;
-			tempObj.transform.parent = transform;
-			tempObj.transform.localPosition = new Vector3(0.000f,0.000f,0.000f) -new Vector3(0.055f,0.000f,0.000f)*i;
-			tempObj.transform.localScale = new Vector3(0.070f,0.120f,0.050f);
+			GameObject digitTile = Instantiate(numberObject);
+			digitTile.transform.parent = transform;
+			digitTile.transform.localPosition = new Vector3(0.000f,0.000f,0.000f) -new Vector3(0.055f,0.000f,0.000f)*i;
+			digitTile.transform.localScale = new Vector3(0.070f,0.120f,0.050f);
 			
 			
-			tempObj.GetComponent<Renderer>().material = numbers[digitExp[i]];
+			digitTile.GetComponent<Renderer>().material = numbers[digitExp[i]];
 			
-			myNumbers.Add(tempObj);
+			myNumbers.Add(digitTile);
 		}
 		
 		for(int i = 0; i < digitCredits.Count;i++)
 		{
-			GameObject tempObj = Instantiate(numberObject) as GameObject;
-			tempObj.transform.parent = transform;
-			tempObj.transform.localPosition = new Vector3(0.000f,-0.210f,0.00f) -new Vector3(0.055f,0.000f,0.00f)*i;
-			tempObj.transform.localScale = new Vector3(0.070f,0.120f,0.050f);
-			tempObj.GetComponent<Renderer>().material = numbers[digitCredits[i]];
+			GameObject digitTile = Instantiate(numberObject);
+			digitTile.transform.parent = transform;
+			digitTile.transform.localPosition = new Vector3(0.000f,-0.210f,0.00f) -new Vector3(0.055f,0.000f,0.00f)*i;
+			digitTile.transform.localScale = new Vector3(0.070f,0.120f,0.050f);
+			digitTile.GetComponent<Renderer>().material = numbers[digitCredits[i]];
 			
-			myNumbers.Add(tempObj);
+			myNumbers.Add(digitTile);
 		}
 	}
 	
