@@ -555,33 +555,33 @@ public class Buttons : MonoBehaviour {
 
 			// A paused sound resumes only when the enemy's name matches one of these exact names.
 			// Other names under the same tags stay silent.
-			foreach(GameObject enemies in GameObject.FindGameObjectsWithTag("EnemyMove")) {
-				if(enemies.name == "EnemyChameleon") {
-					enemies.GetComponent<ChameleonEnemy>().ResumeSound();
+			foreach(GameObject enemy in GameObject.FindGameObjectsWithTag("EnemyMove")) {
+				if(enemy.name == "EnemyChameleon") {
+					enemy.GetComponent<ChameleonEnemy>().ResumeSound();
 				}
-				if(enemies.name == "EnemyBird") {
-					enemies.GetComponent<BirdEnemy>().ResumeSound();
+				if(enemy.name == "EnemyBird") {
+					enemy.GetComponent<BirdEnemy>().ResumeSound();
 				}
-				if(enemies.name == "EnemyPig") {
-					enemies.GetComponent<PigEnemy>().ResumeSound();
+				if(enemy.name == "EnemyPig") {
+					enemy.GetComponent<PigEnemy>().ResumeSound();
 				}
-				if(enemies.name == "EnemyRat") {
-					enemies.GetComponent<RatEnemy>().ResumeSound();
+				if(enemy.name == "EnemyRat") {
+					enemy.GetComponent<RatEnemy>().ResumeSound();
 				}
 			}
 
-			foreach(GameObject enemies in GameObject.FindGameObjectsWithTag("EnemyStand")) {
-				if(enemies.name == "StandChameleon") {
-					enemies.GetComponent<ChameleonEnemy>().ResumeSound();
+			foreach(GameObject enemy in GameObject.FindGameObjectsWithTag("EnemyStand")) {
+				if(enemy.name == "StandChameleon") {
+					enemy.GetComponent<ChameleonEnemy>().ResumeSound();
 				}
-				if(enemies.name == "StandBird") {
-					enemies.GetComponent<BirdEnemy>().ResumeSound();
+				if(enemy.name == "StandBird") {
+					enemy.GetComponent<BirdEnemy>().ResumeSound();
 				}
-				if(enemies.name == "StandPig") {
-					enemies.GetComponent<PigEnemy>().ResumeSound();
+				if(enemy.name == "StandPig") {
+					enemy.GetComponent<PigEnemy>().ResumeSound();
 				}
-				if(enemies.name == "StandRat") {
-					enemies.GetComponent<RatEnemy>().ResumeSound();
+				if(enemy.name == "StandRat") {
+					enemy.GetComponent<RatEnemy>().ResumeSound();
 				}
 			}
 
@@ -826,40 +826,40 @@ public class Buttons : MonoBehaviour {
 			// are Bamboo 0, Dojo 6, Midnight 11, Cave 17 and Volcano 22. Level2 to Level5 add 1 to
 			// 4 and any boss button adds 5. For example, Dojo Level3 is 6 + 2 = 8 and opens once
 			// GetMaxLevelUnlocked() is at least 8. An unrecognised map keeps base 0.
-			int tempIntChecker = 0;
+			int levelToCheck = 0;
 			if (levelSettings.currentMap == "Bamboo") {
-				tempIntChecker = 0;
+				levelToCheck = 0;
 			}
 			if (levelSettings.currentMap == "Dojo") {
-				tempIntChecker = 6;
+				levelToCheck = 6;
 			}
 			if (levelSettings.currentMap == "Midnight") {
-				tempIntChecker = 11;
+				levelToCheck = 11;
 			}
 			if (levelSettings.currentMap == "Cave") {
-				tempIntChecker = 17;
+				levelToCheck = 17;
 			}
 			if (levelSettings.currentMap == "Volcano") {
-				tempIntChecker = 22;
+				levelToCheck = 22;
 			}
 			if (name == "Level2") {
-				tempIntChecker = tempIntChecker + 1;
+				levelToCheck = levelToCheck + 1;
 			}
 			if (name == "Level3") {
-				tempIntChecker = tempIntChecker + 2;
+				levelToCheck = levelToCheck + 2;
 			}
 			if (name == "Level4") {
-				tempIntChecker = tempIntChecker + 3;
+				levelToCheck = levelToCheck + 3;
 			}
 			if (name == "Level5") {
-				tempIntChecker = tempIntChecker + 4;
+				levelToCheck = levelToCheck + 4;
 			}
 			if (name == "Boss1Button" || name == "Boss2Button" || name == "BossButton" || name == "Boss3Button") {
-				tempIntChecker = tempIntChecker + 5;
+				levelToCheck = levelToCheck + 5;
 			}
 			// An unlocked button gets the idle material back. A locked one shows levelLocked, and
 			// the locked flag makes all mouse handlers return early.
-			if (tempIntChecker <= GameObject.Find("DatabaseAccess").GetComponent<DatabaseUsage>().GetMaxLevelUnlocked()) {
+			if (levelToCheck <= GameObject.Find("DatabaseAccess").GetComponent<DatabaseUsage>().GetMaxLevelUnlocked()) {
 				locked = false;
 				button.GetComponent<Renderer>().material = mouseExit;
 				button.GetComponent<Renderer>().material = mouseExit;
@@ -873,8 +873,7 @@ public class Buttons : MonoBehaviour {
 
 	private void PlayAudio() {
 		// Every AudioSource on the button plays, so one click can layer several clips.
-		AudioSource[] _as = GetComponents<AudioSource>();
-		foreach (AudioSource a in _as)
+		foreach (AudioSource a in GetComponents<AudioSource>())
 		{
 			a.Play();
 		}

@@ -18,8 +18,7 @@ public class LevelSelect : MonoBehaviour
     {
         // This replaces whatever Settings was assigned in the inspector with the one found in the
         // scene. The rest of this class assumes one exists.
-        System.Type type = typeof(Settings);
-        levelSettings = GameObject.FindObjectOfType(type) as Settings;
+        levelSettings = GameObject.FindObjectOfType(typeof(Settings)) as Settings;
     }
 
     void OnMouseDown()
@@ -466,9 +465,9 @@ public class LevelSelect : MonoBehaviour
         }
         // This needs an active object named DatabaseAccess with a DatabaseUsage component. It is
         // looked up again on every click.
-        int temp = GameObject.Find("DatabaseAccess").GetComponent<DatabaseUsage>().GetMaxLevelUnlocked();
+        int maxLevelUnlocked = GameObject.Find("DatabaseAccess").GetComponent<DatabaseUsage>().GetMaxLevelUnlocked();
         // Equal counts as unlocked, so a maximum of 0 still opens Bamboo Level1.
-        if (levelToCheck <= temp) //can play
+        if (levelToCheck <= maxLevelUnlocked) //can play
         {
             return false;
         }

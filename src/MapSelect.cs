@@ -18,9 +18,8 @@ public class MapSelect : MonoBehaviour
     private bool locked = false;
     void Start()
     {
-        System.Type type = typeof(Settings);
         // This replaces the inspector value with the Settings found in the scene.
-        levelSettings = GameObject.FindObjectOfType(type) as Settings;
+        levelSettings = GameObject.FindObjectOfType(typeof(Settings)) as Settings;
 
         // The button renderer starts hidden, and MapControl.Select turns it back on for the chosen
         // world.
@@ -151,10 +150,10 @@ public class MapSelect : MonoBehaviour
         {
             levelToCheck = 22;
         }
-        int temp = GameObject.Find("DatabaseAccess").GetComponent<DatabaseUsage>().GetMaxLevelUnlocked();
+        int maxLevelUnlocked = GameObject.Find("DatabaseAccess").GetComponent<DatabaseUsage>().GetMaxLevelUnlocked();
 
 
-        if (levelToCheck <= temp) //can play
+        if (levelToCheck <= maxLevelUnlocked) //can play
         {
             locked = false;
         }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using System.Collections.Generic;
 using System.Xml.Serialization;
 using UnityEngine.SceneManagement;
 
